@@ -1,0 +1,13 @@
+using System.Drawing.Imaging;
+using System.Resources;
+
+namespace SysaVo.ChartFX.Base
+{
+	#region ChartAppIniFile
+
+	#endregion ChartAppIniFile
+
+	#region CommandCollection
+
+	#endregion CommandCollection
+}

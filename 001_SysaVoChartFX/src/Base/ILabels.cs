@@ -1,0 +1,6 @@
+namespace SysaVo.ChartFX.Base
+{
+	#region ILabelList
+
+	#endregion ILabelList
+}

@@ -1,0 +1,10 @@
+namespace SysaVo.ChartFX.Base
+{
+	#region IMarker
+
+	#endregion IMarker
+
+	#region IMarkerList
+
+	#endregion IMarkerList
+}

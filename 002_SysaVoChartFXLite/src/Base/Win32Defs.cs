@@ -1,0 +1,3 @@
+namespace SysaVo.ChartFX.Lite.Base
+{
+}
