@@ -26,7 +26,7 @@ namespace SysaVo.ChartFX {
 			m_nPos = nPos;
 			m_nID = nID;
 		}
-		internal Command(CommandBar cmds, ref ResInfo resInfo, int pos, int resourceOffset, int nBaseID, bool force, int firstImage) {
+		internal Command(CommandBar cmds, ref ResourceStreamInfo resInfo, int pos, int resourceOffset, int nBaseID, bool force, int firstImage) {
 			m_Cmds = cmds;
 			m_nPos = pos;
 			m_nID = nBaseID + resourceOffset;
@@ -67,16 +67,16 @@ namespace SysaVo.ChartFX {
 				}
 			
 			// Text is looked up under the resource offset, formatted with the bar's Cx.
-			m_sText = resInfo.resManager.GetString(resourceOffset.ToString(m_Cmds.Cx));
+			m_sText = resInfo.resourceSet.GetString(resourceOffset.ToString(m_Cmds.m_culture));
 		}
-		internal Command(CommandBar cmds, ref ResInfo resInfo, int n, int nBaseID) : this(cmds, ref resInfo, n, n, nBaseID, false, 0) {	}
+		internal Command(CommandBar cmds, ref ResourceStreamInfo resInfo, int n, int nBaseID) : this(cmds, ref resInfo, n, n, nBaseID, false, 0) {	}
 		#endregion Construction-Destruction
 		#region IPersistable
 		void IPersistable.Serialize(bool bStore, IPersistBase writer) {
 			writer.Serialize("Text",		 ref m_sText,			string.Empty);
 			writer.Serialize("Picture",		 ref m_nPicture,		0);
-			m_State		= (CommandState)	 writer.Serialize("State",		(Enum)m_State,			CommandState.Enabled);
-			m_Style		= (CommandStyle)	 writer.Serialize("Style",		(Enum)m_Style,			CommandStyle.Regular);
+			m_State		= (CommandState)	 writer.Serialize("State",		(Enum)m_State,			(CommandState)0);
+			m_Style		= (CommandStyle)	 writer.Serialize("Style",		(Enum)m_Style,			(CommandStyle)0);
 			m_SubCommandID= (CommandList)	 writer.Serialize("Subcommands", m_SubCommandID,	null,			ObjFlags.None);
 			}
 		#endregion IPersistable
@@ -119,7 +119,7 @@ namespace SysaVo.ChartFX {
 				int nRes;
 				// The Checked bit is not set here. The change goes through the bar's check
 				// trigger, and only when the value differs.
-				m_Cmds.TriggerCheckCommand(null, m_nPos, this, out nRes);
+				m_Cmds.ProcessPush(null, m_nPos, this, out nRes);
 			}
 		}
 		public int ID {
@@ -186,19 +186,19 @@ namespace SysaVo.ChartFX {
 		#region Implementation
 		/// <summary>
 		/// The given bits are merged even while the bar is frozen, but Dirty and the bar's update
-		/// flags are then left untouched. IDs outside m_nCommandBase..m_nCommandMax request a full
+		/// flags are then left untouched. IDs outside m_nResOrg..m_nResLast request a full
 		/// update; others request a plain update.
 		/// </summary>
 		internal void UpdateState(CommandState state) {
 			m_State |= state;
-			if((m_Cmds.m_internalFlags & CommandBar.InternalFlags.Freeze) != 0)
+			if((m_Cmds.m_nFlags & CommandBar.Flags.IgnoreDirty) != 0)
 				return;
 			m_State |= CommandState.Dirty;
-			bool bRelease = m_nID < m_Cmds.m_nCommandBase || m_nID > m_Cmds.m_nCommandMax;
+			bool bRelease = m_nID < m_Cmds.m_nResOrg || m_nID > m_Cmds.m_nResLast;
 			if(!bRelease)
-				m_Cmds.m_internalFlags |= CommandBar.InternalFlags.Update;
+				m_Cmds.m_nFlags |= CommandBar.Flags.Commands;
 			else
-				m_Cmds.m_internalFlags |= CommandBar.InternalFlags.FullUpdate;
+				m_Cmds.m_nFlags |= CommandBar.Flags.AddedCommands;
 		}
 		#endregion Implementation
 	}

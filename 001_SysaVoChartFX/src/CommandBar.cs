@@ -20,7 +20,7 @@ namespace SysaVo.ChartFX
 	/// </summary>
 	public sealed class CommandBar : System.MarshalByRefObject, ICommandBar, IDisposable, IPersistable
 	{
-		CommandSource m_src;
+		ResourceStreamInfo m_src;
 		internal int m_cCmds;
 		internal int m_cCmdsRes;
 		Command[] m_pCmds;
@@ -31,7 +31,7 @@ namespace SysaVo.ChartFX
 		internal int m_cxImg;
 		internal int m_cyImg;
 		internal ICommandPaint m_pPaint;
-		CommandBar.Flags m_nFlags;
+		internal CommandBar.Flags m_nFlags;
 		internal static ICommandUI m_objUI;
 		internal static bool m_bIsClient;
 		internal System.Drawing.Color m_colTransparent;
@@ -50,7 +50,7 @@ namespace SysaVo.ChartFX
 			{
 				m_objUI = value;
 				m_bIsClient = m_objUI.IsClient;
-				PaintXP.m_commandUI = value;
+				PaintXP.uic = value;
 			}
 			get
 			{
@@ -95,10 +95,10 @@ namespace SysaVo.ChartFX
 			}
 			// m_src is a struct, so the reader is null until Init has run; the stream is closed
 			// only in that case.
-			if (m_src.m_reader != null)
+			if (m_src.reader != null)
 			{
-				m_src.m_reader.Close();
-				m_src.m_memStream.Close();
+				m_src.reader.Close();
+				m_src.stream.Close();
 			}
 		}
 
@@ -136,10 +136,10 @@ namespace SysaVo.ChartFX
 					for ( int nPos = nCmdStart ; nPos < nMax ; ++nPos )
 					{
 						Command pCmd = m_pCmds[nPos];
-						if (pCmd != null && (pCmd.m_nState & CommandState.Dirty) != 0)
+						if (pCmd != null && (pCmd.m_State & CommandState.Dirty) != 0)
 						{
 							pers.Serialize( "Pos", ref pCmd.m_nPos, 0 );
-							pers.Serialize( "ID", ref pCmd.m_nCommand, 0 );
+							pers.Serialize( "ID", ref pCmd.m_nID, 0 );
 							pers.Serialize( "Command", pCmd, null, ObjFlags.None );
 						}
 					}
@@ -173,12 +173,12 @@ namespace SysaVo.ChartFX
 						pers.Serialize( "Command", pCmd, null, ObjFlags.None );
 						if ( ! saving )
 						{
-							if (pCmd.m_cmdList != null)
+							if (pCmd.m_SubCommandID != null)
 							{
 								// Loaded sub-lists must point back to this bar and their owning
 								// ID, or they cannot resolve their items.
-								pCmd.m_cmdList.m_pSrc = this;
-								pCmd.m_cmdList.m_nSrcID = nCommand;
+								pCmd.m_SubCommandID.m_Cmds = this;
+								pCmd.m_SubCommandID.m_nID = nCommand;
 							}
 						}
 					}
@@ -214,14 +214,14 @@ namespace SysaVo.ChartFX
 		// LoadTransparentBitmap
 		Bitmap ICommandBar.LoadTransparentBitmap (string sName, out Color colTransparent)
 		{
-			if (m_src.m_resSrc == null)
+			if (m_src.resourceSet == null)
 			{
 				colTransparent = Color.Empty;
 				return null;
 			}
 
 			// Throws if the resource is missing or is not a Bitmap.
-			Bitmap img = (Bitmap)m_src.m_resSrc.GetObject (sName);
+			Bitmap img = (Bitmap)m_src.resourceSet.GetObject (sName);
 
 			colTransparent = TransparentColor (img);
 
@@ -268,9 +268,9 @@ namespace SysaVo.ChartFX
 		// Init
 		void ICommandBar.Init (ResourceSet resSrc, int cxImg, int nResOrg, int nResLast, int nReserved)
 		{
-			ResourceSet resSrcOld = m_src.m_resSrc;
-			m_src.m_resSrc = resSrc;
-			object objCmds = m_src.m_resSrc.GetObject ("Commands");
+			ResourceSet resSrcOld = m_src.resourceSet;
+			m_src.resourceSet = resSrc;
+			object objCmds = m_src.resourceSet.GetObject ("Commands");
 			byte[] arrCmdsLocal;
 			// The command table may be stored as a Base64 string or as raw bytes.
 			if (objCmds is string)
@@ -278,9 +278,9 @@ namespace SysaVo.ChartFX
 			else
 				arrCmdsLocal = (byte[])objCmds;
 
-			m_src.m_memStream = new MemoryStream (arrCmdsLocal, false);
+			m_src.stream = new MemoryStream (arrCmdsLocal, false);
 
-			m_src.m_reader = new BinaryReader (m_src.m_memStream);
+			m_src.reader = new BinaryReader (m_src.stream);
 		
 			// Re-initialising with nResOrg -1 only reloads localized texts, keyed by slot number,
 			// and keeps the existing layout and counts.
@@ -290,11 +290,11 @@ namespace SysaVo.ChartFX
 				{
 					Command pCmd = m_pCmds[n];
 					if (pCmd != null)
-						pCmd.m_strText = resSrc.GetString( n.ToString(m_culture) );
+						pCmd.m_sText = resSrc.GetString( n.ToString(m_culture) );
 				}
 				return;
 			}
-			m_cCmdsRes = m_src.m_reader.ReadInt32();
+			m_cCmdsRes = m_src.reader.ReadInt32();
 			// A count already restored by Serialize is kept, so added commands stay in range.
 			if (m_cCmds == 0)
 				m_cCmds = m_cCmdsRes;
@@ -314,19 +314,19 @@ namespace SysaVo.ChartFX
 			// Merge swaps the source stream in for the new commands only and restores the previous
 			// source afterwards, so later lazy loads of the original commands still read the right
 			// stream.
-			ResourceSet			resSrcOld = m_src.m_resSrc;
-			MemoryStream		memstreamOld = m_src.m_memStream;
-			BinaryReader		readerOld = m_src.m_reader;
+			ResourceSet			resSrcOld = m_src.resourceSet;
+			MemoryStream		memstreamOld = m_src.stream;
+			BinaryReader		readerOld = m_src.reader;
 
-			m_src.m_resSrc = resSrc;
-			object objCmds = m_src.m_resSrc.GetObject ("Commands");
+			m_src.resourceSet = resSrc;
+			object objCmds = m_src.resourceSet.GetObject ("Commands");
 			byte[] arrCmdsLocal;
 			if (objCmds is string)
 				arrCmdsLocal = Convert.FromBase64String ((string)objCmds);
 			else
 				arrCmdsLocal = (byte[])objCmds;
-			m_src.m_memStream = new MemoryStream (arrCmdsLocal, false);
-			m_src.m_reader = new BinaryReader (m_src.m_memStream);
+			m_src.stream = new MemoryStream (arrCmdsLocal, false);
+			m_src.reader = new BinaryReader (m_src.stream);
 			Bitmap img = ((ICommandBar)this).LoadTransparentBitmap ("Image", out m_colTransparent);
 			// The merged glyphs are appended to the strip; iImg is the index of their first glyph
 			// for the new commands.
@@ -339,11 +339,11 @@ namespace SysaVo.ChartFX
 				Command pCmdNew = new Command (this, ref m_src, m_cCmds, n, indArrCommands, true, iImg);
 				m_pCmds[m_cCmds++] = pCmdNew;
 			}
-			m_src.m_memStream.Close();
-			m_src.m_reader.Close();
-			m_src.m_resSrc = resSrcOld;
-			m_src.m_memStream = memstreamOld;
-			m_src.m_reader = readerOld;
+			m_src.stream.Close();
+			m_src.reader.Close();
+			m_src.resourceSet = resSrcOld;
+			m_src.stream = memstreamOld;
+			m_src.reader = readerOld;
 
 			return indArrCommands;
 		}
@@ -385,7 +385,7 @@ namespace SysaVo.ChartFX
 			if (bDirty)
 			{
 				m_nFlags |= Flags.AddedCommands;
-				pCmd.m_nState |= CommandState.Dirty;
+				pCmd.m_State |= CommandState.Dirty;
 			}
 			m_pCmds[m_cCmds++] = pCmd;
 			return pCmd;
@@ -429,7 +429,7 @@ namespace SysaVo.ChartFX
 			for ( int nPos = m_cCmdsRes ; nPos < m_cCmds ; ++nPos )
 			{
 				Command pCmd = m_pCmds[nPos];
-				if (pCmd != null && pCmd.m_nCommand == nID)
+				if (pCmd != null && pCmd.m_nID == nID)
 					return nPos;
 			}
 			return -1;
@@ -469,46 +469,46 @@ namespace SysaVo.ChartFX
 
 			int nCmdReturn;
 			// For virtual lists the return value and list offset are the negated position.
-			if ((pCmd.m_nStyle & CommandStyle.VirtualList) != 0)
+			if ((pCmd.m_Style & CommandStyle.VirtualList) != 0)
 			{
-				pCmd.m_cmdList.m_nOffset = -nPosDim;
+				pCmd.m_SubCommandID.m_nSelected = -nPosDim;
 				bOpen = true;
 				nCmdReturn = -nPosDim;
 			}
 			else
 			{
 				nCmdReturn = nCmd;
-				if ((pCmd.m_nStyle & (CommandStyle.TwoState | CommandStyle.Group)) != 0)
+				if ((pCmd.m_Style & (CommandStyle.TwoState | CommandStyle.Group)) != 0)
 				{
 					// two-state button
-					bool bGroup = (pCmd.m_nStyle & CommandStyle.Group) != 0;
-					Command pParent = pCmd.m_nParent != 0 ? GetFromPos (pCmd.m_nParent) : null;
+					bool bGroup = (pCmd.m_Style & CommandStyle.Group) != 0;
+					Command pParent = pCmd.m_nSelPos != 0 ? GetFromPos (pCmd.m_nSelPos) : null;
 
 					// Selector-list items clear the one checked sibling under the parent and
 					// report the parent's ID, with the item's ID as the group offset.
-					if ((pCmd.m_nState & CommandState.SelectorList) != 0)
+					if ((pCmd.m_State & CommandState.SelectorList) != 0)
 					{
 						foreach ( int nCommand in pParent.SubCommandID )
 						{
 							int iSib = GetPosFromID( nCommand );
 							Command pcmbgSib = m_pCmds[iSib];
-							if ((pcmbgSib.m_nState & CommandState.Checked) != 0)
+							if ((pcmbgSib.m_State & CommandState.Checked) != 0)
 							{
 								nPosOld = iSib;
 								nOldCmd = nCommand;
-								pcmbgSib.m_nState &= ~CommandState.Checked;
+								pcmbgSib.m_State &= ~CommandState.Checked;
 								break;
 							}
 						}
 
-						pCmd.m_nState |= CommandState.Checked;
+						pCmd.m_State |= CommandState.Checked;
 						
 						nGroupOffset = nCmd;
 						nCmdReturn = pParent.ID;
 					}
-					else if ((pCmd.m_nState & CommandState.Checked) != 0 && ! bGroup)
+					else if ((pCmd.m_State & CommandState.Checked) != 0 && ! bGroup)
 					{
-						pCmd.m_nState &= ~CommandState.Checked;
+						pCmd.m_State &= ~CommandState.Checked;
 					}
 					else
 					{
@@ -521,13 +521,13 @@ namespace SysaVo.ChartFX
 							for ( i = nPosDim ; i >= 0 ; --i )
 							{
 								Command pcmbgSib = GetFromPos( i );
-								if ((pcmbgSib.m_nState & CommandState.Checked) != 0)
+								if ((pcmbgSib.m_State & CommandState.Checked) != 0)
 								{
-									pcmbgSib.m_nState &= ~CommandState.Checked;
+									pcmbgSib.m_State &= ~CommandState.Checked;
 									nPosOld = i;
-									nOldCmd = pcmbgSib.m_nCommand;
+									nOldCmd = pcmbgSib.m_nID;
 								}
-								if ((pcmbgSib.m_nStyle & CommandStyle.GroupHead) == CommandStyle.GroupHead)
+								if ((pcmbgSib.m_Style & CommandStyle.GroupHead) == CommandStyle.GroupHead)
 								{
 									nGroupOffset = nPosDim - i;
 									break;
@@ -539,30 +539,30 @@ namespace SysaVo.ChartFX
 								for ( i = nPosDim + 1 ; i < m_cCmds ; ++ i)
 								{
 									Command pcmbgSib = GetFromPos( i );
-									if ((pcmbgSib.m_nStyle & CommandStyle.GroupHead) == CommandStyle.GroupHead
-										|| (pcmbgSib.m_nStyle & CommandStyle.Group) == 0)
+									if ((pcmbgSib.m_Style & CommandStyle.GroupHead) == CommandStyle.GroupHead
+										|| (pcmbgSib.m_Style & CommandStyle.Group) == 0)
 									break;
-									if ((pcmbgSib.m_nState & CommandState.Checked) != 0)
+									if ((pcmbgSib.m_State & CommandState.Checked) != 0)
 									{
-										pcmbgSib.m_nState &= ~CommandState.Checked;
+										pcmbgSib.m_State &= ~CommandState.Checked;
 										nPosOld = i;
-										nOldCmd = pcmbgSib.m_nCommand;
+										nOldCmd = pcmbgSib.m_nID;
 										break;
 									}
 								}
 						}
-						pCmd.m_nState |= CommandState.Checked;
+						pCmd.m_State |= CommandState.Checked;
 						// Group commands report the group head's ID position; for an ID of 107 and
 						// offset 3, 104 is returned.
 						nCmdReturn = nCmd - nGroupOffset;
 					}
 					bOpen = true;
-					if (pParent != null && (pParent.m_nStyle & CommandStyle.Selector) != 0)
+					if (pParent != null && (pParent.m_Style & CommandStyle.Selector) != 0)
 					{
-						pParent.m_cmdList.m_nOffset = nCmd;
-						if ((pParent.m_nStyle & CommandStyle.ChildImage) != 0)
+						pParent.m_SubCommandID.m_nSelected = nCmd;
+						if ((pParent.m_Style & CommandStyle.ChildImage) != 0)
 						{
-							pParent.m_img = pCmd.Picture;
+							pParent.m_nPicture = pCmd.Picture;
 						}
 					}
 				}

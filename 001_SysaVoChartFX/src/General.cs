@@ -99,20 +99,6 @@ namespace SysaVo.ChartFX
 
 	#region Objects to use by Web Server Control
 
-	[Flags]
-	public enum ImgMap
-	{
-		TitleTip = 0x001,
-		MouseTip = 0x002,
-		UrlTip = 0x004,
-		Embedded = 0x008,
-		HasUrls = 0x010,
-		Event = 0x020,
-		NoConnected = 0x40,
-		EncodeTip = 0x80,
-		ForceEvent = 0x100
-	}
-
 	#region STRUCT ImgMapInfo
 
 	#endregion STRUCT ImgMapInfo

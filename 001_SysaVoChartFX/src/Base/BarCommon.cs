@@ -141,6 +141,8 @@ namespace SysaVo.ChartFX.Base
 		Curve = 1,
 		CurveAsPath = 2,
 		PolygonBleed = 4,
-		SimpleClip = 8
+		SimpleClip = 8,
+		Region = 0x10,
+		States = 0x20
 	}
 }

@@ -38,6 +38,7 @@ namespace SysaVo.ChartFX.Base
 	[Flags]
 	public enum BorderCoreType
 	{
+		None = 0,
 		Inner = 1,
 		Outer = 2,
 		Flat = 4,

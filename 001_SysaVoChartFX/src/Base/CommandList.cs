@@ -76,7 +76,7 @@ namespace SysaVo.ChartFX.Base
 				// in nID2 replaces the cached count, starting from the last known value.
 				CommandsEventArgs Info = new CommandsEventArgs(m_nID, m_nVirtCount);
 				Info.nNotify = CommandEventNotify.GetItemsCount;
-				m_Cmds.OnNotify(Info);
+				m_Cmds.OnCommandEvent(Info);
 				return m_nVirtCount = Info.nID2;
 				}
 			}
@@ -239,7 +239,7 @@ namespace SysaVo.ChartFX {
 	using SysaVo.ChartFX.Base.Design;
 
 	[TypeConverter(typeof(DefaultBorderConverter))]
-	public sealed class DefaultBorder : MarshalByRefObject, IAdornment, IDisposable, IPersistable, IBorderAdornment {
+	public sealed class DefaultBorder : MarshalByRefObject, IAdornment, IDisposable, IPersistable {
 		internal BorderType m_Type;
 		Color m_Color;
 		bool m_bInternalOpposite;
@@ -262,7 +262,7 @@ namespace SysaVo.ChartFX {
 			get { return "ChartFX.Base"; }
 			set { }
 			}
-		[AdvDescription("DefaultBorder.InternalOpposite")]
+		[EldevexDescription("DefaultBorder.InternalOpposite")]
 		[DefaultValue(false)]
 		public bool InternalOpposite {
 			get {
@@ -274,7 +274,7 @@ namespace SysaVo.ChartFX {
 					m_host.OnAdornmentDirty(false, false);
 				}
 			}
-		[AdvDescription("DefaultBorder.Type")]
+		[EldevexDescription("DefaultBorder.Type")]
 		[DefaultValue(BorderType.Color)]
 		public BorderType Type {
 			get { return m_Type; }
@@ -460,7 +460,7 @@ namespace SysaVo.ChartFX {
 
 		void IDisposable.Dispose() {
 			}
-		[AdvDescription("DefaultBorder.Color")]
+		[EldevexDescription("DefaultBorder.Color")]
 		public Color Color {
 				get {
 				// When hosted, the color is resolved through the host's ambient border color.

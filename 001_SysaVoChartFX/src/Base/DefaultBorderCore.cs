@@ -119,7 +119,7 @@ namespace SysaVo.ChartFX.Base
 
 			// Derives the four edge shades from clr; they are passed on as shadow, dark shadow,
 			// light and highlight.
-			q.hh(clr, out c1, out c2, out c3, out c4);
+			Paint3D.Calculate3DColors(clr, out c1, out c2, out c3, out c4);
 
 			Rectangle rArea = rSrc;
 

@@ -87,20 +87,6 @@ namespace SysaVo.ChartFX.Base
 	};
 
 	/// <summary>
-	/// Values are bit values apart from Normal, so states such as Hilite|Checked can be combined.
-	/// </summary>
-	public enum DrawItemCmdState
-	{
-		Normal = 0,
-		Hilite = 1,
-		Select = 2,
-		Press  = 4,
-		Disable = 8,
-		Checked = 16,
-		SeparatorVert = 32
-	};
-
-	/// <summary>
 	/// Indexed list of command IDs with a selected entry.
 	/// </summary>
 	public interface ICommandList: System.Collections.IEnumerable

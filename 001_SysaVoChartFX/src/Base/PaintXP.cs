@@ -382,7 +382,7 @@ public sealed class PaintXP: ICommandPaint, IUIPaint, IDisposable {
 	}
 
 	public void OnMeasureItem (ICommandBar cmds,MeasureItemCmdEventArgs e,CommandPaintFlags flags,ICommand cmd,int nCmd) {
-		e.Font = (font!=null ? font : uic.MenuFont);
+		e.m_fnt = (font!=null ? font : uic.MenuFont);
 		if (cmd == null) {
 			// Separators measure 3 by 3 pixels.
 			e.ItemHeight = 3;
@@ -461,7 +461,7 @@ public sealed class PaintXP: ICommandPaint, IUIPaint, IDisposable {
 			if (imgCheck==null) {
 				// When the command bar has no check bitmap, the embedded Check.bmp is used.
 				imgCheck = new Bitmap(GetType(),"Check.bmp");
-				CommandBar.setTransparent (imgCheck);
+				CommandBar.TransparentColor (imgCheck);
 			}
 		}
 		// Check glyphs are 7 by 6 cells laid out in Sel order and centered in the box.
