@@ -217,6 +217,11 @@ namespace ChartFXforWPF_Demo
             chart1.View3D.IsEnabled = chkEnable3D.IsChecked.Value;
         }
 
+        private void ToggleAnimation(object sender, RoutedEventArgs e)
+        {
+            chart1.AllSeries.Animation = chkAnimate.IsChecked;
+        }
+
         private void ToggleZoom(object sender, RoutedEventArgs e)
         {
             // IsChecked is a nullable bool; Value would throw if the box were ever made
