@@ -3,8 +3,6 @@ namespace SysaVo.ChartFX.Lite
 	using System.ComponentModel;
 	using System.ComponentModel.Design.Serialization;
 
-	using Base = SysaVo.ChartFX.Lite.Base;
-
 	/// <summary>
 	/// The Axis class represents either the X- or Y-Axis of the control.
 	/// </summary>

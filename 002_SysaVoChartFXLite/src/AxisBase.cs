@@ -243,7 +243,7 @@ namespace SysaVo.ChartFX.Lite
 
 		void Base.IUIObjPaint.GetPaintLocation(out object owner, out Rectangle bounds)
 		{
-			owner = Host.Owner.WC;
+			owner = Host.Owner.ClientPanelControl;
 			bounds = PaintBounds;
 		}
 
@@ -601,7 +601,7 @@ namespace SysaVo.ChartFX.Lite
 		{
 			get
 			{
-				return Host.Owner.VL;
+				return Host.Owner.ChartFont;
 			}
 		}
 
@@ -620,7 +620,7 @@ namespace SysaVo.ChartFX.Lite
 
 
 
-		void Base.IAxis.PaintPointLabel(Base.ChartElement element, double value, ref System.Drawing.Point point, ref Base.TextPainter painter)
+		void Base.IAxis.DrawPointLabel(Base.ChartElement element, double value, ref System.Drawing.Point point, ref Base.TextPainter painter)
 		{
 			PaintPointLabel(element, value, ref point, ref painter);
 		}
@@ -628,8 +628,8 @@ namespace SysaVo.ChartFX.Lite
 		internal void PaintPointLabel(Base.ChartElement element, double value, ref System.Drawing.Point point, ref Base.TextPainter painter)
 		{
 			string text;
-			if (Host.Owner.WN != null)
-				text = Host.GetInfoString(element, Host.Owner.WN, HitType.Point, element.leftMargin, element.rightMargin, 0, null);
+			if (Host.Owner.ResourceName != null)
+				text = Host.GetInfoString(element, Host.Owner.ResourceName, HitType.Point, element.leftMargin, element.rightMargin, 0, null);
 			else
 				text = SelectValueFormat(true).FormatNumber(value / ScaleUnit);
 			text = GetPointLabelX(text, element.leftMargin, element.rightMargin);
@@ -704,14 +704,14 @@ namespace SysaVo.ChartFX.Lite
 			bool farSide = IsLabelOnFarSide();
 			if (farSide)
 			{
-				SetPropFlags = horizontal ? Base.SetPropFlag.XAxisBottom : Base.SetPropFlag.YAxisLeft;
+				SetPropFlags = horizontal ? Base.SetPropFlag.BottomMargin : Base.SetPropFlag.LeftMargin;
 			}
 			else
 			{
-				SetPropFlags = horizontal ? Base.SetPropFlag.XAxisTop : Base.SetPropFlag.ToolXAxis;
+				SetPropFlags = horizontal ? Base.SetPropFlag.TopMargin : Base.SetPropFlag.RightMargin;
 			}
 			if (notify)
-				Host.Owner.W4.EA();
+				Host.Owner.Axes.UpdateScaleFlags();
 		}
 
 		internal void NotifyChanged(bool notify)
@@ -786,7 +786,7 @@ namespace SysaVo.ChartFX.Lite
 
 		internal int MeasureExtent(Base.IGraphicsEx graphics)
 		{
-			if (!IsVisibleScale() || (Host.Owner.VD & Base.ChartStyleEx.FastLegends) != 0)
+			if (!IsVisibleScale() || (Host.Owner.ChartStyleFlags & Base.ChartStyleEx.FastLegends) != 0)
 				return 0;
 
 			Size labelSize;
@@ -1035,7 +1035,7 @@ namespace SysaVo.ChartFX.Lite
 		internal bool IsLabelOnFarSide()
 		{
 			bool farSide = (PositionValue == Base.AxisPosition.Far);
-			AxisBase otherAxis = IsYAxis ? Host.Owner.W2 : Host.Owner.W3;
+			AxisBase otherAxis = IsYAxis ? Host.Owner.HorizontalAxis : Host.Owner.VerticalAxis;
 			// The label side flips when this axis is visible and the other axis has a scale.
 			if ((StyleFlags & Base.AxisStyle.Hide) == 0 && otherAxis.HasScale())
 				farSide = !farSide;
@@ -1215,10 +1215,10 @@ namespace SysaVo.ChartFX.Lite
 			if (Host != null)
 			{
 				Base.SetPropFlag flags = Base.SetPropFlag.Invalidate;
-				if (IsSecondaryAxis() && Host.Owner.W7 != null)
+				if (IsSecondaryAxis() && Host.Owner.LegendBoxControl != null)
 				{
 					flags |= Base.SetPropFlag.ToolOther;
-					((Base.IBarClient)Host.Owner.W7).BarEvent(Base.BarEvent.Recalc, (object)1);
+					((Base.IBarClient)Host.Owner.LegendBoxControl).BarEvent(Base.BarEvent.Recalc, (object)1);
 				}
 				Host.RequestUpdate(flags);
 			}
@@ -1250,13 +1250,13 @@ namespace SysaVo.ChartFX.Lite
 					UserMin = double.MaxValue;
 					StyleFlags |= Base.AxisStyle.AutoScale; // enabling autoscale
 				}
-				if (Host.Owner.xl)
+				if (Host.Owner.IsDesignMode)
 				{
-					Host.Owner.VZ.RequestUpdate(LabelPlacement.ax2);
+					Host.Owner.PrimaryData.RequestUpdate(LabelPlacement.NoRestoreScale);
 				}
 				// Changing the range can move the other axis's labels, so its flags are refreshed
 				// too.
-				AxisBase otherAxis = IsYAxis ? Host.Owner.W2 : Host.Owner.W3;
+				AxisBase otherAxis = IsYAxis ? Host.Owner.HorizontalAxis : Host.Owner.VerticalAxis;
 				otherAxis.UpdateSetPropFlags(true);
 				Host.RequestUpdate(SetPropFlags | otherAxis.SetPropFlags | Base.SetPropFlag.SizeChanged | Base.SetPropFlag.Invalidate);
 			}
@@ -1287,11 +1287,11 @@ namespace SysaVo.ChartFX.Lite
 					UserMax = double.MinValue;
 					StyleFlags |= Base.AxisStyle.AutoScale;//enabling autoscale
 				}
-				if (Host.Owner.xl)
+				if (Host.Owner.IsDesignMode)
 				{
-					Host.Owner.VZ.RequestUpdate(LabelPlacement.ax2);
+					Host.Owner.PrimaryData.RequestUpdate(LabelPlacement.NoRestoreScale);
 				}
-				AxisBase otherAxis = IsYAxis ? Host.Owner.W2 : Host.Owner.W3;
+				AxisBase otherAxis = IsYAxis ? Host.Owner.HorizontalAxis : Host.Owner.VerticalAxis;
 				otherAxis.UpdateSetPropFlags(true);
 				Host.RequestUpdate(SetPropFlags | otherAxis.SetPropFlags | Base.SetPropFlag.SizeChanged | Base.SetPropFlag.Invalidate);
 			}

@@ -196,7 +196,7 @@ namespace SysaVo.ChartFX.Lite {
     internal void UpdateScaleFlags() {
       // The low four scale bits are rebuilt from the visible axes only, and the other bits are
       // kept.
-      scaleInfo.ScaleFlags &= ~(ScaleFlag)0xF;
+      scaleInfo.ScaleMode &= ~(ScaleFlag)0xF;
       ScaleFlag mark = 0;
       for (int i = 0; i < axes.Length; i++) {
         Axis axis = axes[i];
@@ -204,7 +204,7 @@ namespace SysaVo.ChartFX.Lite {
           mark |= (ScaleFlag)axis.SetPropFlags;
         }
       }
-      scaleInfo.ScaleFlags |= mark;
+      scaleInfo.ScaleMode |= mark;
     } // UpdateScaleFlags
 
     internal void RefreshLabels() {

@@ -29,7 +29,7 @@ namespace SysaVo.ChartFX.Lite
 
 		internal void ToggleAxisGrid(ICommandBar bar, bool bAxisY) {
 			CommandID cmdID = bAxisY ? CommandID.AxisGrid : CommandID.AxisXGrid;
-			if (chart.DisplayInfoState.QX)	
+			if (chart.DisplayInfoState.IsInverted)	
 				bAxisY = !bAxisY;
 			cmdID = cmdID + 1;
 		}
@@ -51,13 +51,13 @@ namespace SysaVo.ChartFX.Lite
 			Command cmdGal;
 			ICommandBar bar = cmdbar;
 			if ((flags & SetPropFlag.ToolGallery) != 0) {
-				Gallery gallery = chart.Frame.KV;		
+				Gallery gallery = chart.Frame.ChartGallery;		
 				cmdGal = ChartToolbars.GetCommand(bar, gallery);
 				if (cmdGal != null) 
 					cmdGal.Checked = true;
 			}
 
-			bool fIs3D = chart.Frame.bx(ChartType.Show3D);
+			bool fIs3D = chart.Frame.HasChartType(ChartType.Show3D);
 			if ((flags & SetPropFlag.ToolOther) != 0) {
 				cmdGal = bar.GetCommandFromPos(0x1c);
 				cmdGal.Enabled  = chart.SupportsStyle(ChartStyle.Fonts);  		// Font
@@ -81,10 +81,10 @@ namespace SysaVo.ChartFX.Lite
 				cmdGal.Enabled = f;
 
 				cmdGal = bar.GetCommandFromPos(0x07);
-				cmdGal.Checked = chart.Frame.bx(ChartType.Cluster);
+				cmdGal.Checked = chart.Frame.HasChartType(ChartType.Cluster);
 				// Cluster can be toggled only when the gallery neither forces nor forbids
 				// clustering.
-				cmdGal.Enabled = (chart.Frame.KY & (GalleryProp.MustCluster | GalleryProp.NoCluster)) == 0;
+				cmdGal.Enabled = (chart.Frame.GalleryOptions & (GalleryProp.MustCluster | GalleryProp.NoCluster)) == 0;
 			
 				// The stacked, axes and KF groups work like radio groups: the enum value is added
 				// to the group's first position, so each enum must count up from 0 with no gaps.
@@ -92,17 +92,17 @@ namespace SysaVo.ChartFX.Lite
 				cmdGal.Checked = true;
 				cmdGal = bar.GetCommandFromPos(0x43 + (int)chart.AxesAppearance);
 				cmdGal.Checked = true;
-				cmdGal = bar.GetCommandFromPos(0x47 + (int)chart.Frame.KF);
+				cmdGal = bar.GetCommandFromPos(0x47 + (int)chart.Frame.ColorScheme);
 				cmdGal.Checked = true;
 				cmdGal = bar.GetCommandFromPos(0x50);
-				cmdGal.Checked = (chart.Frame.KX != SmoothFlags.None);
+				cmdGal.Checked = (chart.Frame.Smoothing != SmoothFlags.None);
 
 				cmdGal = bar.GetCommandFromPos(0x08);
-				cmdGal.Enabled = (chart.Frame.KY & GalleryProp.Axis) != 0 || (chart.Frame.KY & GalleryProp.Zoom) != 0;
+				cmdGal.Enabled = (chart.Frame.GalleryOptions & GalleryProp.Axis) != 0 || (chart.Frame.GalleryOptions & GalleryProp.Zoom) != 0;
 				cmdGal.Checked = chart.IsLoaded;
 
 				cmdGal = bar.GetCommandFromPos(0x1d);
-				cmdGal.Checked = chart.Frame.bx(ChartType.PointLabels);
+				cmdGal.Checked = chart.Frame.HasChartType(ChartType.PointLabels);
 
 				SyncCheckedState(bar, chart.ToolBarControl, CommandID.ToolBar);
 				bool f2 = SyncCheckedState(bar, chart.SerLegControl, CommandID.SeriesLegend);
@@ -110,15 +110,15 @@ namespace SysaVo.ChartFX.Lite
 				bool f0 = false;
 
 				cmdGal = bar.GetCommandFromPos(0x13);
-				// When MiscElement is null or its xo is set, the smart legend button follows
+				// When MiscElement is null or hidden, the smart legend button follows
 				// whichever legend IsSingleSeriesOrEachBar selects. It is enabled only if that
 				// legend has labels, and it mirrors that legend's visibility.
-				if (chart.MiscElement == null || chart.MiscElement.xo) {
+				if (chart.MiscElement == null || chart.MiscElement.IsHidden) {
 					LabelList labels;
 					bool val;
 
 					if (IsSingleSeriesOrEachBar()) {
-						labels = chart.HorizontalAxis.UV;
+						labels = chart.HorizontalAxis.Labels;
 						val = f1;
 					} else {
 						labels = chart.SeriesLabels;
@@ -150,10 +150,10 @@ namespace SysaVo.ChartFX.Lite
 				cmdGal.Checked = fIs3D;
 				// 3D can be toggled only if the gallery allows 3D and the chart style permits
 				// changing it.
-				cmdGal.Enabled = (chart.Frame.KY & GalleryProp.No3D) == 0 && chart.SupportsStyle(ChartStyle.Change3D);
+				cmdGal.Enabled = (chart.Frame.GalleryOptions & GalleryProp.No3D) == 0 && chart.SupportsStyle(ChartStyle.Change3D);
 
 				bool fEnabled = fIs3D && chart.SupportsStyle(ChartStyle.Change3DView) &&
-					(chart.Frame.KY & (GalleryProp.No3D | GalleryProp.No3DView)) == 0;
+					(chart.Frame.GalleryOptions & (GalleryProp.No3D | GalleryProp.No3DView)) == 0;
 				cmdGal = bar.GetCommandFromPos(0x54);
 				cmdGal.Enabled = fEnabled;
 				cmdGal.Checked = chart.Show3DView;
@@ -172,7 +172,7 @@ namespace SysaVo.ChartFX.Lite
 		}
 
 		internal bool IsSingleSeriesOrEachBar() {
-			return (chart.Frame.KY & GalleryProp.OneSeries) != 0 || chart.Frame.bx(ChartType.EachBar);
+			return (chart.Frame.GalleryOptions & GalleryProp.OneSeries) != 0 || chart.Frame.HasChartType(ChartType.EachBar);
 		}
 
 
@@ -216,10 +216,10 @@ namespace SysaVo.ChartFX.Lite
 					if (e.nNotify != CommandEventNotify.Click)
 						break;
 
-					if (chart.ClientPanelControl.oj == HitType.InsideArea)
-						chart.InsideColor = chart.Palette.yq[e.nID2];
+					if (chart.ClientPanelControl.HitKind == HitType.InsideArea)
+						chart.InsideColor = chart.Palette.Colors[e.nID2];
 					else
-						chart.BackColor = chart.Palette.yq[e.nID2];
+						chart.BackColor = chart.Palette.Colors[e.nID2];
 					
 					break;
 				}
@@ -273,7 +273,7 @@ namespace SysaVo.ChartFX.Lite
 					break;
 				
 				case CommandID.SmartLegendBox: 
-					if (chart.MiscElement != null && !chart.MiscElement.xo)
+					if (chart.MiscElement != null && !chart.MiscElement.IsHidden)
 						break;
 					else if (IsSingleSeriesOrEachBar())
 						chart.LegendBox = !chart.LegendBox;				// LegendBox
@@ -410,10 +410,10 @@ namespace SysaVo.ChartFX.Lite
 			int n = e.SubIndex;
 			// A negative sub-index, as for the combo's edit box, falls back to palette entry 0 so
 			// the palette lookup never gets a negative index.
-			Color color = chart.Palette.yq[n < 0 ? 0 : n];
+			Color color = chart.Palette.Colors[n < 0 ? 0 : n];
 			// Colours are read from the object held in ok, or from the panel itself when ok is
 			// null.
-			IUIObject uiObj = chart.ClientPanelControl.ok == null ? chart.ClientPanelControl : chart.ClientPanelControl.ok;
+			IUIObject uiObj = chart.ClientPanelControl.ActiveObject == null ? chart.ClientPanelControl : chart.ClientPanelControl.ActiveObject;
 
 			// Swatches are square by default; only the colour combo uses the full item width. The
 			// -3 inflate leaves a margin on each side.

@@ -66,7 +66,7 @@ namespace SysaVo.ChartFX.Lite
       Axis axis = Owner.HorizontalAxis;
       // Only XY galleries with secondary data use the user's numeric limits. Every other chart
       // gets a category scale.
-      bool b = Owner.SecondaryData.nf.HasData &&  ( Owner.Frame.KY & GalleryProp.XY ) != 0;
+      bool b = Owner.SecondaryData.XValueArray.HasData &&  ( Owner.Frame.GalleryOptions & GalleryProp.XY ) != 0;
 
       if ( !b )
       {
@@ -78,7 +78,7 @@ namespace SysaVo.ChartFX.Lite
         // Categories are centered on whole numbers. Autoscale with mx = 5 gives a range from 0.5
         // to 5.5.
         axis.ScaleMin -= 0.5;
-        axis.ScaleMax = axis.ScaleMin + Owner.SecondaryData.mx;
+        axis.ScaleMax = axis.ScaleMin + Owner.SecondaryData.PointCount;
 
         // Inversion is done by swapping the limits, so ScaleMin can end up larger than ScaleMax.
         if ((axis.StyleFlags & AxisStyle.Inverted) != 0)
@@ -97,7 +97,7 @@ namespace SysaVo.ChartFX.Lite
     }
     internal void UpdateHorizontalFlag()
     {
-      IsInverted = Owner.Frame.bx(ChartType.Horz) || ( Owner.Frame.KY & GalleryProp.AlwaysHorz ) != 0
+      IsInverted = Owner.Frame.HasChartType(ChartType.Horz) || ( Owner.Frame.GalleryOptions & GalleryProp.AlwaysHorz ) != 0
         && !Owner.HasMultiFlag( null, MultiFlag.Gallery );
     }
 
@@ -210,10 +210,10 @@ namespace SysaVo.ChartFX.Lite
       Rectangle extra = new Rectangle( 0, 0, 0, 0 );
 
       int iPixels;
-      bool axes3d = !( ( Owner.Frame.KY & GalleryProp.Axis ) == 0 );
+      bool axes3d = !( ( Owner.Frame.GalleryOptions & GalleryProp.Axis ) == 0 );
       if ( axes3d )
       {
-        Owner.Axes.E9( PendingFlags, ref extra, graphics );
+        Owner.Axes.ExpandBounds( PendingFlags, ref extra, graphics );
         if ( Owner.Chart3D )
         {
           iPixels = XScrToPrn( Owner.DepthOffset );
@@ -232,9 +232,9 @@ namespace SysaVo.ChartFX.Lite
       }
 
       if ( Owner.ChartTitles != null )
-        Owner.ChartTitles.IK( PendingFlags, ref extra, graphics );
+        Owner.ChartTitles.ApplyTitleLayout( PendingFlags, ref extra, graphics );
 
-      RECT margins = Owner.LayoutEngineState.Z6;
+      RECT margins = Owner.LayoutEngineState.DockMargins;
       RECT minimumMargins;
 
       if ( axes3d )
@@ -310,7 +310,7 @@ namespace SysaVo.ChartFX.Lite
 
     internal bool IsChartType( ChartType type )
     {
-      return Owner.Frame.bx( type );
+      return Owner.Frame.HasChartType( type );
     }
     internal void RequestUpdate( SetPropFlag flags )
     {
@@ -456,8 +456,8 @@ namespace SysaVo.ChartFX.Lite
       LineSpacing = IsReversed ? 0 : offset;
       if ( offset < 0 )
         offset = -offset;
-      if ( Owner.EditorElement != null && Owner.EditorElement.xp )
-        Owner.EditorElement.xn = offset;
+      if ( Owner.EditorElement != null && !Owner.EditorElement.IsHidden )
+        Owner.EditorElement.SelectedIndex = offset;
 
       if ( Owner.LegendBoxControl != null )
         Owner.LegendBoxControl.Invalidate();

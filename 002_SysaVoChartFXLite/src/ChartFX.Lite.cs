@@ -16,7 +16,7 @@ namespace SysaVo.ChartFX.Lite
     internal sealed class ChartDataStore : IPersistable, IData
     {
         internal const double HiddenValueMarker = 1e+108;
-        internal const COD ChannelMask = (COD)0x0F;
+        internal const DataChangeFlags ChannelMask = (DataChangeFlags)0x0F;
 
         internal DisplayFlags DataFlags;
         internal int PointCount, SeriesCount;
@@ -63,7 +63,7 @@ namespace SysaVo.ChartFX.Lite
 
         void IPersistable.Serialize(bool bSaving, IPersistBase p)
         {
-            DataFlags = (DisplayFlags)(int)p.Serialize("Flags", (System.Enum)DataFlags, (System.Enum)(DisplayFlags)0);
+            DataFlags = (DisplayFlags)p.Serialize("Flags", (System.Enum)DataFlags, (System.Enum)(DisplayFlags)0);
             p.Serialize("Point", ref PointCount, 0);
             p.Serialize("Series", ref SeriesCount, 0);
 
@@ -104,7 +104,7 @@ namespace SysaVo.ChartFX.Lite
             p.Serialize("HeadValues", ref HeadIndex, 0);
             p.Serialize("NumPoint", ref PointStride, 0);
             p.Serialize("NumSeries", ref SeriesTotal, 0);
-            RealTimeMode = (RealTimeStyle)(int)p.Serialize("RealTime", (System.Enum)RealTimeMode, (System.Enum)RealTimeStyle.Default);
+            RealTimeMode = (RealTimeStyle)p.Serialize("RealTime", (System.Enum)RealTimeMode, (System.Enum)RealTimeStyle.Default);
 
             p.Serialize("AddedPoints", ref AddedPointCount, 0);
             p.Serialize("DataOffset", ref DataStartOffset, 0);
@@ -189,49 +189,49 @@ namespace SysaVo.ChartFX.Lite
 
         #region Public Methods
         // Data
-        public void OpenData(COD wChannel, int n1, int n2)
+        public void OpenData(DataChangeFlags wChannel, int n1, int n2)
         {
             int nSeries = 0;
             int nPoints = 0;
             int nMaxPoint = 0;
             IDataArrayEx da;
-            COD dwUsage;
+            DataChangeFlags dwUsage;
             bool bRemove;
 
 
-            if ((wChannel & COD.AllocHidden) != 0)
+            if ((wChannel & DataChangeFlags.AllocHidden) != 0)
             {
                 DataFlags |= DisplayFlags.Tmp2;
             }
 
             dwUsage = wChannel;
-            bRemove = !((wChannel & COD.Remove) == 0);
-            wChannel &= (COD)0x0F;
+            bRemove = !((wChannel & DataChangeFlags.Remove) == 0);
+            wChannel &= (DataChangeFlags)0x0F;
 
 
-            switch ((COD)n1)
+            switch ((DataChangeFlags)n1)
             {
-                case COD.Unchange:
+                case DataChangeFlags.Unchange:
                     if (!bRemove)
                     {
                         nSeries = SeriesCount;
                     }
                     break;
 
-                case COD.Unknown:
+                case DataChangeFlags.Unknown:
                     throw new ArgumentOutOfRangeException("n1", "Series number cannot be undetermined");
             }
 
-            switch ((COD)n2)
+            switch ((DataChangeFlags)n2)
             {
-                case COD.Unchange:
+                case DataChangeFlags.Unchange:
                     if (!bRemove)
                     {
                         nPoints = PointCount;
                     }
                     break;
 
-                case COD.Unknown:
+                case DataChangeFlags.Unknown:
                     // An unknown point count starts with at least GrowStep slots, and Tmp4 marks
                     // the store as auto-growing until CloseData trims it to the points written.
                     MaxPointIndex = 0;
@@ -250,7 +250,7 @@ namespace SysaVo.ChartFX.Lite
 
             switch (wChannel)
             {
-                case COD.Values:
+                case DataChangeFlags.Values:
                     da = ValueArray;
                     if (bRemove)
                     {
@@ -265,7 +265,7 @@ namespace SysaVo.ChartFX.Lite
                         OwnerChart.VerticalAxis.ResetScale();
                     }
 
-                    if ((dwUsage & COD.NoAlloc) == 0)
+                    if ((dwUsage & DataChangeFlags.NoAlloc) == 0)
                     {
                         bool bHidden = !((DataFlags & DisplayFlags.Tmp2) == 0);
 
@@ -304,19 +304,19 @@ namespace SysaVo.ChartFX.Lite
             }
         }
 
-        public void CloseData(COD wChannel)
+        public void CloseData(DataChangeFlags wChannel)
         {
             // This mask clears Tmp2, the hidden-allocation request from OpenData, and keeps every
             // other bit.
             DataFlags &= (~DisplayFlags.Tmp2) | DisplayFlags.AllocExplicit | DisplayFlags.AllocImplicit;
-            if ((wChannel & COD.NoAlloc) != 0) return;
+            if ((wChannel & DataChangeFlags.NoAlloc) != 0) return;
 
-            bool bInvalidate = (wChannel & COD.NoInvalidate) == 0;
+            bool bInvalidate = (wChannel & DataChangeFlags.NoInvalidate) == 0;
             DisplayFlags dwFlags;
             ScaleFlag wRescale;
             bool bProcessMargins;
 
-            wChannel &= (COD)0x0F;
+            wChannel &= (DataChangeFlags)0x0F;
             wRescale = ChartSettings.ScaleMode;
             // The flags are copied before the dirty and temporary bits are cleared, so the rest of
             // the method still sees what changed during the open/close pair.
@@ -331,7 +331,7 @@ namespace SysaVo.ChartFX.Lite
 
             switch (wChannel)
             {
-                case COD.Values:
+                case DataChangeFlags.Values:
                     if ((dwFlags & DisplayFlags.Tmp4) != 0)
                     {
                         // Trims an auto-growing store down to the number of points actually
@@ -345,7 +345,7 @@ namespace SysaVo.ChartFX.Lite
                     // cleared; it recomputes the axes and forces both a redraw and a margin pass.
                     if ((wRescale & ScaleFlag.RESCALE) != 0)
                     {
-                        OwnerChart.Axes.E6(true, true);
+                        OwnerChart.Axes.UpdateScales(true, true);
                         bInvalidate = bProcessMargins = true;
                     }
 
@@ -626,7 +626,7 @@ namespace SysaVo.ChartFX.Lite
         #endregion
         #region Private and Internal Methods
 
-        private bool ProcessDirtyFlags(COD wChannel)
+        private bool ProcessDirtyFlags(DataChangeFlags wChannel)
         {
             bool bResult = false;
             return bResult;
@@ -668,7 +668,7 @@ namespace SysaVo.ChartFX.Lite
                 return;
             }
 
-            OwnerChart.Axes.E4(XValueArray.HasData);
+            OwnerChart.Axes.ResetAutoScales(XValueArray.HasData);
             Axis za = OwnerChart.HorizontalAxis;
 
             for (int p = 0; p < PointCount; p++)
@@ -680,7 +680,7 @@ namespace SysaVo.ChartFX.Lite
 
                 for (int s = 0; s < SeriesCount; s++)
                 {
-                    if (OwnerChart.GetSeriesAttributesForBar(s, MultiFlag.Visible).xw)
+                    if (OwnerChart.GetSeriesAttributesForBar(s, MultiFlag.Visible).IsSupported)
                     {
                         int nIndex = GetDataIndex(s, p);
                         Axis ax = OwnerChart.GetAxis(null, s);
@@ -688,7 +688,7 @@ namespace SysaVo.ChartFX.Lite
 
                         if (!IsHiddenValue(dY))
                         {
-                            if (OwnerChart.GetSeriesAttributesForBar(s, MultiFlag.Stacked).xx)
+                            if (OwnerChart.GetSeriesAttributesForBar(s, MultiFlag.Stacked).IsStacked)
                             {
                                 if (dY >= 0)
                                 {
@@ -739,7 +739,7 @@ namespace SysaVo.ChartFX.Lite
                 }
             }
 
-            OwnerChart.Axes.E6(true, XValueArray.HasData);
+            OwnerChart.Axes.UpdateScales(true, XValueArray.HasData);
         }
 
         internal void ResizeData(int S, int N)
@@ -847,7 +847,7 @@ namespace SysaVo.ChartFX.Lite
             else
             {
                 SeriesSettings frame = OwnerChart.Frame;
-                IGalleryDesign design = (IGalleryDesign)frame.Axis.__n599d8a9678362b7f68239c44(frame.Dimensions, GalleryAttribute.DesignObject, 0, null);
+                IGalleryDesign design = (IGalleryDesign)frame.Axis.GetAttributeValue(frame.Dimensions, GalleryAttribute.DesignObject, 0, null);
 
                 if (design == null)
                 {
@@ -859,7 +859,7 @@ namespace SysaVo.ChartFX.Lite
                 }
                 else
                 {
-                    nValuesPerPoint = frame.Axis.__nf809c0e83117f71e0046e54b(frame.Dimensions);
+                    nValuesPerPoint = frame.Axis.GetPropertyIndex(frame.Dimensions);
                     dStep = design.SetRange(dMin, dMax);
                     // Each group covers nValuesPerPoint consecutive series, and the design fills
                     // the group's values from the first one. Any leftover series beyond whole
@@ -886,7 +886,7 @@ namespace SysaVo.ChartFX.Lite
                 DataFlags |= DisplayFlags.AllocImplicit;
             }
 
-            OpenData(COD.Values, nSeries, nPoints);
+            OpenData(DataChangeFlags.Values, nSeries, nPoints);
             da = ValueArray;
 
             if (states == null)
@@ -948,11 +948,11 @@ namespace SysaVo.ChartFX.Lite
                 }
             }
 
-            COD wChannel = COD.Values;
+            DataChangeFlags wChannel = DataChangeFlags.Values;
             // Without the Invalidate option the close skips the redraw.
             if ((options & LabelPlacement.Invalidate) == 0)
             {
-                wChannel |= COD.NoInvalidate;
+                wChannel |= DataChangeFlags.NoInvalidate;
             }
             CloseData(wChannel);
 

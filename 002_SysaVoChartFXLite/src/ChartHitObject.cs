@@ -35,7 +35,7 @@ namespace SysaVo.ChartFX.Lite
 					SeriesAttributes sa = chart.GetSeriesAttributes(null,seriesIndex,MultiFlag.Url);
 					string szUrl = (string)sa.GetAttribute(AttributeCode.URL);
 					if (szUrl == null)
-						return chart.Frame.KN;
+						return chart.Frame.Caption;
 					else
 						return szUrl;
 				}

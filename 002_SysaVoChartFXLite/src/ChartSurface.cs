@@ -43,7 +43,7 @@ namespace SysaVo.ChartFX.Lite
 		{
 			Rectangle r = ClientRectangle;
 			IGraphicsEx gr = new GraphicsWrapper(e.Graphics);
-			PaintBar pb = OwnerChart.LayoutEngineState.BX(gr, ref r, PaintBar.Mouse | PaintBar.Right);
+			PaintBar pb = OwnerChart.LayoutEngineState.DrawBorder(gr, ref r, PaintBar.Mouse | PaintBar.Right);
 			ChartLayout.PaintLayout(gr, false, ref r, 0);
 			OwnerChart.PaintFrame(pb, gr, ref r);
 			// While the callout runs, the chart is dimmed by a watermark and the callout is drawn
@@ -121,15 +121,15 @@ namespace SysaVo.ChartFX.Lite
 
 			// Tests only the last series: leftMargin and paddingRight are cleared and
 			// paddingBottom set to the index before the last one.
-			nSlice = OwnerChart.SecondaryData.my;
+			nSlice = OwnerChart.SecondaryData.SeriesCount;
 			rd.leftMargin = rd.paddingRight = 0;
 			rd.paddingBottom = nSlice-1;
 			rd.LayoutCell(1,-1,100);
 			rd.SwitchSeries(rd.leftMargin);
 			rd.PrepareLabelFormat(true);
 
-			int hot = rd.CurrentSeriesInfo.L1;
-			IGalleryHandler vl = rd.CurrentSeriesInfo.KZ;
+			int hot = rd.CurrentSeriesInfo.Dimensions;
+			IGalleryHandler vl = rd.CurrentSeriesInfo.Axis;
 			bool bCanHit = false;
 			IHitTestHandler vl2 = vl as IHitTestHandler;
 			IUIObject oResult = this;
@@ -154,7 +154,7 @@ namespace SysaVo.ChartFX.Lite
 			if (bCanHit && (object)oResult == (object)this)
 			{
 				ChartHitObject n = new ChartHitObject(OwnerChart, rd.leftMargin, rd.rightMargin);
-				n.hitType = (rd.paintFlags & PaintMarkFlags.InBetween) == 0 ? HitType.InsideArea : HitType.Marker;
+				n.hitType = (rd.paintFlags & PaintMarkFlags.InBetween) == 0 ? HitType.Point : HitType.Between;
 				oHTInfo = new Point(n.seriesIndex, n.pointIndex);
 				oResult = n;
 			}
@@ -318,20 +318,20 @@ namespace SysaVo.ChartFX.Lite
 			Rectangle[] rgRec = ChartLayout.GetMarginRects();
 			if (bAnnot && !rd.HasChartTypeEx(ChartTypeEx.OnlyChart))
 			{
-				uio = OwnerChart.Axes.EC(rd, GR, rgRec, nAbsX, nAbsY, ref oHTInfo);
+				uio = OwnerChart.Axes.GetUIObject(rd, GR, rgRec, nAbsX, nAbsY, ref oHTInfo);
 				if (uio != null)
 					return uio;
 				if (bFind)
 				{
 					if (OwnerChart.HeaderElement != null)
 					{
-						uio = OwnerChart.HeaderElement.jh(rd, GR);
+						uio = OwnerChart.HeaderElement.CreateUIObject(rd, GR);
 						if (uio != null)
 							return uio;
 					}
 					if (OwnerChart.FooterElement != null)
 					{
-						uio = OwnerChart.FooterElement.ji(rd, GR, true);
+						uio = OwnerChart.FooterElement.CreateUIObjectFlagged(rd, GR, true);
 						if (uio != null)
 							return uio;
 					}
@@ -340,7 +340,7 @@ namespace SysaVo.ChartFX.Lite
 			// Titles are tested only when no series lookup is asked for.
 			if (!bFind && OwnerChart.ChartTitles != null)
 			{
-				uio = OwnerChart.ChartTitles.IL(rd, GR, rgRec);
+				uio = OwnerChart.ChartTitles.GetHitObject(rd, GR, rgRec);
 				if (uio != null)
 					return uio;
 			}
@@ -354,7 +354,7 @@ namespace SysaVo.ChartFX.Lite
 		{
 			if (bTrack && OwnerChart.FooterElement != null)
 			{
-				IUIObject uio = OwnerChart.FooterElement.ji(rd, GR, false);
+				IUIObject uio = OwnerChart.FooterElement.CreateUIObjectFlagged(rd, GR, false);
 				if (uio != null)
 					return uio;
 			}
@@ -369,11 +369,11 @@ namespace SysaVo.ChartFX.Lite
 
 			// While the layout still has to be recalculated or a dialog is open, the surface
 			// answers for itself and no element is tested.
-			if (ChartLayout.ShowGrid || OwnerChart.GetChartState() != DialogState.None)
+			if (ChartLayout.ShowGrid || OwnerChart.GetChartState() != 0)
 				return this;
 
 			IUIObject res = OwnerChart.Renderer3D.HitTest(x,y);
-			if (res != null && res.HitType != HitType.None)
+			if (res != null && res.HitType != HitType.Background)
 				return res;
 
 			bool bAxis;
@@ -410,7 +410,7 @@ namespace SysaVo.ChartFX.Lite
 			else
 			{
 				// Borders are drawn at least 3 pixels wide so thin lines stay easy to hit.
-				rd.borderPen = new Pen( Color.Black, (float)Math.Max(3,OwnerChart.Frame.KS.Width));
+				rd.borderPen = new Pen( Color.Black, (float)Math.Max(3,OwnerChart.Frame.Line.Width));
 				rd.fillBrush = Brushes.Black;
 				rd.gridPen = Pens.Black;
 				rd.axisPen = Pens.Black;
@@ -426,7 +426,7 @@ namespace SysaVo.ChartFX.Lite
 			// The renderer, bitmap and graphics are released on every path, including when
 			// SetEnabled fails.
 			rd.ResetLayout();
-			rd.__nfc72c86b9d6e209c9abde26e();
+			rd.FinishPaint();
 			b.Dispose();
 			efx.Dispose();
 
@@ -535,9 +535,9 @@ namespace SysaVo.ChartFX.Lite
 			// itself.
 			if(e.objExtra == this)
 				return;
-			if (!OwnerChart.ToolHost.CX(e))
+			if (!OwnerChart.ToolHost.HandleCommandArgs(e))
 				return;
-			if(e.nNotify == CommandsNotify.Do)
+			if(e.nNotify == CommandEventNotify.Click)
 			{
 		 		IUIObject uio = e.objExtra as IUIObject;
 				if (uio != null)
@@ -547,7 +547,7 @@ namespace SysaVo.ChartFX.Lite
 					e.bContinue = false;
 					uio.OnCommandEvent(sender,e);
 					if (e.bContinue)
-						OwnerChart.ToolHost.D0(null,e);
+						OwnerChart.ToolHost.OnCommandEvent(null,e);
 				}
 			}
 		}

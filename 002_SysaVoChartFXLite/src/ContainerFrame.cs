@@ -115,7 +115,7 @@ namespace SysaVo.ChartFX.Lite
 
 		public void RemoveBar(IBarImpl barImpl)
 		{
-			this.container.Controls.Remove(barImpl.Control);
+			this.container.Controls.Remove((Control)barImpl.Control);
 		}
 	}
 }

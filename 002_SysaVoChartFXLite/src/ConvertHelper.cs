@@ -119,7 +119,7 @@ namespace SysaVo.ChartFX.Lite
 
 		internal static DrawItemCmdEventArgs CreateDrawItemArgs(DrawItemEventArgs e, Font font, int command)
 		{
-			return new DrawItemCmdEventArgs(e.Graphics, font, e.Bounds, e.Index, e.State, command, 0);
+			return new DrawItemCmdEventArgs(e.Graphics, font, e.Bounds, e.Index, (DrawItemCmdState)e.State, command, 0);
 		}
 
 		internal static MeasureItemCmdEventArgs CreateMeasureItemArgs(MeasureItemEventArgs e, Font font, int width, int height)

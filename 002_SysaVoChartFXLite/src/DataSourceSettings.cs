@@ -551,10 +551,10 @@ namespace SysaVo.ChartFX.Lite
 
 			if((this.dataStyle & DataStyle.NoMinMax) == 0)
 			{
-				this.chart.Axes.E4(false);
+				this.chart.Axes.ResetAutoScales(false);
 			}
 
-			array = this.chart.SecondaryData.nd;
+			array = this.chart.SecondaryData.ValueArray;
 
 			legend = null;
 

@@ -6,19 +6,20 @@ namespace SysaVo.ChartFX.Lite
 	internal enum DisplayFlags
 	{
 		/// <summary>
-		/// Position bits and element kind bits are meant to be combined.
+		/// Separate bits of the data store's state, meant to be combined.
 		/// </summary>
 		None = 0,
-		Top = 1,
-		Bottom = 2,
-		Center = 4,
-		Inner = 8,
-		Outer = 0x10,
-		Header = 0x20,
-		Footer = 0x40,
-		Title = 0x80,
-		Legend = 0x100,
-		Axis = 0x200,
-		Grid = 0x400
+		AllocExplicit = 1,
+		AllocImplicit = 2,
+		Appended = 4,
+		Hdirty = 8,
+		Ndirty = 0x10,
+		Overwrite = 0x20,
+		Tmp1 = 0x40,
+		Tmp2 = 0x80,
+		Tmp3 = 0x100,
+		Tmp4 = 0x200,
+		Tmp7 = 0x400,
+		Tmp8 = 0x800
 	}
 }

@@ -48,7 +48,7 @@ namespace SysaVo.ChartFX.Lite
             viewWidth = OwnerChart.Revision;
             isReady = renderer3D.Show3DView;
             chartKind = OwnerChart.ChartTypeFlags;
-            multiFlags = OwnerChart.Frame.ActiveFlags;
+            multiFlags = OwnerChart.Frame.MultiFlags;
             BaseSeriesInfo = OwnerChart.Frame.Clone();
             CurrentSeriesInfo = BaseSeriesInfo;
             chartArea = BaseSeriesInfo;
@@ -260,7 +260,7 @@ namespace SysaVo.ChartFX.Lite
 
         public override void ClearCache()
         {
-            multiFlags = OwnerChart.Frame.ActiveFlags;
+            multiFlags = OwnerChart.Frame.MultiFlags;
             double value;
             int currentSeries = leftMargin;
 
@@ -277,7 +277,7 @@ namespace SysaVo.ChartFX.Lite
                     {
                         // A dynamic-series gallery can pick a different series to style the point,
                         // so the style is applied twice.
-                        int series = (int)chartArea.Axis.GetAttribute(chartArea.Dimensions, GalleryAttribute.DynamicSeries, 0, this);
+                        int series = (int)chartArea.Axis.GetAttributeValue(chartArea.Dimensions, GalleryAttribute.DynamicSeries, 0, this);
                         if (series != currentSeries)
                         {
                             currentSeries = series;
@@ -578,7 +578,7 @@ namespace SysaVo.ChartFX.Lite
             legendRegion = gx.Clip;
             hitRegion = new Region(rectClip);
             // Each step styles the point, refreshes pens, draws, then advances using the counts
-            // that PaintPoint returned.
+            // that GetSeriesRange returned.
             while (categoryCount != 0)
             {
                 ClearCache();
@@ -746,7 +746,7 @@ namespace SysaVo.ChartFX.Lite
 
         internal void ResolveBounds(out int inInter, out int inExtra)
         {
-            chartArea.Axis.PaintPoint(chartArea.Dimensions, this, out inInter, out inExtra);
+            chartArea.Axis.GetSeriesRange(chartArea.Dimensions, this, out inInter, out inExtra);
             hasLabels = false;
         }
 
@@ -1253,7 +1253,7 @@ namespace SysaVo.ChartFX.Lite
                 // Each series starts from a fresh clone of the base style, so one series' settings
                 // do not carry over to the next.
                 CurrentSeriesInfo = BaseSeriesInfo.Clone();
-                if (OwnerChart.SeriesSettings.ApplyTo (serie, CurrentSeriesInfo))
+                if (OwnerChart.SeriesSettings.ApplyStyleAt(serie, CurrentSeriesInfo))
                 {
                     chartArea = CurrentSeriesInfo;
                     SetGalleryProperties(chartArea.GalleryOptions);
@@ -1275,7 +1275,7 @@ namespace SysaVo.ChartFX.Lite
                 {
                     SetSeriesStyle(idx);
                 }
-                OwnerChart.SeriesSettings.ApplyTo (idx, CurrentSeriesInfo);
+                OwnerChart.SeriesSettings.ApplyStyleAt(idx, CurrentSeriesInfo);
                 CurrentSeriesInfo.Spacing = (short) XScrToPrn (CurrentSeriesInfo.Spacing);
                 if ((CurrentSeriesInfo.GalleryOptions & GalleryProp.Stacked) == 0)
                 {
@@ -1367,7 +1367,7 @@ namespace SysaVo.ChartFX.Lite
                     // Point settings go on a clone, so the series style stays intact for the next
                     // point.
                     chartArea = CurrentSeriesInfo.Clone();
-                    OwnerChart.PointSettings.ApplyTo (typeFilter, chartArea);
+                    OwnerChart.PointSettings.ApplyPointAttributes (typeFilter, chartArea);
                 }
             }
             return false;
@@ -1806,7 +1806,7 @@ namespace SysaVo.ChartFX.Lite
             }
         }
 
-        public override void DrawPointMarker(int px0, int py0, int vz0)
+        public override void DrawMarkerAt(int px0, int py0, int vz0)
         {
             DrawElementBounds(px0, py0, vz0, chartArea.Spacing);
         }
@@ -2178,8 +2178,8 @@ namespace SysaVo.ChartFX.Lite
             case AxesStyle.Frame3D:
                 rec.Width += 1;
                 rec.Height += 1;
-                BorderPainter.DrawBorder (gx, ref rec, BorderCoreType.SunkenOuter, BorderCoreFlag.LEFT | BorderCoreFlag.TOP | BorderCoreFlag.RIGHT | BorderCoreFlag.BOTTOM |
-                        (plainFrame || seriesData.IsPartialPaint ? BorderCoreFlag.CORNER : 0), BackColor, false);
+                BorderPainter.DrawBorder (gx, ref rec, BorderCoreType.SunkenOuter, BorderCoreFlag.Left | BorderCoreFlag.Top | BorderCoreFlag.Right | BorderCoreFlag.Bottom |
+                        (plainFrame || seriesData.IsPartialPaint ? BorderCoreFlag.Mono : 0), BackColor, false);
                 break;
             }
         }

@@ -5,9 +5,11 @@ namespace SysaVo.ChartFX.Lite
 		/// <summary>
 		/// Values are powers of two though the enum is not marked Flags.
 		/// </summary>
-		Start = 1,
-		End = 2,
-		Middle = 4,
-		Outside = 8
+		ResetScale = 1,
+		KeepExisting = 2,
+		Invalidate = 4,
+		NoRestoreScale = 8,
+		Auto = 0x10,
+		Manual = 0x20
 	}
 }

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using SysaVo.ChartFX.Lite.Base;
 using SysaVo.ChartFX.Lite.Design;
 using System.Globalization;
+using TextFormatFlags = SysaVo.ChartFX.Lite.Base.TextFormatFlags;
 
 namespace SysaVo.ChartFX.Lite
 {
@@ -184,7 +185,7 @@ int o1, p;
 		return BarImpl.ExternalGap;
 	case BarEvent.PrepareGraphics:
 		if (DisplayInfo!=null)
-			RenderUtils.ApplySmoothing(pb as IGraphicsEx, DisplayInfo.Owner.Style.Smoothing);
+			RenderUtils.ApplySmoothing(pb as IGraphicsEx, DisplayInfo.Owner.Frame.Smoothing);
 		break;
 	}
 	return 0;
@@ -217,8 +218,8 @@ IGraphicsEx gx=p.gx;
 	if (RowCount==0  &&  ColumnCount==0)
 		return true;
 
-	RenderUtils.ApplySmoothing(gx, DisplayInfo.Owner.Style.Smoothing);
-	b3=RenderUtils.IsRightToLeftCulture(DisplayInfo.Owner.UICulture);
+	RenderUtils.ApplySmoothing(gx, DisplayInfo.Owner.Frame.Smoothing);
+	b3=RenderUtils.IsRightToLeftCulture(DisplayInfo.Owner.Culture);
 	b3=b3 || ((LegendFlags&LegendBoxFlag.RightAlign)!=0);
 
 	font=LegendFont;
@@ -297,7 +298,7 @@ IGraphicsEx gx=p.gx;
 	Color c1;
 	TextPainter painter, valuePainter;
 
-	c1=DisplayInfo.Owner.HasChartTypeEx(ChartTypeEx.Monochrome) ? Color.Black : TextColor;
+	c1=DisplayInfo.Owner.HasChartTypeFlag(ChartTypeEx.Monochrome) ? Color.Black : TextColor;
 	painter=TextPainter.CreateSimple(c1, ad);
 	valuePainter=new TextPainter(c1, StringAlignment.Near, StringAlignment.Near);
 
@@ -535,7 +536,7 @@ int i;
 	if (!dt)
 	{
 		if (SecondaryLabels.Count==0)
-			bd=string.Format(z4, "{0}:", DisplayInfo.Owner.Data.PointCount);
+			bd=string.Format(z4, "{0}:", DisplayInfo.Owner.SecondaryData.PointCount);
 		else
 			bd=":";
 		sizef=b.MeasureString(bd, font);

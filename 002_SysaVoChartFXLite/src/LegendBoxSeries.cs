@@ -58,7 +58,7 @@ protected override bool DrawMarkers
 	{
 		// Markers show for series, or for values when one series or one colour per bar is in use.
 		// NoColor always turns them off.
-		return (!ShowValues  ||  (DisplayInfo.GalleryProperties&GalleryProp.OneSeries)!=0  ||  DisplayInfo.Owner.Style.HasChartType(ChartType.EachBar))
+		return (!ShowValues  ||  (DisplayInfo.GalleryProperties&GalleryProp.OneSeries)!=0  ||  DisplayInfo.Owner.Frame.HasChartType(ChartType.EachBar))
 			&&  (LegendFlags&LegendBoxFlag.NoColor)==0;
 	}
 }	// DrawMarkers
@@ -78,7 +78,7 @@ GalleryRenderer p;
 protected override void ReleaseContext(ChartElement p)
 {
 	p.ResetLayout();
-	p.ReleaseResources();
+	p.FinishPaint();
 }	// ReleaseContext
 
 
@@ -98,7 +98,7 @@ protected override bool SkipItem(ChartElement q, int g, string t)
 {
 	// Hidden series are skipped only in the series legend; empty labels are skipped when SkipEmpty
 	// is set.
-	return (!ShowValues  &&  q.HasMultiFlag(MultiFlag.Visible) && !DisplayInfo.Owner.GetSeriesFlag(g, MultiFlag.Visible).Value)
+	return (!ShowValues  &&  q.HasMultiFlag(MultiFlag.Visible) && !DisplayInfo.Owner.GetSeriesAttributesForBar(g, MultiFlag.Visible).IsSupported)
 			|| (LegendFlags&LegendBoxFlag.SkipEmpty)!=0  &&  t.Length==0;
 }	// SkipItem
 
@@ -114,14 +114,14 @@ protected override void PrepareItem(ChartElement q, int g)
 		q.rightMargin=g;
 		q.IsInRange(0, g);
 	}
-	q.chartArea.MarkerSize=(short)MarkerOffset;
+	q.chartArea.Spacing=(short)MarkerOffset;
 	q.UpdateSeries();
 }	// PrepareItem
 
 
 protected override void DrawMarker(ChartElement q, int x, int y, int h)
 {
-	q.PaintMarker(x, y, MarkerOffset, 0, true);
+	q.DrawLegendMarker(x, y, MarkerOffset, 0, true);
 }	// DrawMarker
 
 
@@ -134,7 +134,7 @@ protected override void LoadLabels()
 	}
 	else
 	{
-		PrimaryLabels=DisplayInfo.Owner.SeriesLegend;
+		PrimaryLabels=DisplayInfo.Owner.SeriesLabels;
 		SecondaryLabels=null;
 	}
 	if (PrimaryLabels==null)
@@ -159,7 +159,7 @@ int count;
 	else
 	{
 		if (count==0)
-			count=DisplayInfo.Owner.Data.SeriesCount;
+			count=DisplayInfo.Owner.SecondaryData.SeriesCount;
 	}
 
 	// x is the visible count used for layout; the return value is the total used to end painting.
@@ -167,7 +167,7 @@ int count;
 		x=System.Math.Min(count, PrimaryLabels.NonEmptyCount);
 	else
 		x=count;
-	if (!ShowValues && DisplayInfo.Owner.HasSeriesFlag(null, MultiFlag.Visible))
+	if (!ShowValues && DisplayInfo.Owner.HasMultiFlag(null, MultiFlag.Visible))
 		x=System.Math.Min(x, DisplayInfo.LabelGap);
 	return count;
 }	// GetItemCount

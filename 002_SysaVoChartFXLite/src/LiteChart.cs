@@ -642,9 +642,9 @@ namespace SysaVo.ChartFX.Lite
 				ChartType master = ChartKind;
 				if (bStoring)
 				{
-					ChartType userFlags = ChartType.Border | ChartType.PointLabels | ChartType.Chart3D |
-						ChartType.ToolBar | ChartType.SerLegBox | ChartType.LegendBox |
-						ChartType.UserLegendBox | ChartType.DataEditor | ChartType.MultipleColors |
+					ChartType userFlags = ChartType.NoBorders | ChartType.PointLabels | ChartType.Show3D |
+						ChartType.Tool | ChartType.SerLegend | ChartType.Legend |
+						ChartType.UserLegend | ChartType.Editor | ChartType.EachBar |
 						ChartType.Cluster;
 					masterDefault &= ~userFlags;
 					master &= ~userFlags;
@@ -839,7 +839,7 @@ namespace SysaVo.ChartFX.Lite
 					i = 0;
 					while (i < subSeries)
 					{
-						if (OwnerChart.SeriesSettings.GetSeries(nSeriesCheck).Gallery != orig)
+						if (OwnerChart.SeriesSettings.GetOrDefault(nSeriesCheck).Gallery != orig)
 							return false;
 						++i;
 						++nSeriesCheck;
@@ -864,14 +864,14 @@ namespace SysaVo.ChartFX.Lite
 				SetGallery(gallArg, nNewGallIndex, objGall, igallArg);
 			else
 				attrCur.ApplyGallery(gallArg, nNewGallIndex, objGall, igallArg, null);
-			if (gallArgSet && OwnerChart.SecondaryData.Data.HasData && (obProps &
+			if (gallArgSet && OwnerChart.SecondaryData.XValueArray.HasData && (obProps &
 				GalleryProp.XY) == 0 && (GalleryOptions &
 				GalleryProp.XY) != 0)
 				SetGallery(gallArg, nNewGallIndex, objGall, igallArg);
 			bool bOldStagger = OwnerChart.DisplayInfoState.Stagger;
 			OwnerChart.DisplayInfoState.Recalc();
 			if (bOldStagger != OwnerChart.DisplayInfoState.Stagger && OwnerChart.ToolHost != null)
-				OwnerChart.ToolHost.ToolUpdate(SetPropFlag.ToolAxisY | SetPropFlag.ToolAxisX);
+				OwnerChart.ToolHost.UpdateCommandStates(SetPropFlag.ToolAxisY | SetPropFlag.ToolAxisX);
 			if (nSeriesIndex == -1)
 			{
 				MultiFlags &= ~MultiFlag.Gallery;
@@ -884,7 +884,7 @@ namespace SysaVo.ChartFX.Lite
 					SetPropFlag.ToolOther | SetPropFlag.ToolAxisY |
 					SetPropFlag.ToolAxisX);
 			if (recalc)
-				OwnerChart.Axes.DoAxisLabeling();
+				OwnerChart.Axes.RefreshLabels();
 			OwnerChart.ApplyPropertyChange(objChanges);
 			return true;
 		}
@@ -896,7 +896,7 @@ namespace SysaVo.ChartFX.Lite
 		}
 		internal Color GetSeriesColor(int nPointIndex, int nSeriesIndex)
 		{
-			return OwnerChart.Palette.GetColor(IsOneSeries() ? nSeriesIndex : nPointIndex);
+			return OwnerChart.Palette.GetSeriesColor(IsOneSeries() ? nSeriesIndex : nPointIndex);
 		}
 		readonly static MultiFlag[] MultiAttrsFromAttrEnum =
 		{

@@ -6,6 +6,13 @@ namespace SysaVo.ChartFX.Lite
 	internal enum PaintFlags2
 	{
 		Shadow = 1,
+		/// <summary>
+		/// Redraw, Disposed, Custom1 and WC are the chart's own state bits (see Chart.StateFlags).
+		/// </summary>
+		Redraw = 2,
+		Disposed = 4,
+		Custom1 = 8,
+		WC = 0x10,
 		Border = 0x20,
 		Fill = 0x40,
 		Gradient = 0x80,

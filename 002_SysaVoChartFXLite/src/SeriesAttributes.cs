@@ -40,7 +40,7 @@ namespace SysaVo.ChartFX.Lite
 		/// Throws if the info passed in is not a ChartDisplayInfo.
 		/// </summary>
 		void IRequiresDisplayInfo.SetDisplayInfo(IDisplayInfo info)
-		{ settings = ((ChartDisplayInfo) info).Owner.SeriesSettings; }
+		{ settings = ((ChartDisplayInfo) info).Owner.Frame; }
 
 		//
 		//	IPersistable members
@@ -214,7 +214,7 @@ namespace SysaVo.ChartFX.Lite
 				// Setting Color.Empty removes the override, so the palette colour for this series
 				// is used again.
 				SetAttribute(AttributeCode.Color, (value != Color.Empty) ? (object) value : null);
-				settings.OwnerChart.NotifyChange(SetPropFlag.InvalidateAll);
+				settings.OwnerChart.ApplyPropertyChange(SetPropFlag.InvalidateAll);
 			}
 		}				
 	}

@@ -17,6 +17,12 @@ namespace SysaVo.ChartFX.Lite
 		Medium = 0x4000,
 		Small = 0x2000,
 		Wide = 0x4000,
-		Extended = 0x8000
+		Extended = 0x8000,
+		/// <summary>
+		/// Axis painting: PaintAll asks every axis to paint, and an axis answers AfterPaint when it
+		/// needs a second pass after the series are drawn.
+		/// </summary>
+		PaintAll = 0x10000,
+		AfterPaint = 0x20000
 	}
 }

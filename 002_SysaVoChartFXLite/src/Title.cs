@@ -114,7 +114,7 @@ namespace SysaVo.ChartFX.Lite
 				break;
 			case CommandID.TextColor:
                 // Keeps the current alpha and takes the RGB from the chosen palette entry.
-                TextColor = Color.FromArgb(TextColor.A, chartDisplayInfo.Owner.VW.yq[args.nID2]);
+                TextColor = Color.FromArgb(TextColor.A, chartDisplayInfo.Owner.Palette.Colors[args.nID2]);
 				break;
 			case CommandID.EditTitle:
 				break;

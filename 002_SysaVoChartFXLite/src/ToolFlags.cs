@@ -6,8 +6,8 @@ namespace SysaVo.ChartFX.Lite
 	internal enum ToolFlags
 	{
 		/// <summary>
-		/// The only defined tool flag.
+		/// The only defined tool flag: the format string was set by the user.
 		/// </summary>
-		Default = 1
+		CustomFormat = 1
 	}
 }

@@ -3,9 +3,9 @@ namespace SysaVo.ChartFX.Lite
 	internal enum ValueMode
 	{
 		/// <summary>
-		/// Absolute and relative values are distinct modes and not flags.
+		/// Bits of a legend box's layout state, combined.
 		/// </summary>
-		Absolute = 1,
-		Relative = 2
+		NeedsRecalc = 1,
+		DockChanged = 2
 	}
 }

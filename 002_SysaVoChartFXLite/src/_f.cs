@@ -40,7 +40,15 @@ namespace SysaVo.ChartFX.Lite
 		Top = 256,
 		Left = 513,
 		Bottom = 258,
-		Right = 515
+		Right = 515,
+		/// <summary>
+		/// The side bit that Left and Right carry; Document is the same bit, used as the mask for
+		/// side docking. Float and Hidden are bits that no docked side carries.
+		/// </summary>
+		Horizontal = 512,
+		Document = Horizontal,
+		Float = 1024,
+		Hidden = 2048
 	}
 	#endregion
 }

@@ -15,7 +15,8 @@ namespace SysaVo.ChartFX.Lite
 		None = 0,
 		Fill = 0x1,
 		Border = 0x2,
-		Text = 0x4
+		Text = 0x4,
+		Advanced = 0x8
 	}
 	#endregion
 	#region enum Stacked - Stacking Options

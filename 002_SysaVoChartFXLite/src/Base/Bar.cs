@@ -253,7 +253,7 @@ namespace SysaVo.ChartFX.Lite.Base
 		public PaintBar BarPainter;
 		public ScaleFlag ScaleMode;
 		public abstract string GetInfoString(ChartElement ch, string sDefault, HitType hitTest, int nHitResult1, int nHitResult2, GetInfoStringFlag flags, object data);
-		public abstract Color GetDockColor(int nElement);
+		public abstract Color GetSeriesColor(int nElement);
 		public abstract Color GetElementColor(ElementColor elem, Color color);
 		public abstract string ResolveText(string sOld);
 

@@ -169,11 +169,11 @@ namespace SysaVo.ChartFX.Lite.Base
         public abstract void OffsetBy(int nPRx, int nPRy);
         public abstract int ComputeBarPosition(int nSerie, int x, int y, out double dData);
         public abstract void AdjustLabelPoint(ref System.Drawing.Point pPR, bool bUse3D);
-        public abstract void BeginDrawing();
+        public abstract void RestoreAxisStyle();
         public abstract void FinishDrawing();
         public abstract void DrawElementBounds(int x, int y, int width, int height);
         public abstract void DrawMarkerAt(int nSerie, int x, int y);
-        public abstract void DrawElement(int nSerie, int x, int y, int size, bool flag);
+        public abstract void DrawLegendMarker(int x, int y, int width, int height, bool border);
         public abstract void UpdateSeries();
         public abstract IAxis GetAxis(ChartElement element, int index);
         public abstract void GetPercentLabel(out PercLabelInfo info);
@@ -187,7 +187,7 @@ namespace SysaVo.ChartFX.Lite.Base
             get;
         }
         public abstract int XScrToPrn(int n);
-        public abstract int YScrToPrn(int n);
+        public abstract int GetSeriesGalleryIndex(int series);
         public abstract System.Drawing.Pen CreateLinePen(ref LineInfo la, ElementColor element);
         public abstract System.Drawing.Color GetBorderColor(BorderEffect eff, Color border);
         public abstract System.Drawing.Pen CreateBorderPen(System.Drawing.Color clr, BorderEffect eff, out bool dataWasNull);

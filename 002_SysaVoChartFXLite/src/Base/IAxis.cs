@@ -21,7 +21,7 @@ namespace SysaVo.ChartFX.Lite.Base
 		/// IChartData.
 		/// </summary>
 		IValueFormat GetValueFormat(bool bCreate);
-		void PositionLabel(ChartElement element, double dValue, ref Point pt, ref TextPainter painter);
+		void DrawPointLabel(ChartElement element, double dValue, ref Point pt, ref TextPainter painter);
 		void ApplyLabelStyle(ChartElement element, int nIndex);
 		void SetZoomFactor(double dFactor);
 		/// <summary>

@@ -164,10 +164,10 @@ namespace SysaVo.ChartFX.Lite.Base {
 
 		/// <summary>
 		/// OpenData and CloseData take a channel flag, so each OpenData should be closed with the
-		/// same OpenDataFlags value.
+		/// same DataChangeFlags value.
 		/// </summary>
-		void	OpenData( OpenDataFlags wChannel, int n1, int n2 );
-		void	CloseData( OpenDataFlags wChannel );
+		void	OpenData( DataChangeFlags wChannel, int n1, int n2 );
+		void	CloseData( DataChangeFlags wChannel );
 		void	ClearData( ClearDataFlag dwMask );
 		/// <summary>
 		/// The parameter names differ between GetDataIndex and GetDataIndexFromOffset, but both map
@@ -817,7 +817,7 @@ namespace SysaVo.ChartFX.Lite.Base {
 /// <para>The LayoutFlag enumeration provides layout state information</para>
 /// </summary>
 	//	--------------------
-		public enum LayoutFlag : int { FullLayout = 1, NoVisible = 2, Print = 4, PrintLike = 8, ClientImage = 16, BuiltinBorder = 32 } // LayoutFlag
+		public enum LayoutFlag : int { None = 0, FullLayout = 1, NoVisible = 2, Print = 4, PrintLike = 8, ClientImage = 16, BuiltinBorder = 32, Compute = FullLayout, LayoutPaint = NoVisible } // LayoutFlag
 #endregion /* LayoutFlag */
 
 #region LegendBoxFlag
@@ -889,6 +889,7 @@ namespace SysaVo.ChartFX.Lite.Base {
 		Tag				= 0x10000000,
 		HandlePostbackEvent	= 0x20000000,
 		LineCap = 0x40000000,
+		FillEffect		= Picture | Scheme | Pattern,
 		All				= 0x7FFFFFFF,
 	}
 #endregion /* MultiFlag */
@@ -973,7 +974,7 @@ namespace SysaVo.ChartFX.Lite.Base {
 /// <para>The PaintBar enumeration describes chart parts</para>
 /// </summary>
 	//	--------------------
-	public enum PaintBar : int { Normal = 1, Print = 2, Background = 4, Dispatch = 8, PrintLike = 0x20, FullBackground = 0x40, Border = 0x80, UseBorder = 0x100, ClientImage = 0x200, FullBorder = 0x400 }
+	public enum PaintBar : int { Normal = 1, Print = 2, Background = 4, Dispatch = 8, PrintLike = 0x20, FullBackground = 0x40, Border = 0x80, UseBorder = 0x100, ClientImage = 0x200, FullBorder = 0x400, Mouse = 0x800, Right = 0x1000, Shadow = 0x2000, All = Normal | Background | Border }
 #endregion /* PaintBar */
 
 #region PaintFlags
@@ -1052,6 +1053,7 @@ namespace SysaVo.ChartFX.Lite.Base {
 		Init				= 0x00000004,
 		FullName			= 0x00000008,
 		Java				= 0x00000010,
+		WebFormFakeNames	= 0x00000020,
 	}
 #endregion /* PersFlags */
 
@@ -1099,6 +1101,7 @@ namespace SysaVo.ChartFX.Lite.Base {
 		RIGHTMARGIN		= 0x0004,
 		BOTTOMMARGIN	= 0x0008,
 		RESCALE			= 0x0010,
+		SUSPENDED		= 0x0020,
 	} // ScaleFlag
 #endregion CHAPIT.scaleFlag
 
@@ -1223,9 +1226,12 @@ namespace SysaVo.ChartFX.Lite.Base {
 		ExcludeFromBorder = 4,
 		NoChangeDockArea = 8,
 		/// <summary>
-		/// HiddenByBorder is 32768, a bit far above the others, leaving the bits in between unused.
+		/// HiddenByBorder is 32768, a bit far above the others.
 		/// </summary>
-		HiddenByBorder = 32768
+		HiddenByBorder = 32768,
+		OtherSideSizeTooBig = 0x10,
+		BarBottom = 0x20,
+		Border = 0x40
 	}
 #endregion
 

@@ -14,7 +14,7 @@ namespace SysaVo.ChartFX.Lite.Base
 		/// bReset asks for the gallery's data state to be rebuilt from the given IChartData.
 		/// </summary>
 		void SetDataSource(int nGallery, bool bReset, int nSeries, IChartData data);
-		bool HandleCommand(int nCommand, OpenDataFlags flags);
+		bool HandleCommand(int nCommand, DataChangeFlags flags);
 		void SelectItem(int nItem);
 	}
 	#endregion

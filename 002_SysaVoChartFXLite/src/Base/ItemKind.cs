@@ -8,8 +8,8 @@ namespace SysaVo.ChartFX.Lite.Base
 		/// after it.
 		/// </summary>
 		Kind0,
-		Kind1,
-		Kind2,
+		Primary,
+		Secondary,
 		Kind3
 	}
 	#endregion

@@ -75,7 +75,8 @@ namespace SysaVo.ChartFX.Lite.Base
 		/// <summary>
 		/// Paint printable.
 		/// </summary>
-		Printable = 0x20
+		Printable = 0x20,
+		None = 0
 	}
 	#endregion
 	#region enum AdornmentItem - Adornments for an Adornment Host

@@ -15,7 +15,9 @@ namespace SysaVo.ChartFX.Lite.Base
 		AllocHidden = 4,
 		PostColumnInfo = 8,
 		ProvidesPointSeries = 0x10,
-		IgnoreDataTypes = 0x20
+		IgnoreDataTypes = 0x20,
+		Fixed = 0x40,
+		Reset = 0x80
 	}
 	#endregion
 	#region enum DataStyle

@@ -114,7 +114,7 @@ namespace SysaVo.ChartFX.Lite.Base
 		/// The faces use bits 0x10000 to 0x200000. All (0xff0000) also sets 0x400000 and 0x800000
 		/// but not the three border bits.
 		/// </summary>
-		Front = 0x10000, Back = 0x20000, Right = 0x40000, Left = 0x80000,
+		None = 0, Front = 0x10000, Back = 0x20000, Right = 0x40000, Left = 0x80000,
 		Top = 0x100000, Bottom = 0x200000, NoSideBorders = 0x1000000, LeftBorder = 0x2000000,
 		RightBorder = 0x4000000, All = 0xff0000
 	}
@@ -292,7 +292,13 @@ namespace SysaVo.ChartFX.Lite.Base
 		/// <summary>
 		/// Gallery doesn't respect styles, flags(e.g. RightAngleAxes)
 		/// </summary>
-		AlwaysHorz = 0x10000000
+		AlwaysHorz = 0x10000000,
+		NoBorderCap = 0x20000000,
+		PseudoXY = 0x40000000,
+		/// <summary>
+		/// No gallery properties.
+		/// </summary>
+		Bits0000 = 0
 	}
 	#endregion
 	#region enum GalleryAttrFlag - Gallery Attribute Options

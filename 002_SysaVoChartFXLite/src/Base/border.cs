@@ -311,7 +311,7 @@ namespace SysaVo.ChartFX.Lite
 	/// the host's ambient border colour.
 	/// </summary>
 	[TypeConverter(typeof(DefaultBorderConverter))]
-	public sealed class DefaultBorder : MarshalByRefObject, IAdornment, IDisposable, IPersistable, IBorderAdornment
+	public sealed class DefaultBorder : MarshalByRefObject, IAdornment, IDisposable, IPersistable
 	{
 		internal BorderType m_bt;
 		Color m_clr;

@@ -34,6 +34,13 @@ namespace SysaVo.ChartFX.Lite.GalleryObj
 			return null;
 		}
 
+		void IGalleryHandler.GetSeriesRange(int gallery, ChartElement element, out int first, out int second)
+		{
+			// TODO(issue 4) per-point paint
+			first = 0;
+			second = 1;
+		}
+
 		/// <summary>
 		/// Draws one area segment from (x1,y1) to (x2,y2) over bottoms bottom1..bottom2. When
 		/// BreakZero is on and the top edge crosses the zero line, it is drawn as two cubes split

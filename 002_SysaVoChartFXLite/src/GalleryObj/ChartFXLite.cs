@@ -56,7 +56,7 @@ namespace SysaVo.ChartFX.Lite.GalleryObj
             if (chart.isReversed)
             {
                 Face faces;
-                if ((chart.chartArea.chart3DType != Chart3DType.NONE) && chart.IsChartType(ChartType.Show3D))
+                if ((chart.chartArea.StackMode != Stacked.No) && chart.IsChartType(ChartType.Show3D))
                 {
                     faces = (Face.Front | Face.Back) | (Face.Right | Face.Left);
                     if (!chart.isLegendVisible || (chart.leftMargin == chart.paddingBottom))
@@ -67,7 +67,7 @@ namespace SysaVo.ChartFX.Lite.GalleryObj
                         }
                         else
                         {
-                            faces |= (chart.minValue * chart.startAngle) > 0d ? Face.Frame : Face.Base;
+                            faces |= (chart.minValue * chart.startAngle) > 0d ? Face.Top : Face.Bottom;
                         }
                     }
                 }
@@ -77,7 +77,7 @@ namespace SysaVo.ChartFX.Lite.GalleryObj
                 }
                 if (!chart.isLegendVisible)
                 {
-                    faces |= chart.chartArea.extraFaces;
+                    faces |= (Face)chart.chartArea.BorderMode;
                 }
                 int bottom = chart.stackLevel;
                 DrawBox(chart, position, top, width, bottom, chart.origin3D.z, chart.pieSliceIndex, faces, chart.minValue);
@@ -88,7 +88,7 @@ namespace SysaVo.ChartFX.Lite.GalleryObj
             chart.FinishDrawing();
             if (chart.IsChartType(ChartType.Cluster) || !chart.IsChartType(ChartType.Show3D))
             {
-                if ((chart.chartArea.chart3DType == Chart3DType.NONE) && !chart.seriesData.isOverlapped)
+                if ((chart.chartArea.StackMode == Stacked.No) && !chart.seriesData.isOverlapped)
                 {
                     // The out pair tells the caller the order for the two passes. Flat,
                     // unclustered, non-overlapped bars get (0, 1); every other case gets (1, 0).
@@ -140,7 +140,7 @@ namespace SysaVo.ChartFX.Lite.GalleryObj
 			to.x = x + width;
 			to.y = y2;
 			to.z = z + depth;
-			backBrush = (chart.outsideStart != Chart3DType.NONE) ? chart.backgroundBrush : null;
+			backBrush = (chart.outsideStart != 0) ? chart.backgroundBrush : null;
 			flags = Flag3D.None;
 			if (chart.seriesData.isHorizontal)
 			{
@@ -186,7 +186,7 @@ namespace SysaVo.ChartFX.Lite.GalleryObj
 		{
 			int x = chart.origin3D.x;
 			int y = chart.origin3D.y;
-			if (chart.isReversed && ((chart.outsideStart == Chart3DType.NONE) || (chart.chartArea.gallery != Gallery.Lines)))
+			if (chart.isReversed && ((chart.outsideStart == 0) || (chart.chartArea.ChartGallery != Gallery.Lines)))
 			{
 				// lastX and lastY persist between calls, so each call joins the previous point to
 				// the current one. On the first call they still hold whatever the last call
@@ -237,7 +237,7 @@ namespace SysaVo.ChartFX.Lite.GalleryObj
 
 		internal void DrawConnector(ChartElement chart, int x2, int y2, int x1, int y1)
 		{
-			if (chart.chartArea.gallery == Gallery.Lines)
+			if (chart.chartArea.ChartGallery == Gallery.Lines)
 			{
 				DrawSegment(chart, x2, y2, x1, y1, -chart.rightMargin);
 				return;
@@ -252,7 +252,7 @@ namespace SysaVo.ChartFX.Lite.GalleryObj
 					DrawSegment(chart, x1, y2, x1, y1, -chart.rightMargin);
 				}
 				// The horizontal run is drawn only when outsideEnd is Grids.None.
-				if (chart.outsideEnd == Grids.None)
+				if (chart.outsideEnd == 0)
 				{
 					DrawSegment(chart, x2, y2, x1, y2, chart.bottomMargin);
 					return;
@@ -260,7 +260,7 @@ namespace SysaVo.ChartFX.Lite.GalleryObj
 			}
 			else
 			{
-				if (chart.outsideEnd == Grids.None)
+				if (chart.outsideEnd == 0)
 				{
 					DrawSegment(chart, x2, y1, x1, y1, chart.bottomMargin);
 				}
@@ -276,9 +276,9 @@ namespace SysaVo.ChartFX.Lite.GalleryObj
 			Point point;
 			if (!chart.isLegendVisible)
 			{
-				if (((chart.rightMargin != chart.gridLines) && (chart.labelCount < 2)) && (chart.outsideEnd == Grids.None))
+				if (((chart.rightMargin != chart.gridLines) && (chart.labelCount < 2)) && (chart.outsideEnd == 0))
 				{
-					if (drawMarkers && (chart.markerShape != Marker.None))
+					if (drawMarkers && (chart.markerShape != MarkerShape.None))
 					{
 						chart.renderer3D.SelectMarker(chart.graphicsContext, chart.leftMargin, chart.bottomMargin);
 						chart.DrawMarkerAt(lastX, lastY, chart.origin3D.z);
@@ -296,11 +296,11 @@ namespace SysaVo.ChartFX.Lite.GalleryObj
 					{
 						chart.UpdateSeries();
 					}
-					if ((chart.rowCount < 2) && (chart.outsideStart == Chart3DType.NONE))
+					if ((chart.rowCount < 2) && (chart.outsideStart == 0))
 					{
-						if (drawMarkers && (chart.markerShape != Marker.None))
+						if (drawMarkers && (chart.markerShape != MarkerShape.None))
 						{
-							chart.chartArea.currentMarker = chart.markerShape;
+							chart.chartArea.Marker = chart.markerShape;
 							chart.renderer3D.SelectMarker(chart.graphicsContext, chart.leftMargin, chart.tickCount);
 							chart.DrawMarkerAt(x, y, chart.origin3D.z);
 						}

@@ -119,12 +119,12 @@ namespace SysaVo.ChartFX.Lite.GalleryObj
 		private void InitPieRect(ChartElement chChart, ref System.Drawing.Rectangle r, out int r3, ref int cx, ref int cy, ref int rx, ref int ry, out int iExplode)
 		{
 			iExplode = 0;
-			if (chChart.chartArea.KO != 0
+			if (chChart.chartArea.Padding != 0
 				 || chChart.HasMultiFlag(MultiFlag.SeparateSlice) || this.explodingMode != 0)
 			{
                 // A value from KO takes priority; sliceSeparation is only used when KO is zero and
                 // an exploding mode is set.
-                iExplode = chChart.chartArea.KO;
+                iExplode = chChart.chartArea.Padding;
 				if (iExplode == 0 && this.explodingMode != 0)
 				{
 					iExplode = this.sliceSeparation;
@@ -137,7 +137,7 @@ namespace SysaVo.ChartFX.Lite.GalleryObj
                     for (int i = 0; i < count; i++)
 					{
 						chChart.ClearCache();
-                        int pointExplode = chChart.chartArea.KO;
+                        int pointExplode = chChart.chartArea.Padding;
                         if (pointExplode > iExplode)
 						{
 							iExplode = pointExplode;
@@ -289,7 +289,7 @@ namespace SysaVo.ChartFX.Lite.GalleryObj
             clipRect = new Rectangle(0, 0, 0, 0);
 
             bShow3D = chChart.IsChartType(ChartType.Show3D);
-            bCancelExplode = (chChart.chartArea.KO != 0 ||
+            bCancelExplode = (chChart.chartArea.Padding != 0 ||
                                chChart.HasMultiFlag(MultiFlag.SeparateSlice) ||
                                this.explodingMode != ExplodingMode.None);
 
@@ -380,7 +380,7 @@ namespace SysaVo.ChartFX.Lite.GalleryObj
 						i--;
 						continue;
 					}
-					nExplode = GetSliceExplode(chChart.chartArea.KO, p, nPoints);
+					nExplode = GetSliceExplode(chChart.chartArea.Padding, p, nPoints);
                     chChart.UpdateSeries();
 					rectPie = r;
 					rectLabel = rInside;
@@ -435,7 +435,7 @@ namespace SysaVo.ChartFX.Lite.GalleryObj
                     if (chChart.IsChartType(ChartType.PointLabels))
                     {
                         strLabel = chChart.FormatPercentLabel(pli, nSegParsDist);
-                        strLabel = chChart.chartArea.KU.__n586bf1d6650490112e048e0a(strLabel, chChart.leftMargin, chChart.rightMargin);
+                        strLabel = chChart.chartArea.Legend.ExtractLabelPart(strLabel, chChart.leftMargin, chChart.rightMargin);
                     }
                     if (strLabel != null)
                     {
@@ -446,7 +446,7 @@ namespace SysaVo.ChartFX.Lite.GalleryObj
 
                         sLabel = chChart.graphicsContext.MeasureString(strLabel, chChart.labelFont).ToSize();
 
-                        Pen penLine = new Pen(chChart.chartArea.KP);
+                        Pen penLine = new Pen(chChart.chartArea.BorderColor);
                             
                         // The label anchor sits on the slice's mid-angle at the rim, moved by the
                         // explode offset.
@@ -521,7 +521,7 @@ namespace SysaVo.ChartFX.Lite.GalleryObj
                         rLastLabel = normRect;
 
                         penLine.Dispose();
-                        TextPainter painter = new TextPainter(chChart.chartArea.KP, alignX, alignY);
+                        TextPainter painter = new TextPainter(chChart.chartArea.BorderColor, alignX, alignY);
                         painter.DrawTextAt(chChart.graphicsContext, chChart.labelFont, strLabel, new Point(sx, sy));
 
                     }
@@ -557,7 +557,7 @@ namespace SysaVo.ChartFX.Lite.GalleryObj
 
             if (rx == 0 || ry == 0)
 				return false;
-			bCancelExplode = chChart.chartArea.KO != 0 ||
+			bCancelExplode = chChart.chartArea.Padding != 0 ||
 				chChart.HasMultiFlag(MultiFlag.SeparateSlice) ||
 				explodingMode != ExplodingMode.None;
 
@@ -797,8 +797,8 @@ namespace SysaVo.ChartFX.Lite.GalleryObj
 		/// </summary>
 		void IGalleryHandler.GetSeriesRange(int nGallery, ChartElement chChart, out int iFirst, out int iStep)
 		{
-			if(chChart.isReversed && chChart.outsideStart == PaletteEntity.Markers)
-				chChart.__n69f04a035b2396214cfab006(chChart.origin3D.x, chChart.origin3D.y, chChart.origin3D.z);
+			if(chChart.isReversed && chChart.outsideStart == 0)
+				chChart.DrawMarkerAt(chChart.origin3D.x, chChart.origin3D.y, chChart.origin3D.z);
 			iFirst = 0;
 			iStep = 1;
 		}
