@@ -704,11 +704,11 @@ namespace SysaVo.ChartFX.Lite
 			bool farSide = IsLabelOnFarSide();
 			if (farSide)
 			{
-				SetPropFlags = horizontal ? Base.SetPropFlag.BottomMargin : Base.SetPropFlag.LeftMargin;
+				SetPropFlags = horizontal ? Base.SetPropFlag.TopMargin : Base.SetPropFlag.RightMargin;
 			}
 			else
 			{
-				SetPropFlags = horizontal ? Base.SetPropFlag.TopMargin : Base.SetPropFlag.RightMargin;
+				SetPropFlags = horizontal ? Base.SetPropFlag.BottomMargin : Base.SetPropFlag.LeftMargin;
 			}
 			if (notify)
 				Host.Owner.Axes.UpdateScaleFlags();
@@ -1188,10 +1188,10 @@ namespace SysaVo.ChartFX.Lite
 			switch (this.PositionValue)
 			{
 				case Base.AxisPosition.Near:
-					AxisTitle.dockArea = AxisTitle.secondaryDockArea = IsHorizontal() ? Base.DockArea.Left : Base.DockArea.Top;
+					AxisTitle.dockArea = AxisTitle.secondaryDockArea = IsHorizontal() ? Base.DockArea.Bottom : Base.DockArea.Left;
 					break;
 				case Base.AxisPosition.Far:
-					AxisTitle.dockArea = AxisTitle.secondaryDockArea = IsHorizontal() ? Base.DockArea.Right : Base.DockArea.Bottom;
+					AxisTitle.dockArea = AxisTitle.secondaryDockArea = IsHorizontal() ? Base.DockArea.Top : Base.DockArea.Right;
 					break;
 			}
 			AxisTitle.titleFlags |= Base.TitleFlag.NoChangeDockArea;

@@ -193,7 +193,7 @@ namespace SysaVo.ChartFX.Lite
       // These 15 pixels match the bottom margin that CalculateMargins reserves when a license key
       // is set.
       int d = Owner.LicenseKey != null ? 15 : 0;
-      return RenderUtils.JO( ref OuterRect, ref PlotRect, d );
+      return RenderUtils.SplitRect( ref OuterRect, ref PlotRect, d );
     }
     private void CalculateMargins( IGraphicsEx graphics )
     {

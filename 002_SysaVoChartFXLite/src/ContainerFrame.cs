@@ -70,6 +70,16 @@ namespace SysaVo.ChartFX.Lite
 			this.RecalcLayout(null, 0);
 		}
 
+		/// <summary>
+		/// A bar that was just added visible gets its size worked out and takes its room from
+		/// the frame.
+		/// </summary>
+		public void AddVisibleBar(IBar bar)
+		{
+			bar.BarEvent(BarEvent.Recalc, 1);
+			this.RecalcLayout(null, LayoutFlag.FullLayout);
+		}
+
 		public void PaintToGraphics(Graphics gdi, ref Rectangle rectDraw)
 		{
 			this.PaintBars(new GraphicsWrapper(gdi), ref rectDraw, PaintBar.Border | PaintBar.Normal);

@@ -142,11 +142,11 @@ namespace SysaVo.ChartFX.Lite
                 int depth = XScrToPrn(OwnerChart.DepthOffset);
                 // The view is grown by the depth offset on both sides so 3D walls fit inside
                 // ChartRect.
-                renderer3D.Resize(ref seriesData.ChartRect, -depth, seriesData.Depth3D + depth, 1);
+                renderer3D.Resize(ref seriesData.OuterRect, -depth, seriesData.DefaultDepth + depth, 1);
                 RECT viewRect = seriesData.PlotRect;
                 viewRect.bottom = viewRect.bottom + depth;
                 viewRect.left = viewRect.left - depth;
-                renderer3D.SelectView(ref seriesData.ChartRect, ref viewRect, -depth, seriesData.Depth3D + depth);
+                renderer3D.SelectView(ref seriesData.OuterRect, ref viewRect, -depth, seriesData.DefaultDepth + depth);
             }
         }
 
@@ -162,27 +162,27 @@ namespace SysaVo.ChartFX.Lite
             // points, with positive steps.
             if (!b)
             {
-                paddingRight = seriesData.FirstSeries;
-                paddingBottom = seriesData.LastSeries;
+                paddingRight = seriesData.ScrollOffset;
+                paddingBottom = seriesData.ScrollCount;
                 gridLines = 0;
-                tickCount = seriesData.PointsToDraw - 1;
+                tickCount = seriesData.Margin - 1;
                 paddingLeft = 1;
                 paddingTop = 1;
                 return true;
             }
 
             // An empty chart returns false, so the caller can skip painting.
-            if (seriesData.PointsToDraw == 0 || seriesData.SeriesToDraw == 0)
+            if (seriesData.Margin == 0 || seriesData.LabelGap == 0)
             {
                 return false;
             }
 
             // The point count is capped at the points actually stored past PointOffset.
-            int series = Math.Min(seriesData.PointsToDraw, OwnerChart.SecondaryData.PointCount - seriesData.PointOffset);
-            paddingRight = seriesData.FirstSeries;
-            paddingBottom = seriesData.LastSeries;
-            gridLines = Math.Min(seriesData.FirstPoint, series - 1) + seriesData.PointOffset;
-            tickCount = Math.Min(seriesData.LastPoint, series - 1) + seriesData.PointOffset;
+            int series = Math.Min(seriesData.Margin, OwnerChart.SecondaryData.PointCount - seriesData.LineSpacing);
+            paddingRight = seriesData.ScrollOffset;
+            paddingBottom = seriesData.ScrollCount;
+            gridLines = Math.Min(seriesData.StartIndex, series - 1) + seriesData.LineSpacing;
+            tickCount = Math.Min(seriesData.EndIndex, series - 1) + seriesData.LineSpacing;
 
             // With a custom axis layout, indexes shift so the visible range ends at the last
             // stored point.
@@ -192,8 +192,8 @@ namespace SysaVo.ChartFX.Lite
                 tickCount += labelRotation - series;
             }
 
-            paddingLeft = seriesData.PointStep;
-            paddingTop = seriesData.SeriesStep;
+            paddingLeft = seriesData.ViewCount;
+            paddingTop = seriesData.ViewStart;
 
             // In reverse (legend detection) mode the point walk runs backwards. Unstacked series
             // are also walked backwards; stacked ones keep their order and set UseReverseOrder
@@ -213,14 +213,14 @@ namespace SysaVo.ChartFX.Lite
                 }
             }
 
-            startY = paddingTop > 0 ? 0 : seriesData.ClusterCount - 1;
-            startX = paddingTop > 0 ? 0 : seriesData.SideBySideCount - 1;
+            startY = paddingTop > 0 ? 0 : seriesData.TickLength - 1;
+            startX = paddingTop > 0 ? 0 : seriesData.TickOffset - 1;
             endX = OwnerChart.GetSeriesAttributes(this, paddingRight, MultiFlag.Gallery).GetGalleryIndex();
             leftMargin = paddingRight;
             rightMargin = gridLines;
             columnWidth = gapWidth = -1;
             backgroundBrush = new SolidBrush(Color.Gray);
-            categoryCount = series * seriesData.SeriesToDraw;
+            categoryCount = series * seriesData.LabelGap;
             OwnerChart.HorizontalAxis.GetScaleBounds(out majorStep, out zoomFactor);
             lastPrimaryColor = Color.Empty;
             lastSecondaryColor = Color.Empty;
@@ -318,11 +318,11 @@ namespace SysaVo.ChartFX.Lite
                 return;
             }
 
-            dataIndex = seriesData.PointWidth;
+            dataIndex = seriesData.ZeroLevel;
             // PixelFactor scaling can leave a fractional pixel between points. When the rounded
             // start of the next point lies one pixel past this point's start plus PointWidth, this
             // point takes one extra pixel so the bars leave no gaps.
-            if (seriesData.PointWidthRemainder != 0 && (int)(rightMargin * OwnerChart.HorizontalAxis.PixelFactor) + seriesData.PointWidth != (int)((rightMargin + 1) * OwnerChart.HorizontalAxis.PixelFactor + 0.5))
+            if (seriesData.PointWidthRemainder != 0 && (int)(rightMargin * OwnerChart.HorizontalAxis.PixelFactor) + seriesData.ZeroLevel != (int)((rightMargin + 1) * OwnerChart.HorizontalAxis.PixelFactor + 0.5))
             {
                 dataIndex++;
             }
@@ -410,7 +410,7 @@ namespace SysaVo.ChartFX.Lite
             isReversed = isReversed && rowCount == 0;
             // The z centre sits in the cluster's slice of the depth, offset by half the space left
             // over after the bar depth.
-            origin3D.z = startY * seriesData.SeriesDepth + (seriesData.SeriesDepth - pieSliceIndex) / 2;
+            origin3D.z = startY * seriesData.LabelDepth + (seriesData.LabelDepth - pieSliceIndex) / 2;
         }
 
         public override void OffsetBy(int inc, int incInter)
@@ -439,8 +439,8 @@ namespace SysaVo.ChartFX.Lite
                             inInter = true;
                             rightMargin += paddingLeft;
 
-                            startY = (paddingTop > 0) ? 0 : seriesData.ClusterCount - 1;
-                            startX = (paddingTop > 0) ? 0 : seriesData.SideBySideCount - 1;
+                            startY = (paddingTop > 0) ? 0 : seriesData.TickLength - 1;
+                            startX = (paddingTop > 0) ? 0 : seriesData.TickOffset - 1;
                             endX = OwnerChart.GetSeriesAttributes(this, leftMargin, MultiFlag.Gallery).GetGalleryIndex();
                         }
                     }
@@ -572,9 +572,9 @@ namespace SysaVo.ChartFX.Lite
             // The clip is widened by ClipMargin to the right, top and bottom so markers on the
             // edge are not cut.
             Rectangle rectClip = new Rectangle(bounds.X, bounds.Y, bounds.Width, bounds.Height);
-            rectClip.Width += seriesData.ClipMargin;
-            rectClip.Height += seriesData.ClipMargin;
-            rectClip.Y -= seriesData.ClipMargin;
+            rectClip.Width += seriesData.BorderWidth;
+            rectClip.Height += seriesData.BorderWidth;
+            rectClip.Y -= seriesData.BorderWidth;
             legendRegion = gx.Clip;
             hitRegion = new Region(rectClip);
             // Each step styles the point, refreshes pens, draws, then advances using the counts
@@ -672,7 +672,7 @@ namespace SysaVo.ChartFX.Lite
                     RECT oldRect = new RECT(seriesCount, barIndex, gapWidth, columnWidth);
                     // Segment intersection is needed only for connected, unstacked galleries past
                     // the first point, since only those draw a line from the previous point.
-                    ClipSegments(ref rect, ref oldRect, seriesData.ScaleX, seriesData.ScaleY, isPercent && rightMargin != gridLines && chartArea.StackMode == Stacked.No && !seriesData.MixedStacking && (galleryProperty & GalleryProp.ClipStraight) == 0, seriesData.HasXValues, rs, outsideStart, ref infos, ref setDot);
+                    ClipSegments(ref rect, ref oldRect, seriesData.LabelSize, seriesData.LabelSpacing, isPercent && rightMargin != gridLines && chartArea.StackMode == Stacked.No && !seriesData.MixedStacking && (galleryProperty & GalleryProp.ClipStraight) == 0, seriesData.HasXValues, rs, outsideStart, ref infos, ref setDot);
                 }
             }
 
@@ -763,7 +763,7 @@ namespace SysaVo.ChartFX.Lite
                 Point3D dummy = default(Point3D);
                 Point pp;
                 dummy.z = origin3D.z;
-                if (seriesData.IsHorizontal)
+                if (seriesData.IsInverted)
                 {
                     dummy.y = origin3D.y;
                     dummy.x = stackLevel;
@@ -801,7 +801,7 @@ namespace SysaVo.ChartFX.Lite
             // alignment is mirrored once, in a painter cached in labelPainter.
             if (val < 0d && minorStep == 0d)
             {
-                if (seriesData.IsHorizontal)
+                if (seriesData.IsInverted)
                 {
                     point.Y += offY;
                     point.X -= offX;
@@ -817,7 +817,7 @@ namespace SysaVo.ChartFX.Lite
                     TextFormatFlags InitJustify = textAlignFlags;
                     int size = chartArea.ExtraSpacing * 10;
 
-                    if (seriesData.IsHorizontal)
+                    if (seriesData.IsInverted)
                     {
                         if ((textAlignFlags & TextFormatFlags.CENTER) == 0)
                         {
@@ -998,7 +998,7 @@ namespace SysaVo.ChartFX.Lite
 
         public override void FinishDrawing()
         {
-            if (seriesData.IsHorizontal)
+            if (seriesData.IsInverted)
             {
                 origin3D.x = columnWidth;
                 origin3D.y = gapWidth;
@@ -1084,8 +1084,8 @@ namespace SysaVo.ChartFX.Lite
             Color labelColor = HasChartTypeEx(ChartTypeEx.Monochrome) ?
                 Color.Black : seriesData.GetElementColor(ElementColor.TitlesFore, Color.Empty);
             TextPainter formatPen = new TextPainter(labelColor, StringAlignment.Center, StringAlignment.Center);
-            leftMargin = paddingRight = seriesData.FirstSeries;
-            paddingBottom = seriesData.LastSeries;
+            leftMargin = paddingRight = seriesData.ScrollOffset;
+            paddingBottom = seriesData.ScrollCount;
             LayoutCell(1, -1, 100);
             SetSeriesIndex(leftMargin);
             Suspend3D();
@@ -1103,11 +1103,11 @@ namespace SysaVo.ChartFX.Lite
             // ceil(sqrt(10)) = 4 columns and 2 rows; 3 columns also fit in 2 rows, so the result
             // is 3.
             double rate = (double) seriesData.PlotRect.Width / (double) seriesData.PlotRect.Height;
-            int columns = (int) Math.Ceiling(Math.Sqrt(seriesData.ClusterCount * rate));
+            int columns = (int) Math.Ceiling(Math.Sqrt(seriesData.TickLength * rate));
             // A PlotRect height of zero makes rate infinite or NaN, so the column count is
             // undefined in that case.
-            for (int rows = (seriesData.ClusterCount + columns - 1) / columns;
-                rows * (columns - 1) >= seriesData.ClusterCount; columns--){}
+            for (int rows = (seriesData.TickLength + columns - 1) / columns;
+                rows * (columns - 1) >= seriesData.TickLength; columns--){}
             return columns;
         }
 
@@ -1125,7 +1125,7 @@ namespace SysaVo.ChartFX.Lite
                 int y = seriesData.PlotRect.Height;
                 int xpos = yLegend % xLegend;
                 int ypos = yLegend / xLegend;
-                int rows = (seriesData.ClusterCount + xLegend - 1) / xLegend;
+                int rows = (seriesData.TickLength + xLegend - 1) / xLegend;
                 // The gap is sepLegend percent of the space, split between both sides of each
                 // cell. For example, width 400, sepLegend 80 and 2 columns give 400*20/400 = 20
                 // pixels per side.
@@ -1142,7 +1142,7 @@ namespace SysaVo.ChartFX.Lite
             }
             else
             {
-                inf = seriesData.ChartRect;
+                inf = seriesData.OuterRect;
                 bounds = (Rectangle)seriesData.PlotRect;
                 sepy = 0;
             }
@@ -1151,7 +1151,7 @@ namespace SysaVo.ChartFX.Lite
             {
                 if (renderer3D.Show3DView)
                 {
-                    seriesData.Depth3D = RenderUtils.MultiplyDivide (bounds.Width, 
+                    seriesData.DefaultDepth = RenderUtils.MultiplyDivide (bounds.Width, 
                         viewWidth, 100);
                 }
                 else
@@ -1162,16 +1162,16 @@ namespace SysaVo.ChartFX.Lite
                     double rate = viewWidth * 0.7071 / 100d;
                     int width = bounds.Width;
                     // The subtraction leaves the depth share of the width, scaled by viewWidth.
-                    seriesData.Depth3D = RenderUtils.MultiplyDivide (width - (int) ((width + rate) / (1d + rate)), 
+                    seriesData.DefaultDepth = RenderUtils.MultiplyDivide (width - (int) ((width + rate) / (1d + rate)), 
                         viewWidth, 100);
                 }
 
                 RECT rectApply = new RECT (bounds.Left, bounds.Top, bounds.Right, bounds.Bottom);
-                renderer3D.SelectView (ref inf, ref rectApply, 0, seriesData.Depth3D);
+                renderer3D.SelectView (ref inf, ref rectApply, 0, seriesData.DefaultDepth);
             }
             else
             {
-                seriesData.Depth3D = 0;
+                seriesData.DefaultDepth = 0;
             }
 
             // The value range is refreshed after the view changes. The clamping in ClearCache and
@@ -1322,14 +1322,14 @@ namespace SysaVo.ChartFX.Lite
             {
                 hasLabels = true;
             }
-            if (seriesData.ClusterCount > 1)
+            if (seriesData.TickLength > 1)
             {
                 // With several clusters, each bar's depth is BarWidth percent of its slice.
-                pieSliceIndex = seriesData.SeriesDepth * chartArea.BarWidth / 100;
+                pieSliceIndex = seriesData.LabelDepth * chartArea.BarWidth / 100;
             }
             else
             {
-                pieSliceIndex = seriesData.SeriesDepth;
+                pieSliceIndex = seriesData.LabelDepth;
             }
 
             bool hasValues = (galleryProperty & (GalleryProp.OneSeries | GalleryProp.ForcePointLabel)) != 0;
@@ -1407,7 +1407,7 @@ namespace SysaVo.ChartFX.Lite
 
                     // Horizontal charts rotate the alignment: horizontal flags become vertical and
                     // vertical flags become horizontal.
-                    if (seriesData.IsHorizontal)
+                    if (seriesData.IsInverted)
                     {
                         TextFormatFlags aux = InitJustify;
                         InitJustify &= ~(TextFormatFlags.LEFT | TextFormatFlags.CENTER | TextFormatFlags.RIGHT | TextFormatFlags.TOP | TextFormatFlags.VCENTER | TextFormatFlags.BOTTOM);
@@ -1461,7 +1461,7 @@ namespace SysaVo.ChartFX.Lite
                     {
                         markerOffsetX = markerSize = 0;
                     }
-                    if (seriesData.IsHorizontal)
+                    if (seriesData.IsInverted)
                     {
                         markerOffsetY = OwnerChart.RefreshCount;
                         shadowOffsetX = -OwnerChart.LayoutPass;
@@ -1615,7 +1615,7 @@ namespace SysaVo.ChartFX.Lite
                         Point3D p3d;
                         p3d.x = 0;
                         p3d.y = 0;
-                        p3d.z = startY * seriesData.SeriesDepth;
+                        p3d.z = startY * seriesData.LabelDepth;
                         Point pp = painter.Proyect(ref p3d);
                         paintRect.Offset(pp);
                         int szOffset = (int)(pieSliceIndex * 0.7071);
@@ -1627,7 +1627,7 @@ namespace SysaVo.ChartFX.Lite
 
                 bc = chartArea.SecondaryColor;
                 LinearGradientBrush lgb = new LinearGradientBrush (paintRect, color0, bc,
-                                seriesData.IsHorizontal ? LinearGradientMode.Horizontal : LinearGradientMode.Vertical);
+                                seriesData.IsInverted ? LinearGradientMode.Horizontal : LinearGradientMode.Vertical);
                 retBrush = lgb;
                 break;
             default:
@@ -1921,7 +1921,7 @@ namespace SysaVo.ChartFX.Lite
             {
                 if (axis.CrossesZero ())
                 {
-                    DrawGridLine (is3D, 0d, axis, seriesData.IsHorizontal,
+                    DrawGridLine (is3D, 0d, axis, seriesData.IsInverted,
                     axis.GridLine, ElementColor.AxesAndGridlines, true);
                 }
             }
@@ -1934,7 +1934,7 @@ namespace SysaVo.ChartFX.Lite
                 {
                     if (axis.CrossesZero ())
                     {
-                        DrawGridLine (is3D, 0d, axis, !seriesData.IsHorizontal,
+                        DrawGridLine (is3D, 0d, axis, !seriesData.IsInverted,
                         axis.GridLine, ElementColor.AxesAndGridlines, true);
                     }
                 }
@@ -1999,7 +1999,7 @@ namespace SysaVo.ChartFX.Lite
 
         internal void DrawCenteredText(IGraphicsEx gx, Font font, string text)
         {
-            Rectangle region = (Rectangle)seriesData.ChartRect;
+            Rectangle region = (Rectangle)seriesData.OuterRect;
             TextPainter formatPen = new TextPainter(seriesData.GetElementColor(ElementColor.PointLabels, chartArea.BorderColor),
                     StringAlignment.Center, StringAlignment.Center);
             formatPen.DrawText(gx, font, text, ref region);
@@ -2017,7 +2017,7 @@ namespace SysaVo.ChartFX.Lite
             Color backColor = OwnerChart.ResolvedBackColor;
             if (backColor != Color.Transparent)
             {
-                Rectangle rec = (Rectangle)seriesData.ChartRect;
+                Rectangle rec = (Rectangle)seriesData.OuterRect;
                 Color areaColor = OwnerChart.InsideColor;
 
                 // An opaque, different plot colour in 2D is framed by four bands outside PlotRect,
@@ -2025,18 +2025,18 @@ namespace SysaVo.ChartFX.Lite
                 if (normal && !IsChartType(ChartType.Show3D) && areaColor.A == 255 && backColor != areaColor)
                 {
                     brush = new SolidBrush(backColor);
-                    rec.Height = seriesData.PlotRect.top - seriesData.ChartRect.top + 1;
+                    rec.Height = seriesData.PlotRect.top - seriesData.OuterRect.top + 1;
                     gx.FillRectangle(brush, rec);
                     rec.Y = seriesData.PlotRect.bottom;
-                    rec.Height = seriesData.ChartRect.bottom - seriesData.PlotRect.bottom;
+                    rec.Height = seriesData.OuterRect.bottom - seriesData.PlotRect.bottom;
                     gx.FillRectangle(brush, rec);
-                    rec.Y = seriesData.ChartRect.top;
-                    rec.Height = seriesData.ChartRect.bottom - seriesData.ChartRect.top;
+                    rec.Y = seriesData.OuterRect.top;
+                    rec.Height = seriesData.OuterRect.bottom - seriesData.OuterRect.top;
                     rec.X = seriesData.PlotRect.right;
-                    rec.Width = seriesData.ChartRect.right - seriesData.PlotRect.right;
+                    rec.Width = seriesData.OuterRect.right - seriesData.PlotRect.right;
                     gx.FillRectangle(brush, rec);
-                    rec.X = seriesData.ChartRect.left;
-                    rec.Width = seriesData.PlotRect.left - seriesData.ChartRect.left + 1;
+                    rec.X = seriesData.OuterRect.left;
+                    rec.Width = seriesData.PlotRect.left - seriesData.OuterRect.left + 1;
                     gx.FillRectangle(brush, rec);
                     brush.Dispose();
                 }
@@ -2070,7 +2070,7 @@ namespace SysaVo.ChartFX.Lite
 
                 if (fillInside)
                 {
-                    if (!seriesData.IsPartialPaint || (seriesData.PaintParts & PaintBar.Background) != 0)
+                    if (!seriesData.IsPartialPaint || (seriesData.BarPainter & PaintBar.Background) != 0)
                     {
                         if (!HasChartTypeEx(ChartTypeEx.Monochrome))
                         {
@@ -2095,7 +2095,7 @@ namespace SysaVo.ChartFX.Lite
                     if (axesStyle == AxesStyle.Math)
                     {
                         ScaleFlag invert, notInvert, left, right;
-                        if (seriesData.IsHorizontal)
+                        if (seriesData.IsInverted)
                         {
                             invert = ScaleFlag.BOTTOMMARGIN;
                             notInvert = ScaleFlag.TOPMARGIN;
@@ -2109,10 +2109,10 @@ namespace SysaVo.ChartFX.Lite
                             left = ScaleFlag.BOTTOMMARGIN;
                             right = ScaleFlag.TOPMARGIN;
                         }
-                        drawLeft = (seriesData.MarginFlags & invert) != 0;
-                        drawRight = (seriesData.MarginFlags & notInvert) != 0;
-                        drawBottom = (seriesData.MarginFlags & left) != 0;
-                        drawTop = (seriesData.MarginFlags & right) != 0;
+                        drawLeft = (seriesData.ScaleMode & invert) != 0;
+                        drawRight = (seriesData.ScaleMode & notInvert) != 0;
+                        drawBottom = (seriesData.ScaleMode & left) != 0;
+                        drawTop = (seriesData.ScaleMode & right) != 0;
                     }
                     else
                     {
@@ -2209,21 +2209,21 @@ namespace SysaVo.ChartFX.Lite
                 renderer3D.SelectColor (gx, brush, insideColor, BorderEffect.None);
 
                 // Top Frame
-                p1.x = seriesData.AxisX;
-                p2.x = seriesData.AxisX + push * seriesData.AxisDirectionX;
+                p1.x = seriesData.FaceOffset;
+                p2.x = seriesData.FaceOffset + push * seriesData.SideIndex;
                 p1.y = seriesData.PlotRect.top;
                 p2.y = seriesData.PlotRect.bottom + (seriesData.HasBottomFrame ? push : 0);
                 // The frame depth extends to the side that AxisDirectionZ points to.
                 p1.z = (seriesData.AxisDirectionZ > 0) ? 0 : -push;
-                p2.z = (seriesData.AxisDirectionZ > 0) ? seriesData.Depth3D + push : seriesData.Depth3D;
+                p2.z = (seriesData.AxisDirectionZ > 0) ? seriesData.DefaultDepth + push : seriesData.DefaultDepth;
                 renderer3D.Cube (gx, p1, p2,
                     brush, userPen, null, Face.All, Flag3D.None, 0, 0);
 
                 // Right Frame
                 p1.x = seriesData.PlotRect.left;
                 p2.x = seriesData.PlotRect.right;
-                p1.z = seriesData.AxisZ;
-                p2.z = seriesData.AxisZ + push * seriesData.AxisDirectionZ;
+                p1.z = seriesData.FaceDepth;
+                p2.z = seriesData.FaceDepth + push * seriesData.AxisDirectionZ;
                 renderer3D.Cube (gx, p1, p2,
                     brush, userPen, null, Face.All, Flag3D.None, 0, 0);
 
@@ -2235,7 +2235,7 @@ namespace SysaVo.ChartFX.Lite
                     p1.y = seriesData.PlotRect.bottom;
                     p2.y = seriesData.PlotRect.bottom + push;
                     p1.z = 0;
-                    p2.z = seriesData.Depth3D;
+                    p2.z = seriesData.DefaultDepth;
                     renderer3D.Cube (gx, p1, p2,
                         brush, userPen, null, Face.All, Flag3D.None, 0, 0);
                 }
@@ -2249,16 +2249,16 @@ namespace SysaVo.ChartFX.Lite
 
             case AxesStyle.Math:
                 userPen = CreateLinePen(OwnerChart.HorizontalAxis.AxisLine, ElementColor.AxesAndGridlines);
-                renderer3D.DrawLine (gx, userPen, seriesData.AxisX,
+                renderer3D.DrawLine (gx, userPen, seriesData.FaceOffset,
                     seriesData.PlotRect.top - 1, 0,
-                    seriesData.AxisX, seriesData.PlotRect.bottom, 0);
+                    seriesData.FaceOffset, seriesData.PlotRect.bottom, 0);
                 userPen.Dispose ();
 
                 userPen = CreateLinePen(OwnerChart.VerticalAxis.AxisLine, ElementColor.AxesAndGridlines);
                 renderer3D.DrawLine(gx, userPen, seriesData.PlotRect.left, seriesData.PlotRect.bottom, 0,
                     seriesData.PlotRect.right + 1, seriesData.PlotRect.bottom, 0);
-                renderer3D.DrawLine(gx, userPen, seriesData.AxisX, seriesData.PlotRect.bottom, 0,
-                    seriesData.AxisX, seriesData.PlotRect.bottom, seriesData.Depth3D);
+                renderer3D.DrawLine(gx, userPen, seriesData.FaceOffset, seriesData.PlotRect.bottom, 0,
+                    seriesData.FaceOffset, seriesData.PlotRect.bottom, seriesData.DefaultDepth);
                 userPen.Dispose ();
                 break;
             }

@@ -868,15 +868,15 @@ namespace SysaVo.ChartFX.Lite
 				GalleryProp.XY) == 0 && (GalleryOptions &
 				GalleryProp.XY) != 0)
 				SetGallery(gallArg, nNewGallIndex, objGall, igallArg);
-			bool bOldStagger = OwnerChart.DisplayInfoState.Stagger;
-			OwnerChart.DisplayInfoState.Recalc();
-			if (bOldStagger != OwnerChart.DisplayInfoState.Stagger && OwnerChart.ToolHost != null)
+			bool bOldStagger = OwnerChart.DisplayInfoState.IsInverted;
+			OwnerChart.DisplayInfoState.UpdateHorizontalFlag();
+			if (bOldStagger != OwnerChart.DisplayInfoState.IsInverted && OwnerChart.ToolHost != null)
 				OwnerChart.ToolHost.UpdateCommandStates(SetPropFlag.ToolAxisY | SetPropFlag.ToolAxisX);
 			if (nSeriesIndex == -1)
 			{
 				MultiFlags &= ~MultiFlag.Gallery;
 				if (OwnerChart.SeriesSettings != null)
-					OwnerChart.SeriesSettings.ResetMultiAttributes(AttributeCode.Gallery);
+					OwnerChart.SeriesSettings.AllHaveAttribute(AttributeCode.Gallery);
 			}
 			if (bNotify && OwnerChart.IsDesignMode)
 				objChanges &= ~(SetPropFlag.Editor | SetPropFlag.LegendSeries |

@@ -252,6 +252,29 @@ namespace SysaVo.ChartFX.Lite.Base
 		public GalleryProp GalleryProperties;
 		public PaintBar BarPainter;
 		public ScaleFlag ScaleMode;
+
+		// Set by the layout pass: the plot edges along the category axis (ClipLeft, ClipRight)
+		// and the value axis (ClipTop at the minimum, ClipBottom at the maximum), in pixels.
+		public int ClipLeft;
+		public int ClipTop;
+		public int ClipRight;
+		public int ClipBottom;
+		public int PointWidthRemainder;
+		public bool HasXValues;
+		public bool MixedStacking;
+		public bool IsOverlapped;
+		// 3D walls: the floor is drawn when the top of things faces the viewer, and the back
+		// wall lies on the side AxisDirectionZ points to.
+		public bool HasBottomFrame;
+		public int AxisDirectionZ;
+
+		/// <summary>
+		/// A print-like pass paints only what its flags ask for.
+		/// </summary>
+		public bool IsPartialPaint
+		{
+			get { return (BarPainter & (PaintBar.PrintLike | PaintBar.Print)) != 0; }
+		}
 		public abstract string GetInfoString(ChartElement ch, string sDefault, HitType hitTest, int nHitResult1, int nHitResult2, GetInfoStringFlag flags, object data);
 		public abstract Color GetSeriesColor(int nElement);
 		public abstract Color GetElementColor(ElementColor elem, Color color);

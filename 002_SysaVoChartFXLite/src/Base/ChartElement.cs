@@ -171,6 +171,7 @@ namespace SysaVo.ChartFX.Lite.Base
         public abstract void AdjustLabelPoint(ref System.Drawing.Point pPR, bool bUse3D);
         public abstract void RestoreAxisStyle();
         public abstract void FinishDrawing();
+        public abstract void FinishPaint();
         public abstract void DrawElementBounds(int x, int y, int width, int height);
         public abstract void DrawMarkerAt(int nSerie, int x, int y);
         public abstract void DrawLegendMarker(int x, int y, int width, int height, bool border);

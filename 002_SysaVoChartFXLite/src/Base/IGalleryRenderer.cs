@@ -16,6 +16,10 @@ namespace SysaVo.ChartFX.Lite.Base
 		void SetDataSource(int nGallery, bool bReset, int nSeries, IChartData data);
 		bool HandleCommand(int nCommand, DataChangeFlags flags);
 		void SelectItem(int nItem);
+		/// <summary>
+		/// Called once the chart's command bar is built, so the gallery can add its commands.
+		/// </summary>
+		void OnCommandBarCreated(int nGallery);
 	}
 	#endregion
 }

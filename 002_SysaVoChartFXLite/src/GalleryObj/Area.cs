@@ -34,11 +34,34 @@ namespace SysaVo.ChartFX.Lite.GalleryObj
 			return null;
 		}
 
+		/// <summary>
+		/// Per-point paint: fills the segment from the series' previous point down to its base.
+		/// Each series keeps its previous top and base in points (two entries a series), so the
+		/// walk may go point by point across the series, as stacking needs.
+		/// </summary>
 		void IGalleryHandler.GetSeriesRange(int gallery, ChartElement element, out int first, out int second)
 		{
-			// TODO(issue 4) per-point paint
-			first = 0;
-			second = 1;
+			int series = element.leftMargin;
+			int x = element.origin3D.x;
+			int y = element.origin3D.y;
+			int bottom = element.stackLevel;
+			if(points == null || points.Length < 2 * (series + 1))
+			{
+				System.Array.Resize(ref points, 2 * (series + 1));
+			}
+			// The first point of a series only records where its area starts.
+			if(element.rightMargin != element.gridLines && element.isReversed)
+			{
+				DrawSegment(element, points[2 * series].X, points[2 * series].Y, x, y,
+					points[2 * series + 1].Y, bottom, Face.All);
+			}
+			points[2 * series] = new IntPoint(x, y);
+			points[2 * series + 1] = new IntPoint(x, bottom);
+
+			// Stacked areas are walked point by point, so each series starts on the sum below it.
+			bool stacked = element.chartArea.StackMode != Stacked.No;
+			first = stacked ? 1 : 0;
+			second = stacked ? 0 : 1;
 		}
 
 		/// <summary>

@@ -38,20 +38,20 @@ namespace SysaVo.ChartFX.Lite.GalleryObj
             // Half of the free span, used as the leading offset. Example: dataIndex 20 and endY 10
             // give (20 - 10 + 1) / 2 = 5.
             int width = (chart.dataIndex - chart.endY + 1) / 2;
-            position = chart.gapWidth + (chart.seriesData.direction * width);
-            if (chart.seriesData.seriesCount > 1)
+            position = chart.gapWidth + (chart.seriesData.LabelSize * width);
+            if (chart.seriesData.TickOffset > 1)
             {
                 // With several series the slot is divided among them. This bar takes the share
                 // between index startX and startX + 1, and its width is the distance between those
                 // two edges.
-                int nextPosition = position + (chart.seriesData.direction * RenderUtils.MultiplyDivide(chart.startX + 1, chart.endY, chart.seriesData.seriesCount));
-                position += chart.seriesData.direction * RenderUtils.MultiplyDivide(chart.startX, chart.endY, chart.seriesData.seriesCount);
+                int nextPosition = position + (chart.seriesData.LabelSize * RenderUtils.MultiplyDivide(chart.startX + 1, chart.endY, chart.seriesData.TickOffset));
+                position += chart.seriesData.LabelSize * RenderUtils.MultiplyDivide(chart.startX, chart.endY, chart.seriesData.TickOffset);
                 width = Math.Abs(nextPosition - position);
             }
             else
             {
                 // The else branch runs when seriesCount is not above 1. Width is never below 1.
-                width = Math.Max(chart.endY / chart.seriesData.seriesCount, 1);
+                width = Math.Max(chart.endY / chart.seriesData.TickOffset, 1);
             }
             if (chart.isReversed)
             {
@@ -84,11 +84,11 @@ namespace SysaVo.ChartFX.Lite.GalleryObj
             }
             // gapWidth is moved to the centre of the bar just placed. It carries state to the next
             // call, so calls must come in drawing order.
-            chart.gapWidth = position + ((chart.seriesData.direction * width) / 2);
+            chart.gapWidth = position + ((chart.seriesData.LabelSize * width) / 2);
             chart.FinishDrawing();
             if (chart.IsChartType(ChartType.Cluster) || !chart.IsChartType(ChartType.Show3D))
             {
-                if ((chart.chartArea.StackMode == Stacked.No) && !chart.seriesData.isOverlapped)
+                if ((chart.chartArea.StackMode == Stacked.No) && !chart.seriesData.IsOverlapped)
                 {
                     // The out pair tells the caller the order for the two passes. Flat,
                     // unclustered, non-overlapped bars get (0, 1); every other case gets (1, 0).
@@ -117,14 +117,14 @@ namespace SysaVo.ChartFX.Lite.GalleryObj
 			{
 				y2++;
 			}
-			if (chart.seriesData.isHorizontal)
+			if (chart.seriesData.IsInverted)
 			{
 				int lastOffset = width - 1;
 				// For horizontal bars the bar's value extent (y1 - y2) becomes the drawn width.
 				// The category slot then sets the y range, with y1 at the far edge x + direction *
 				// (width - 1).
 				width = y1 - y2;
-				y1 = x + (chart.seriesData.direction * lastOffset);
+				y1 = x + (chart.seriesData.LabelSize * lastOffset);
 				RenderUtils.SwapInts(ref x, ref y2);
 				y1--;
 				y2--;
@@ -142,7 +142,7 @@ namespace SysaVo.ChartFX.Lite.GalleryObj
 			to.z = z + depth;
 			backBrush = (chart.outsideStart != 0) ? chart.backgroundBrush : null;
 			flags = Flag3D.None;
-			if (chart.seriesData.isHorizontal)
+			if (chart.seriesData.IsInverted)
 			{
 				flags |= Flag3D.Horizontal;
 			}
