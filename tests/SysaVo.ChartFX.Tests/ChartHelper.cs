@@ -1,0 +1,105 @@
+using System;
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using SysaVo.ChartFX.Lite;
+using SysaVo.ChartFX.Lite.Base;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace SysaVo.ChartFX.Tests
+{
+    /// <summary>
+    /// Test helpers. Charts are created behind the licence check: the helper puts the chart
+    /// class's own default licence (no key) into the provider's cache, as the guide allows.
+    /// </summary>
+    internal static class ChartHelper
+    {
+        internal static readonly FieldInfo LicenseCache = typeof(RegistryLicenseProvider).GetField("cachedLicense", BindingFlags.Static | BindingFlags.NonPublic);
+
+        internal static Chart NewChart(int width = 400, int height = 300)
+        {
+            LicenseCache.SetValue(null, new ChartLicense(typeof(Chart)));
+            return new Chart { Size = new Size(width, height) };
+        }
+
+        /// <summary>A chart holding series x points values, value(s, p) = (s + 1) * 10 + p * 5.</summary>
+        internal static Chart ChartWithData(int series = 2, int points = 5, int width = 400, int height = 300)
+        {
+            Chart chart = NewChart(width, height);
+            chart.OpenData(DataChangeFlags.Values, series, points);
+            for (int s = 0; s < series; s++)
+                for (int p = 0; p < points; p++)
+                    chart.Value[s, p] = (s + 1) * 10 + p * 5;
+            chart.CloseData(DataChangeFlags.Values);
+            return chart;
+        }
+
+        internal static Bitmap Render(Chart chart)
+        {
+            Bitmap bmp = new Bitmap(chart.Width, chart.Height);
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                g.Clear(Color.Magenta);
+                chart.Paint(g, new Rectangle(0, 0, chart.Width, chart.Height), PaintFlags.Normal);
+            }
+            return bmp;
+        }
+
+        /// <summary>
+        /// Shows the chart on a form and paints it through its client panel's own OnPaint, as
+        /// Windows Forms does for a WM_PAINT.
+        /// </summary>
+        internal static Bitmap RenderOnForm(Chart chart, Form form)
+        {
+            form.ClientSize = chart.Size;
+            chart.Dock = DockStyle.Fill;
+            form.Controls.Add(chart);
+            form.Show();
+            Application.DoEvents();
+            Control surface = chart.ClientPanelControl;
+            Bitmap bmp = new Bitmap(chart.Width, chart.Height);
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                g.Clear(Color.Magenta);
+                g.TranslateTransform(surface.Left, surface.Top);
+                OnPaint.Invoke(surface, new object[] { new PaintEventArgs(g, surface.ClientRectangle) });
+            }
+            return bmp;
+        }
+
+        static readonly MethodInfo OnPaint = typeof(Control).GetMethod("OnPaint", BindingFlags.Instance | BindingFlags.NonPublic);
+
+        internal static Rectangle PlotRect(Chart chart)
+        {
+            return chart.DisplayInfoState.PlotRect;
+        }
+
+        internal static int Count(Bitmap bmp, Rectangle area, Color color)
+        {
+            int n = 0;
+            area.Intersect(new Rectangle(0, 0, bmp.Width, bmp.Height));
+            for (int y = area.Top; y < area.Bottom; y++)
+                for (int x = area.Left; x < area.Right; x++)
+                    if (bmp.GetPixel(x, y).ToArgb() == color.ToArgb())
+                        n++;
+            return n;
+        }
+
+        /// <summary>Pixels whose three channels are all below 100: text and lines.</summary>
+        internal static int CountDark(Bitmap bmp, Rectangle area)
+        {
+            int n = 0;
+            area.Intersect(new Rectangle(0, 0, bmp.Width, bmp.Height));
+            for (int y = area.Top; y < area.Bottom; y++)
+                for (int x = area.Left; x < area.Right; x++)
+                {
+                    Color c = bmp.GetPixel(x, y);
+                    if (c.R < 100 && c.G < 100 && c.B < 100)
+                        n++;
+                }
+            return n;
+        }
+    }
+}
