@@ -27,13 +27,32 @@ namespace SysaVo.ChartFX.Tests
         /// <summary>A chart holding series x points values, value(s, p) = (s + 1) * 10 + p * 5.</summary>
         internal static Chart ChartWithData(int series = 2, int points = 5, int width = 400, int height = 300)
         {
-            Chart chart = NewChart(width, height);
-            chart.OpenData(DataChangeFlags.Values, series, points);
+            double[][] values = new double[series][];
             for (int s = 0; s < series; s++)
+            {
+                values[s] = new double[points];
                 for (int p = 0; p < points; p++)
-                    chart.Value[s, p] = (s + 1) * 10 + p * 5;
+                    values[s][p] = (s + 1) * 10 + p * 5;
+            }
+            return ChartOf(width, height, values);
+        }
+
+        /// <summary>A chart holding the given values, one array a series.</summary>
+        internal static Chart ChartOf(int width, int height, params double[][] values)
+        {
+            Chart chart = NewChart(width, height);
+            chart.OpenData(DataChangeFlags.Values, values.Length, values[0].Length);
+            for (int s = 0; s < values.Length; s++)
+                for (int p = 0; p < values[s].Length; p++)
+                    chart.Value[s, p] = values[s][p];
             chart.CloseData(DataChangeFlags.Values);
             return chart;
+        }
+
+        /// <summary>Pixel of value v of point p (its category centre, its value on the Y axis).</summary>
+        internal static Point PixelOf(Chart chart, int p, double v)
+        {
+            return new Point(chart.AxisX.ValueToPixel(p + 1), chart.AxisY.ValueToPixel(v));
         }
 
         internal static Bitmap Render(Chart chart)
@@ -78,11 +97,16 @@ namespace SysaVo.ChartFX.Tests
 
         internal static int Count(Bitmap bmp, Rectangle area, Color color)
         {
+            return Count(bmp, area, c => c.ToArgb() == color.ToArgb());
+        }
+
+        internal static int Count(Bitmap bmp, Rectangle area, Func<Color, bool> match)
+        {
             int n = 0;
             area.Intersect(new Rectangle(0, 0, bmp.Width, bmp.Height));
             for (int y = area.Top; y < area.Bottom; y++)
                 for (int x = area.Left; x < area.Right; x++)
-                    if (bmp.GetPixel(x, y).ToArgb() == color.ToArgb())
+                    if (match(bmp.GetPixel(x, y)))
                         n++;
             return n;
         }
@@ -90,16 +114,7 @@ namespace SysaVo.ChartFX.Tests
         /// <summary>Pixels whose three channels are all below 100: text and lines.</summary>
         internal static int CountDark(Bitmap bmp, Rectangle area)
         {
-            int n = 0;
-            area.Intersect(new Rectangle(0, 0, bmp.Width, bmp.Height));
-            for (int y = area.Top; y < area.Bottom; y++)
-                for (int x = area.Left; x < area.Right; x++)
-                {
-                    Color c = bmp.GetPixel(x, y);
-                    if (c.R < 100 && c.G < 100 && c.B < 100)
-                        n++;
-                }
-            return n;
+            return Count(bmp, area, c => c.R < 100 && c.G < 100 && c.B < 100);
         }
     }
 }
