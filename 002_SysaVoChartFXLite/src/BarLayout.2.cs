@@ -66,7 +66,8 @@ namespace SysaVo.ChartFX.Lite {
 		/// <summary>
 		/// Works out the bar's thickness across its side: a user-set size when AutoSize is off,
 		/// else the thickness the client answers to the dock change (a toolbar's buttons), else
-		/// the client's best size for the room along the side. The client's insets are added.
+		/// the client's best size for the room along the side. The client's insets, and for a
+		/// best size the screen gap, are added.
 		/// </summary>
 		private void SetApproxSize(IAdornment useBorder, IBarClient barClient) {
 			bool side = (Dock & SideDockBit) != 0;
@@ -86,6 +87,10 @@ namespace SysaVo.ChartFX.Lite {
 				best.sizeAvail = new Size(Math.Max(BorderBounds.Width - inset.Width, 0), Math.Max(BorderBounds.Height - inset.Height, 0));
 				barClient.BarEvent(BarEvent.BestSize, best);
 				thickness = side ? best.size.Width + inset.Width : best.size.Height + inset.Height;
+				// Painting keeps the screen gap free across the bar.
+				if (ScreenGap != 0) {
+					thickness += DisplayInfo != null ? DisplayInfo.XScrToPrn(ScreenGap) : ScreenGap;
+				}
 			}
 			if (side) {
 				BorderBounds.Width = thickness;

@@ -106,7 +106,8 @@ namespace SysaVo.ChartFX.Lite {
 
 		public bool PaintBarContent(PaintBar uPaint, ref PaintInfo pi, IBarClient barClient) {
 			Rectangle rTrueDraw = pi.r;
-			if ((uPaint & PaintBar.UseBorder) != 0) {
+			// The frame's background pass (FullBorder) also paints the bar at its own bounds.
+			if ((uPaint & (PaintBar.UseBorder | PaintBar.FullBorder)) != 0) {
 				pi.r = BorderBounds;
 			}
 

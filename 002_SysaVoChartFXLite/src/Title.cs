@@ -46,6 +46,19 @@ namespace SysaVo.ChartFX.Lite
 
 		internal IDisplayInfo displayInfo;
 
+		/// <summary>
+		/// A new title starts with the values its persistence treats as defaults: docked at the top,
+		/// centred, on the outer edge, over the drawing area.
+		/// </summary>
+		public Title()
+		{
+			dockArea = DockArea.Top;
+			horizontalAlignment = StringAlignment.Center;
+			verticalAlignment = StringAlignment.Far;
+			backColor = Color.Transparent;
+			titleFlags = TitleFlag.DrawingArea;
+		}
+
 		void IDisposable.Dispose()
 		{
 			RenderUtils.DisposeFont(ref titleFont, false);

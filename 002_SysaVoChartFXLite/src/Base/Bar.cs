@@ -269,11 +269,11 @@ namespace SysaVo.ChartFX.Lite.Base
 		public int AxisDirectionZ;
 
 		/// <summary>
-		/// A print-like pass paints only what its flags ask for.
+		/// A paint of the client image alone paints the backgrounds only when its flags ask.
 		/// </summary>
 		public bool IsPartialPaint
 		{
-			get { return (BarPainter & (PaintBar.PrintLike | PaintBar.Print)) != 0; }
+			get { return (BarPainter & PaintBar.ClientImage) != 0; }
 		}
 		public abstract string GetInfoString(ChartElement ch, string sDefault, HitType hitTest, int nHitResult1, int nHitResult2, GetInfoStringFlag flags, object data);
 		public abstract Color GetSeriesColor(int nElement);
