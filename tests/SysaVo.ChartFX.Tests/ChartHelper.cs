@@ -55,13 +55,13 @@ namespace SysaVo.ChartFX.Tests
             return new Point(chart.AxisX.ValueToPixel(p + 1), chart.AxisY.ValueToPixel(v));
         }
 
-        internal static Bitmap Render(Chart chart)
+        internal static Bitmap Render(Chart chart, PaintFlags flags = PaintFlags.Normal)
         {
             Bitmap bmp = new Bitmap(chart.Width, chart.Height);
             using (Graphics g = Graphics.FromImage(bmp))
             {
                 g.Clear(Color.Magenta);
-                chart.Paint(g, new Rectangle(0, 0, chart.Width, chart.Height), PaintFlags.Normal);
+                chart.Paint(g, new Rectangle(0, 0, chart.Width, chart.Height), flags);
             }
             return bmp;
         }
