@@ -31,6 +31,8 @@ namespace SysaVo.ChartFX.Lite
 			CommandID cmdID = bAxisY ? CommandID.AxisGrid : CommandID.AxisXGrid;
 			if (chart.DisplayInfoState.IsInverted)	
 				bAxisY = !bAxisY;
+			Axis axis = bAxisY ? chart.VerticalAxis : chart.HorizontalAxis;
+			bar.GetCommandFromPos(cmdID - CommandID.First).Checked = axis.Gridlines;
 			cmdID = cmdID + 1;
 		}
 

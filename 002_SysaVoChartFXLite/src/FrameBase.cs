@@ -657,6 +657,10 @@ namespace SysaVo.ChartFX.Lite
 			{
 				layoutFlags |= LayoutFlag.Print;
 			}
+			else if ((paint & PaintBar.PrintLike) != 0)
+			{
+				layoutFlags |= LayoutFlag.PrintLike;
+			}
 
 			if ((paint & PaintBar.Border) == 0 && (paint & (PaintBar.PrintLike | PaintBar.Print)) != 0)
 			{

@@ -54,7 +54,7 @@ void InitBar()
 	BarImpl.Compact=true;
 	BarImpl.ToolBorder=ToolBorder.None;
 	BarImpl.ExternalGap=12;
-	BarImpl.Flags|=BarFlags.SupportTitles;
+	BarImpl.Flags|=BarFlags.SupportTitles|BarFlags.Resizeable;
 }	// InitBar
 
 

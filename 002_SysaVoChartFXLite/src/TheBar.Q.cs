@@ -285,19 +285,20 @@ namespace SysaVo.ChartFX.Lite
 		public bool OnMouseUp(SBase.MouseButton button, int x, int y, int clicks, int delta)
 		{
 			// Erases the band drawn last; the size change is the distance from the press point,
-			// e.g. pressing at 200 and releasing at 230 widens BorderBounds by 30.
+			// e.g. pressing at 200 and releasing at 230 widens a left-docked bar by 30. A bar
+			// docked right or bottom has its splitter on its inner edge, so it grows the other way.
 			ControlPaint.FillReversibleRectangle(splitter, System.Drawing.Color.Gray);
 			if ((dock & Docked.Horizontal) != 0)
 			{
 				if (x == startPos)
 					return false;
-				bar.State.BorderBounds.Width += x - startPos;
+				bar.State.BorderBounds.Width += dock == Docked.Left ? x - startPos : startPos - x;
 			}
 			else
 			{
 				if (y == startPos)
 					return false;
-				bar.State.BorderBounds.Height += y - startPos;
+				bar.State.BorderBounds.Height += dock == Docked.Top ? y - startPos : startPos - y;
 			}
 			bar.OwnerFrame.RecalcLayout(null, 0);
 			return false;

@@ -88,6 +88,40 @@ namespace SysaVo.ChartFX.Tests
             return bmp;
         }
 
+        /// <summary>Paints a control through its own OnPaint, as Windows Forms does for a WM_PAINT.</summary>
+        internal static Bitmap PaintControl(Control control)
+        {
+            Bitmap bmp = new Bitmap(Math.Max(control.Width, 1), Math.Max(control.Height, 1));
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                g.Clear(Color.Magenta);
+                OnPaint.Invoke(control, new object[] { new PaintEventArgs(g, control.ClientRectangle) });
+            }
+            return bmp;
+        }
+
+        static readonly MethodInfo MouseMove = typeof(Control).GetMethod("OnMouseMove", BindingFlags.Instance | BindingFlags.NonPublic);
+        static readonly MethodInfo MouseDown = typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic);
+        static readonly MethodInfo MouseUp = typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic);
+
+        /// <summary>
+        /// Sends a control the messages of a press at one point and a release at another, moving
+        /// there first, through its own On... handlers as Windows Forms does.
+        /// </summary>
+        internal static void Drag(Control control, Point from, Point to, MouseButtons button = MouseButtons.Left, int clicks = 1)
+        {
+            MouseMove.Invoke(control, new object[] { new MouseEventArgs(MouseButtons.None, 0, from.X, from.Y, 0) });
+            MouseDown.Invoke(control, new object[] { new MouseEventArgs(button, clicks, from.X, from.Y, 0) });
+            if (to != from)
+                MouseMove.Invoke(control, new object[] { new MouseEventArgs(button, 0, to.X, to.Y, 0) });
+            MouseUp.Invoke(control, new object[] { new MouseEventArgs(button, clicks, to.X, to.Y, 0) });
+        }
+
+        internal static void Click(Control control, Point at, MouseButtons button = MouseButtons.Left, int clicks = 1)
+        {
+            Drag(control, at, at, button, clicks);
+        }
+
         static readonly MethodInfo OnPaint = typeof(Control).GetMethod("OnPaint", BindingFlags.Instance | BindingFlags.NonPublic);
 
         internal static Rectangle PlotRect(Chart chart)
