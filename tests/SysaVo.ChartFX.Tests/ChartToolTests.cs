@@ -129,10 +129,12 @@ namespace SysaVo.ChartFX.Tests
                 RenderOnForm(chart, form);
                 Assert.Equal(new[] { 24, -1, 99, 5, 7, 84, 82, 83, -1, 86, 92, 29, 19 },
                     chart.ToolBarControl.items.Select(i => i.command == null ? -1 : i.command.ID - (int)CommandID.First));
-                Assert.Equal("3D/2D", Button(chart, CommandID.Show3D).command.Text);
 
                 Push(chart, CommandID.Show3D);
                 Assert.True(chart.Chart3D);
+                string tip = null;
+                Assert.True(((IToolTipProvider)BarOf(chart.ToolBarControl)).GetToolTipText(Point.Empty, ref tip));
+                Assert.Equal("3D/2D", tip);
                 Push(chart, CommandID.Cluster);
                 Assert.True(chart.Cluster);
                 Push(chart, CommandID.View3D);
