@@ -5,7 +5,7 @@ using System.Globalization;
 
 using SysaVo.ChartFX.Lite.Base;
 
-partial class Chart {
+partial class Chart : IMouseTarget {
 
 	/// <summary>
 	/// Depth of the 3D view, in percent of the plot width, and thickness of its walls, in pixels.
@@ -55,6 +55,24 @@ partial class Chart {
 	internal void PrepareDefaultLayout(IGraphicsEx graphicsObj, bool print) {
 		Rectangle rect = ClientPanelControl.ClientRectangle;
 		DisplayInfoState.PaintLayout(graphicsObj, print, ref rect, 0);
+	}
+
+	/// <summary>
+	/// A press on one of the chart's bars (a legend box) reaches the chart's events as a press on
+	/// the surface does; a handler that sets Handled keeps the bar from acting on it.
+	/// </summary>
+	void IMouseTarget.OnMouseDown(MouseEventArgsX e) {
+		if (e.Button == System.Windows.Forms.MouseButtons.Left && e.Clicks > 1)
+			RaiseDoubleClick(e);
+		else if (e.Button == System.Windows.Forms.MouseButtons.Right && e.Clicks == 1)
+			RaiseMouseDown(e);
+	}
+
+	// The chart declares no move or release events.
+	void IMouseTarget.OnMouseMove(MouseEventArgsX e) {
+	}
+
+	void IMouseTarget.OnMouseUp(MouseEventArgsX e) {
 	}
 }
 }

@@ -110,7 +110,6 @@ namespace SysaVo.ChartFX.Lite
 
 		private IUIObject HitTestSeries(GalleryRenderer rd, bool bFindSet, int x, int y, ref object oHTInfo)
 		{
-			int nSlice;
             IUIObject uio = HitTestElements(rd, rd.graphicsContext, bFindSet, x, y, false, ref oHTInfo);
 			if (uio != null)
 				return uio;
@@ -119,11 +118,9 @@ namespace SysaVo.ChartFX.Lite
                 return this;
 
 
-			// Tests only the last series: leftMargin and paddingRight are cleared and
-			// paddingBottom set to the index before the last one.
-			nSlice = OwnerChart.SecondaryData.SeriesCount;
-			rd.leftMargin = rd.paddingRight = 0;
-			rd.paddingBottom = nSlice-1;
+			// Tests only the series that is shown, the one DrawLabels paints.
+			rd.leftMargin = rd.paddingRight = ChartLayout.ScrollOffset;
+			rd.paddingBottom = ChartLayout.ScrollCount;
 			rd.LayoutCell(1,-1,100);
 			rd.SwitchSeries(rd.leftMargin);
 			rd.PrepareLabelFormat(true);

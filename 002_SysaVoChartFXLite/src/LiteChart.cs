@@ -33,6 +33,7 @@ namespace SysaVo.ChartFX.Lite
 		internal MouseEventArgsX(MouseEventArgs args, global::SysaVo.ChartFX.Lite.Base.IUIObject obj, object objExtra) :
 			base(args.Button, args.Clicks, args.X, args.Y, args.Delta)
 		{
+			HitO = obj;
 			if (obj != null)
 			{
 				HitT = obj.HitType;
@@ -40,7 +41,6 @@ namespace SysaVo.ChartFX.Lite
 			}
 			else
 				HitT = HitType.Background;
-			HitO = obj;
 			handledFlag = false;
 		}
 
@@ -60,6 +60,9 @@ namespace SysaVo.ChartFX.Lite
 				System.Drawing.Point pt = (System.Drawing.Point)objExtra;
 				SeriesIndex = pt.X;
 				PointIndex = pt.Y;
+				// A hit on a point says that point's value.
+				ChartHitObject hit = HitO as ChartHitObject;
+				HitV = hit != null ? hit.chart.Value[SeriesIndex, PointIndex] : 1e+108;
 				return;
 			}
 			SeriesIndex = PointIndex = -1;

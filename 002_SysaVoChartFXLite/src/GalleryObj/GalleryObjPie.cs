@@ -604,7 +604,8 @@ namespace SysaVo.ChartFX.Lite.GalleryObj
 				RenderUtils.ToDegrees(startAngle);
 				if (startAngle < angle)
 				{
-					int maxRadius = 0;
+					// The pointer must lie inside the pie: its radius at this angle bounds the hit.
+					int maxRadius = (int)Math.Sqrt(Math.Pow(rx * Math.Cos(angle), 2) + Math.Pow(ry * Math.Sin(angle), 2));
 					int minRadius = 0;
 
                     if (h > maxRadius || h < minRadius)
