@@ -64,7 +64,7 @@ namespace SysaVo.ChartFX.Lite
 
         SysaVo.ChartFX.Lite.Base.DataProviderFlags SysaVo.ChartFX.Lite.Base.IDataCursor.Flags
         {
-            get { return SysaVo.ChartFX.Lite.Base.DataProviderFlags.Fixed | SysaVo.ChartFX.Lite.Base.DataProviderFlags.Reset; }
+            get { return SysaVo.ChartFX.Lite.Base.DataProviderFlags.ColumnNames | SysaVo.ChartFX.Lite.Base.DataProviderFlags.Reset; }
         }
     }
 }

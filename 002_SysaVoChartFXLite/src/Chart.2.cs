@@ -58,6 +58,16 @@ partial class Chart : IMouseTarget {
 	}
 
 	/// <summary>
+	/// Once the chart has its binding context, its data source is read: a source that delays its
+	/// read until binding is read now, and one that was read when it was set is not read twice.
+	/// </summary>
+	protected override void OnBindingContextChanged(System.EventArgs e) {
+		base.OnBindingContextChanged(e);
+		if (DataSourceBinding != null)
+			DataSourceBinding.RequestRefresh(false);
+	}
+
+	/// <summary>
 	/// A press on one of the chart's bars (a legend box) reaches the chart's events as a press on
 	/// the surface does; a handler that sets Handled keeps the bar from acting on it.
 	/// </summary>

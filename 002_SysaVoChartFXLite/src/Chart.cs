@@ -567,13 +567,13 @@ public int NSeries {
 	}
 	set {
 		// In design mode the change is scheduled and painted at once. At run time the count and
-		// total are set directly.
+		// total are set directly, and the values held so far are kept in the new shape.
 		if (DesignMode) {
 			PrimaryData.ScheduleChange( value, PrimaryData.PointCount, LabelPlacement.Manual );
 			Update();
 		}
 		else
-			PrimaryData.SeriesTotal = PrimaryData.SeriesCount = value;
+			PrimaryData.ResizeData( value, PrimaryData.PointCount );
 	}
 }
 
@@ -592,7 +592,7 @@ public int NValues {
 			Update();
 		}
 		else
-			PrimaryData.PointStride = PrimaryData.PointCount = value;
+			PrimaryData.ResizeData( PrimaryData.SeriesCount, value );
 	}
 }
 

@@ -126,6 +126,7 @@ namespace SysaVo.ChartFX.Lite
 				// UnhookEvents finds the list to detach from through the current dataSource.
 				this.UnhookEvents();
 				this.dataSource = value;
+				this.HookTable();
 				// Sources without an IBindingList get no change notifications, so they are read
 				// once here.
 				if(!this.HookListChanged()) /* not IBindingList */
@@ -148,6 +149,11 @@ namespace SysaVo.ChartFX.Lite
 					{
 						this.RequestRefresh(true);
 					}
+				}
+				// Other lists are read at once too unless they are empty.
+				else if(this.BindingList.Count != 0)
+				{
+					this.RequestRefresh(true);
 				}
 			}
 		}
@@ -330,10 +336,11 @@ namespace SysaVo.ChartFX.Lite
 					return null;
 				}
 
+				// A DataView or a BindingList is itself the binding list.
 				IListSource lsource = (this.dataSource as IListSource);
 				if(lsource == null)
 				{
-					return null;
+					return (this.dataSource as IBindingList);
 				}
 
 				IList list = lsource.GetList();

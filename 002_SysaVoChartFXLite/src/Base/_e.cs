@@ -8,7 +8,7 @@ namespace SysaVo.ChartFX.Lite.Base
 	public enum DataProviderFlags
 	{
 		/// <summary>
-		/// Bits 0x1 to 0x20. There is no [Flags] attribute, but the values are powers of two.
+		/// Bits 0x1 to 0x40. There is no [Flags] attribute, but the values are powers of two.
 		/// </summary>
 		ColumnNames = 1,
 		DelayReadToBind = 2,
@@ -16,8 +16,7 @@ namespace SysaVo.ChartFX.Lite.Base
 		PostColumnInfo = 8,
 		ProvidesPointSeries = 0x10,
 		IgnoreDataTypes = 0x20,
-		Fixed = 0x40,
-		Reset = 0x80
+		Reset = 0x40
 	}
 	#endregion
 	#region enum DataStyle
