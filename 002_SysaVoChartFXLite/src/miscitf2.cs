@@ -212,8 +212,9 @@ namespace SysaVo.ChartFX.Lite {
   ///     Next j
   ///   Next i
   /// End With
-  /// </code>
   /// </c>
+  /// </code>
+  /// <code>
   /// <c>
   /// ' Assumes OptimizeMemory = True.
   /// Dim colors As New SysaVo.ChartFX.Lite.DataArray
@@ -228,8 +229,8 @@ namespace SysaVo.ChartFX.Lite {
   ///   .DataSourceSettings = SysaVo.ChartFX.DataSource.Points Or SysaVo.ChartFX.DataSource.SeriesColor Or SysaVo.ChartFX.DataSource.SeriesName
   ///   .DataSource = colors
   /// End With
-  /// </code>
   /// </c>
+  /// </code>
   /// </example>
   public class ChartDataObj {
     internal IDataArray dataArray;
