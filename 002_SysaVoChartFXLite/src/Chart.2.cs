@@ -45,16 +45,8 @@ partial class Chart : IMouseTarget {
 	/// Lays the chart out in rect, as a print pass does, before a bar reads its display values.
 	/// </summary>
 	internal void PrepareLayout(IGraphicsEx graphicsObj, bool print, ref Rectangle rect) {
-		DisplayInfoState.ShowGrid = true;
-		DisplayInfoState.PaintLayout(graphicsObj, print, ref rect, 0);
-	}
-
-	/// <summary>
-	/// Brings the chart's layout up to date for its client panel.
-	/// </summary>
-	internal void PrepareDefaultLayout(IGraphicsEx graphicsObj, bool print) {
-		Rectangle rect = ClientPanelControl.ClientRectangle;
-		DisplayInfoState.PaintLayout(graphicsObj, print, ref rect, 0);
+		MarkDirty(false);
+		PaintClientArea(graphicsObj, print, ref rect);
 	}
 
 	/// <summary>

@@ -463,7 +463,7 @@ int i;
 	if (e && !bc.IsEmpty)
 		DisplayInfo.Owner.PrepareLayout(b, e, ref bc);
 	else
-		DisplayInfo.Owner.PrepareDefaultLayout(b, e);
+		DisplayInfo.Owner.PaintWithClientRect(b, e);
 	LoadLabels();
 
 	q=GetItemCount(out p);
