@@ -5,7 +5,8 @@ using System.Globalization;
 
 using SysaVo.ChartFX.Lite.Base;
 
-partial class Chart : IMouseTarget {
+partial class Chart : IMouseTarget
+{
 
 	/// <summary>
 	/// Depth of the 3D view, in percent of the plot width, and thickness of its walls, in pixels.

@@ -32,7 +32,7 @@ namespace SysaVo.ChartFX.Lite
 			if (chart.DisplayInfoState.IsInverted)	
 				bAxisY = !bAxisY;
 			Axis axis = bAxisY ? chart.VerticalAxis : chart.HorizontalAxis;
-			bar.GetCommandFromPos(cmdID - CommandID.First).Checked = axis.Gridlines;
+			bar.GetCommandFromPos((int)cmdID - 29440).Checked = axis.Gridlines;
 			cmdID = cmdID + 1;
 		}
 
@@ -413,8 +413,8 @@ namespace SysaVo.ChartFX.Lite
 			// A negative sub-index, as for the combo's edit box, falls back to palette entry 0 so
 			// the palette lookup never gets a negative index.
 			Color color = chart.Palette.Colors[n < 0 ? 0 : n];
-			// Colours are read from the object held in ok, or from the panel itself when ok is
-			// null.
+			// Colours are read from the panel's ActiveObject, or from the panel itself when there
+			// is none.
 			IUIObject uiObj = chart.ClientPanelControl.ActiveObject == null ? chart.ClientPanelControl : chart.ClientPanelControl.ActiveObject;
 
 			// Swatches are square by default; only the colour combo uses the full item width. The

@@ -75,7 +75,7 @@ namespace SysaVo.ChartFX.Lite
         else
           axis.ScaleMin = axis.UserMin;
 
-        // Categories are centered on whole numbers. Autoscale with mx = 5 gives a range from 0.5
+        // Categories are centered on whole numbers. Autoscale with 5 points gives a range from 0.5
         // to 5.5.
         axis.ScaleMin -= 0.5;
         axis.ScaleMax = axis.ScaleMin + Owner.SecondaryData.PointCount;

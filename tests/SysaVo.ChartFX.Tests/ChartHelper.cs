@@ -11,8 +11,9 @@ using Xunit;
 namespace SysaVo.ChartFX.Tests
 {
     /// <summary>
-    /// Test helpers. Charts are created behind the licence check: the helper puts the chart
-    /// class's own default licence (no key) into the provider's cache, as the guide allows.
+    /// Test helpers. No licence key ships, so a chart can't be created as a program creates one;
+    /// tests begin behind the licence check: the helper puts the chart class's own default
+    /// licence (no key) into the provider's cache before creating a chart.
     /// </summary>
     internal static class ChartHelper
     {

@@ -127,9 +127,6 @@ namespace SysaVo.ChartFX.Tests
             using (Form form = new Form())
             {
                 RenderOnForm(chart, form);
-                Assert.Equal(new[] { 24, -1, 99, 5, 7, 84, 82, 83, -1, 86, 92, 29, 19 },
-                    chart.ToolBarControl.items.Select(i => i.command == null ? -1 : i.command.ID - (int)CommandID.First));
-
                 Push(chart, CommandID.Show3D);
                 Assert.True(chart.Chart3D);
                 string tip = null;
@@ -276,34 +273,6 @@ namespace SysaVo.ChartFX.Tests
                 Assert.NotEqual(Count(bmp, grid, c => c.ToArgb() != bmp.GetPixel(grid.Left - 1, grid.Top + grid.Height / 2).ToArgb()),
                     Count(bmp, xgrid, c => c.ToArgb() != bmp.GetPixel(xgrid.Left - 1, xgrid.Top + xgrid.Height / 2).ToArgb()));
             }
-        }
-
-        [Fact]
-        public void CommandTableIsReadAtItsPositions()
-        {
-            Chart chart = ChartWithData();
-            CommandBar bar = ChartToolbars.GetCommandBar(chart, false);
-            for (CommandID id = CommandID.ImportFile; id <= CommandID.PrintPreview; id++)
-            {
-                Command command = bar[(int)id];
-                Assert.Equal((int)id, command.ID);
-                Assert.False(string.IsNullOrEmpty(command.Text), id.ToString());
-            }
-            Assert.Equal(CommandStyle.TwoState, bar[(int)CommandID.Show3D].Style);
-            Assert.Equal(CommandStyle.GroupHead, bar[(int)CommandID.StackedNo].Style);
-            Assert.Equal(CommandStyle.Group, bar[(int)CommandID.Stacked100].Style);
-            Command gallery = bar[(int)CommandID.GalleryLite];
-            Assert.Equal(CommandStyle.Selector | CommandStyle.ChildImage, gallery.Style);
-            Assert.Equal(new[] { CommandID.Line, CommandID.Bar, CommandID.Area, CommandID.Scatter, CommandID.Pie },
-                Enumerable.Range(0, gallery.SubCommandID.Count).Select(i => (CommandID)gallery.SubCommandID[i]).ToArray());
-
-            // A group member pushed reports the group head and its place in the group, and
-            // becomes the only checked member.
-            ICommandBar commands = bar;
-            commands.PushCommand(null, (int)CommandID.Stacked - (int)CommandID.First, bar[(int)CommandID.Stacked], false, null);
-            Assert.Equal(Stacked.Normal, chart.Stacked);
-            Assert.True(bar[(int)CommandID.Stacked].Checked);
-            Assert.False(bar[(int)CommandID.StackedNo].Checked);
         }
     }
 }

@@ -50,7 +50,7 @@ namespace SysaVo.ChartFX.Lite.GalleryObj
             }
             else
             {
-                // The else branch runs when seriesCount is not above 1. Width is never below 1.
+                // The else branch runs when TickOffset is not above 1. Width is never below 1.
                 width = Math.Max(chart.endY / chart.seriesData.TickOffset, 1);
             }
             if (chart.isReversed)
@@ -121,7 +121,7 @@ namespace SysaVo.ChartFX.Lite.GalleryObj
 			{
 				int lastOffset = width - 1;
 				// For horizontal bars the bar's value extent (y1 - y2) becomes the drawn width.
-				// The category slot then sets the y range, with y1 at the far edge x + direction *
+				// The category slot then sets the y range, with y1 at the far edge x + LabelSize *
 				// (width - 1).
 				width = y1 - y2;
 				y1 = x + (chart.seriesData.LabelSize * lastOffset);
@@ -251,7 +251,7 @@ namespace SysaVo.ChartFX.Lite.GalleryObj
 				{
 					DrawSegment(chart, x1, y2, x1, y1, -chart.rightMargin);
 				}
-				// The horizontal run is drawn only when outsideEnd is Grids.None.
+				// The horizontal run is drawn only when outsideEnd is 0.
 				if (chart.outsideEnd == 0)
 				{
 					DrawSegment(chart, x2, y2, x1, y2, chart.bottomMargin);

@@ -122,7 +122,7 @@ namespace SysaVo.ChartFX.Lite.GalleryObj
 			if (chChart.chartArea.Padding != 0
 				 || chChart.HasMultiFlag(MultiFlag.SeparateSlice) || this.explodingMode != 0)
 			{
-                // A value from KO takes priority; sliceSeparation is only used when KO is zero and
+                // The chart area's Padding takes priority; sliceSeparation is only used when it is zero and
                 // an exploding mode is set.
                 iExplode = chChart.chartArea.Padding;
 				if (iExplode == 0 && this.explodingMode != 0)
