@@ -18,7 +18,7 @@ namespace SysaVo.ChartFX.Lite {
 
     /// <summary>
     /// Slots 0 and 2 hold the Y and X axes, and slots 1 and 3 start empty. AxisIndex must match the
-    /// slot. Both axes are marked in use (ExtraFlags), so auto scaling resets and rounds them.
+    /// slot. The Y axis is marked in use (ExtraFlags), so auto scaling resets and rounds it.
     /// </summary>
     internal AxisCollection(ChartDisplayInfo scaleInfo, Axis axisX, Axis axisY) {
       this.scaleInfo = scaleInfo;
@@ -31,7 +31,6 @@ namespace SysaVo.ChartFX.Lite {
       axes[2] = axisX;
       axisX.AxisIndex = 2;
       axisX.UseSecondaryScale = true;
-      axisX.ExtraFlags = 1;
       RenderUtils.SetDisplayInfoRecursive(axisX, this.scaleInfo);
       axes[1] = null;
       axes[3] = null;

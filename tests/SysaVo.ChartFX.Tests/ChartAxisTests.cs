@@ -113,6 +113,15 @@ namespace SysaVo.ChartFX.Tests
         }
 
         [Fact]
+        public void XAxisMinAndMaxStayUnsetWithData()
+        {
+            Chart chart = ChartOf(400, 300, Values);
+            Render(chart);
+            Assert.Equal(double.MaxValue, chart.AxisX.Min);
+            Assert.Equal(double.MinValue, chart.AxisX.Max);
+        }
+
+        [Fact]
         public void GridDrawsGridlinesAcrossThePlot()
         {
             Chart chart = ChartOf(400, 300, Values);
