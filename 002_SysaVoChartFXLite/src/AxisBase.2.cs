@@ -161,7 +161,7 @@ namespace SysaVo.ChartFX.Lite
 				string text;
 				if (categories && labelCount != 0)
 				{
-					int index = (int)Math.Round(v) - 1;
+					int index = (int)Math.Round(v - Math.Min(ScaleMin, ScaleMax) - 0.5);
 					text = index >= 0 && index < labelCount ? labels[index] : null;
 				}
 				else

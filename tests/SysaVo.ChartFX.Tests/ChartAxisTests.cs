@@ -113,6 +113,25 @@ namespace SysaVo.ChartFX.Tests
         }
 
         [Fact]
+        public void LegendLabelsStayUnderTheirPointsWhenMinIsSet()
+        {
+            Chart chart = ChartOf(400, 300, Values);
+            chart.Legend[0] = "January";
+            chart.Legend[1] = "February";
+            chart.Legend[2] = "March";
+            Bitmap plain = Render(chart);
+            chart.AxisX.Min = 2;
+            Bitmap moved = Render(chart);
+            Rectangle plot = PlotRect(chart);
+            int w = plot.Width / Values.Length;
+            for (int p = 0; p < Values.Length; p++)
+            {
+                Rectangle slot = new Rectangle(plot.Left + p * w, plot.Bottom + 3, w, 17);
+                Assert.Equal(CountDark(plain, slot), CountDark(moved, slot));
+            }
+        }
+
+        [Fact]
         public void XAxisMinAndMaxStayUnsetWithData()
         {
             Chart chart = ChartOf(400, 300, Values);
