@@ -46,7 +46,11 @@ namespace SysaVo.ChartFX.Lite
       MixedStacking = ( Owner.Frame.MultiFlags & MultiFlag.Stacked ) != 0;
       // Clustered series each take a row in depth; side by side series share a point's slot.
       TickLength = renderer.IsChartType( ChartType.Cluster ) && !stacked && LabelGap > 0 ? LabelGap : 1;
-      TickOffset = ( GalleryProperties & GalleryProp.SideBySide ) != 0 && TickLength == 1 && !stacked && LabelGap > 0 ? LabelGap : 1;
+      TickOffset = 0;
+      for ( int s = 0; s < LabelGap; s++ )
+        if ( ( Owner.GetSeriesAttributes( renderer, s, MultiFlag.Gallery ).GalleryProperties & GalleryProp.SideBySide ) != 0 )
+          TickOffset++;
+      TickOffset = TickLength == 1 && !stacked && TickOffset > 0 ? TickOffset : 1;
       bool is3D = renderer.IsChartType( ChartType.Show3D );
       IsOverlapped = TickLength > 1 && !is3D;
 

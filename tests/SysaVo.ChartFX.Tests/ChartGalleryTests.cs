@@ -115,6 +115,21 @@ namespace SysaVo.ChartFX.Tests
         }
 
         [Fact]
+        public void BarSeriesShareTheirPointBesideALineSeries()
+        {
+            Chart chart = ChartOf(400, 300, Values, Values, Values);
+            chart.Gallery = Gallery.Lines;
+            chart.Series[1].Gallery = chart.Series[2].Gallery = Gallery.Bar;
+            Bitmap bmp = Render(chart);
+            for (int p = 0; p < Values.Length; p++)
+            {
+                Point mid = PixelOf(chart, p, Values[p] / 2);
+                Assert.True(Is(bmp, new Point(mid.X - 4, mid.Y), chart.Series[1].Color));
+                Assert.True(Is(bmp, new Point(mid.X + 4, mid.Y), chart.Series[2].Color));
+            }
+        }
+
+        [Fact]
         public void StackedPutsOneSeriesOnTheOther()
         {
             Chart chart = ChartOf(400, 300, new double[] { 10, 10 }, new double[] { 20, 20 });
