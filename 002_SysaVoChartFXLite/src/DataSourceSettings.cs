@@ -16,7 +16,7 @@ namespace SysaVo.ChartFX.Lite
 	{
 		/// <summary>
 		/// Refreshing guards against re-entry while ReadData runs; ForceRefresh marks that a
-		/// refresh was just forced so the next non-forced request is swallowed once.
+		/// refresh was just forced so the binding context change that follows is swallowed.
 		/// </summary>
 		enum SyncFlags
 		{
@@ -107,7 +107,7 @@ namespace SysaVo.ChartFX.Lite
 			set
 			{
 				// Clearing ForceRefresh first keeps a stale flag from a previous source from
-				// swallowing the first change notification of the new one.
+				// swallowing the binding context read of the new one.
 				this.syncFlags &= ~SyncFlags.ForceRefresh;
 
 				// Cursor sources get no event hooks; they are read at once unless they ask to
@@ -370,11 +370,13 @@ namespace SysaVo.ChartFX.Lite
 
 		private void OnRowChanged(object sender, DataRowChangeEventArgs e)
 		{
+			this.syncFlags &= ~SyncFlags.ForceRefresh;
 			this.RequestRefresh(false);
 		}
 
 		private void OnColumnChanged(object sender, DataColumnChangeEventArgs e)
 		{
+			this.syncFlags &= ~SyncFlags.ForceRefresh;
 			this.RequestRefresh(false);
 		}
 
@@ -426,8 +428,9 @@ namespace SysaVo.ChartFX.Lite
 
 		/// <summary>
 		/// create forces a read and sets ForceRefresh. A later non-forced request is dropped once
-		/// and clears the flag, so the first event after a forced read does not read the data a
-		/// second time.
+		/// and clears the flag, so the binding context change that the chart raises when it makes
+		/// its binding context during that read does not read the data again; list, row and
+		/// column changes clear the flag first.
 		/// </summary>
 		internal void RequestRefresh(bool create)
 		{

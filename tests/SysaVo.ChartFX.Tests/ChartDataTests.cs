@@ -64,6 +64,21 @@ namespace SysaVo.ChartFX.Tests
             }
         }
 
+        [Fact]
+        public void RebindingFollowsTheFirstEditOfTheNewTable()
+        {
+            using (Form form = new Form())
+            {
+                Chart chart = NewChart();
+                RenderOnForm(chart, form);
+                chart.DataSource = Sales();
+                DataTable table = Sales();
+                chart.DataSource = table;
+                table.Rows[0]["Sales"] = 11.0;
+                Assert.Equal(new[] { 11.0, 20.5 }, Values(chart, 0));
+            }
+        }
+
         public class Item
         {
             public string Name { get; set; }
