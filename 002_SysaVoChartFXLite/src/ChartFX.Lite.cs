@@ -322,7 +322,7 @@ namespace SysaVo.ChartFX.Lite
             // the method still sees what changed during the open/close pair.
             DisplayFlags fTmp = dwFlags = DataFlags;
             DataFlags &= ~(DisplayFlags.Tmp4 | DisplayFlags.Ndirty | DisplayFlags.Hdirty | DisplayFlags.Tmp7 | DisplayFlags.Tmp8);
-            ChartSettings.ScaleMode &= ~ScaleFlag.SUSPENDED;
+            ChartSettings.ScaleMode &= ~ScaleFlag.RESCALE;
 
             // Margins and legends are recalculated only when the series or point count changed,
             // and not when a real-time buffer was merely appended to.
@@ -341,7 +341,7 @@ namespace SysaVo.ChartFX.Lite
                     OwnerChart.RefreshSeries(dwFlags);
                     ProcessDirtyFlags(wChannel);
 
-                    // The rescale request is read from the mode saved before SUSPENDED was
+                    // The rescale request is read from the mode saved before RESCALE was
                     // cleared; it recomputes the axes and forces both a redraw and a margin pass.
                     if ((wRescale & ScaleFlag.RESCALE) != 0)
                     {

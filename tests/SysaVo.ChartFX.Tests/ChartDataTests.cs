@@ -193,6 +193,22 @@ namespace SysaVo.ChartFX.Tests
         }
 
         [Fact]
+        public void CloseDataWithNoInvalidateDoesNotRepaint()
+        {
+            Chart chart = ChartWithData(2, 3);
+            using (Form form = new Form())
+            {
+                RenderOnForm(chart, form);
+                int invalidated = 0;
+                chart.ClientPanelControl.Invalidated += (s, e) => invalidated++;
+                chart.OpenData(DataChangeFlags.Values, 2, 3);
+                chart.Value[0, 0] = 12;
+                chart.CloseData(DataChangeFlags.Values | DataChangeFlags.NoInvalidate);
+                Assert.Equal(0, invalidated);
+            }
+        }
+
+        [Fact]
         public void NSeriesAndNValuesReshapeTheData()
         {
             Chart chart = ChartWithData(2, 3);
