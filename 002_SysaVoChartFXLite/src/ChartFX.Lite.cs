@@ -634,7 +634,7 @@ namespace SysaVo.ChartFX.Lite
 
         internal static bool IsHiddenValue(double dValue)
         {
-            return false;
+            return dValue == HiddenValueMarker;
         }
 
         internal int GetRequiredPointCount(int nPoints)

@@ -209,6 +209,20 @@ namespace SysaVo.ChartFX.Tests
         }
 
         [Fact]
+        public void RecalcScaleLeavesHiddenPointsOut()
+        {
+            Chart chart = NewChart();
+            chart.OpenData(DataChangeFlags.Values | DataChangeFlags.AllocHidden, 2, 5);
+            chart.Value[0, 0] = 10;
+            chart.Value[1, 3] = 40;
+            chart.CloseData(DataChangeFlags.Values);
+            chart.RecalcScale();
+            Bitmap bmp = Render(chart);
+            Assert.Equal(40, chart.AxisY.Max);
+            Assert.True(Count(bmp, PlotRect(chart), chart.Series[1].Color) > 50);
+        }
+
+        [Fact]
         public void NSeriesAndNValuesReshapeTheData()
         {
             Chart chart = ChartWithData(2, 3);
