@@ -1101,7 +1101,6 @@ namespace SysaVo.ChartFX.Lite.Base {
 		RIGHTMARGIN		= 0x0004,
 		BOTTOMMARGIN	= 0x0008,
 		RESCALE			= 0x0010,
-		SUSPENDED		= 0x0020,
 	} // ScaleFlag
 #endregion CHAPIT.scaleFlag
 
