@@ -72,6 +72,29 @@ namespace SysaVo.ChartFX.Tests
         }
 
         [Fact]
+        public void DoubleClickOnALineVertexOrItsMarkerSaysThatPoint()
+        {
+            Chart chart = ChartWithData(2, 4);
+            chart.Gallery = Gallery.Lines;
+            using (Form form = new Form())
+            {
+                RenderOnForm(chart, form);
+                Control surface = chart.ClientPanelControl;
+                for (int s = 0; s < 2; s++)
+                    for (int p = 0; p < 4; p++)
+                        foreach (int below in new[] { 0, 3 })
+                        {
+                            // PixelOf is in the surface's coordinates, ClickAt takes the chart's.
+                            Point at = PixelOf(chart, p, chart.Value[s, p]);
+                            MouseEventArgsX e = ClickAt(chart, new Point(at.X + surface.Left, at.Y + surface.Top + below), MouseButtons.Left, 2);
+                            Assert.Equal(HitType.Point, e.HitType);
+                            Assert.Equal(new[] { s, p }, new[] { e.Series, e.Point });
+                            Assert.Equal(chart.Value[s, p], e.Value);
+                        }
+            }
+        }
+
+        [Fact]
         public void ClicksAwayFromTheDataSayWhereTheyLanded()
         {
             Chart chart = ChartWithData();

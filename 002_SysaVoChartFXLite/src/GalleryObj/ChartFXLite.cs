@@ -194,8 +194,8 @@ namespace SysaVo.ChartFX.Lite.GalleryObj
 				this.DrawConnector(chart, x, y, this.lastX, this.lastY);
 			}
 			// This draws the previous point's marker and label, and the current point's marker and
-			// label only under the extra tickCount condition. The stored point is updated only
-			// after drawing.
+			// label only under the extra tickCount condition; a hit test draws the current point's
+			// marker. The stored point is updated only after drawing.
 			DrawMarkers(chart, this.lastX, this.lastY, x, y, !chart.IsChartType(ChartType.Show3D));
 			this.lastX = x;
 			this.lastY = y;
@@ -308,6 +308,12 @@ namespace SysaVo.ChartFX.Lite.GalleryObj
 						chart.AdjustLabelPoint(ref point, false);
 					}
 				}
+			}
+			// A hit test walks the points backwards: each point marks its own marker, as a
+			// scatter point does.
+			else if (drawMarkers && chart.isReversed && chart.outsideStart == 0)
+			{
+				chart.DrawMarkerAt(x, y, chart.origin3D.z);
 			}
 		}
 	}
