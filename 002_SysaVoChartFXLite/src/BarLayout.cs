@@ -218,8 +218,12 @@ namespace SysaVo.ChartFX.Lite {
 			Rectangle temp;
 
 			// PaintArea records the rectangle after the length-wise insets but before the
-			// cross-wise ones and the screen gap.
+			// cross-wise ones and the screen gap, in the bar's own client coordinates also when
+			// the frame paints the bar at its bounds.
 			PaintArea = rinnerpad; // new size
+			if ((uPaint & (PaintBar.UseBorder | PaintBar.FullBorder)) != 0) {
+				PaintArea.Offset(-BorderBounds.X, -BorderBounds.Y);
+			}
 
 			// draw external border size
 			if (bCompact) {

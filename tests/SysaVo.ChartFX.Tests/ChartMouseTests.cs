@@ -181,6 +181,29 @@ namespace SysaVo.ChartFX.Tests
             }
         }
 
+        [Fact]
+        public void PressOnAShownLegendBarReachesTheChartEvents()
+        {
+            Chart chart = ChartWithData();
+            chart.SerLegBox = true;
+            using (Form form = new Form())
+            {
+                // Shown and refreshed; the bar does not paint itself again.
+                RenderOnForm(chart, form);
+                form.Refresh();
+                Control bar = (Control)((IBarClient)chart.SerLegControl).Bar;
+                MouseEventArgsX got = null;
+                chart.DoubleClick += (s, e) => got = e;
+                chart.MouseDown += (s, e) => got = e;
+                Point item = new Point(bar.Width / 2, bar.Height / 2);
+                Click(bar, item, MouseButtons.Left, 2);
+                Assert.Same(chart.SerLegControl, got.Object);
+                got = null;
+                Click(bar, item, MouseButtons.Right);
+                Assert.Equal(MouseButtons.Right, got.Button);
+            }
+        }
+
         static readonly FieldInfo Callout = typeof(ChartSurface).GetField("callout", BindingFlags.Instance | BindingFlags.NonPublic);
 
         [Fact]
