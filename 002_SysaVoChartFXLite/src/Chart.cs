@@ -1074,8 +1074,12 @@ internal void ApplyPropertyChange(SetPropFlag action ){
 		// does not recalc it on this path.
 		if ((action & SetPropFlag.InvalidateAll) != 0 && LegendBoxControl != null)
 			((IBarClient)(LegendBoxControl)).BarEvent(BarEvent.Recalc, fForceRedraw);
-		if ((action & SetPropFlag.LegendSeries) != 0 && SerLegControl != null)
+		if ((action & SetPropFlag.LegendSeries) != 0 && SerLegControl != null) {
 			((IBarClient)(SerLegControl)).BarEvent(BarEvent.Recalc, fForceRedraw);
+			// A label whose size changed asks for margins: the bar is measured again to fit it.
+			if ((action & SetPropFlag.Margins) != 0)
+				SerLegControl.BarImpl.RecalcFrameLayout(true);
+		}
 	}
 	else if (fInvalidate) {
 		if (ClientPanelControl != null)

@@ -74,6 +74,22 @@ namespace SysaVo.ChartFX.Tests
         }
 
         [Fact]
+        public void ShownLegendBarFitsALabelThatChanged()
+        {
+            Chart chart = ChartWithData(2, 2);
+            chart.SerLeg[0] = "North";
+            chart.SerLeg[1] = "South";
+            chart.SerLegBox = true;
+            using (Form form = new Form())
+            {
+                RenderOnForm(chart, form);
+                chart.SerLeg[0] = "North-Northwest Region";
+                // As wide as the bar that had this label before its first layout.
+                Assert.Equal(LegendWidth(false, new[] { "North-Northwest Region", "South" }), BarOf(chart.SerLegControl).Width);
+            }
+        }
+
+        [Fact]
         public void LegendBarDocksOnEachSideAndItsSplitterResizesIt()
         {
             Chart chart = ChartWithData();
