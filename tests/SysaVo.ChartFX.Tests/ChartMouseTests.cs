@@ -166,8 +166,7 @@ namespace SysaVo.ChartFX.Tests
                 bool handle = true;
                 chart.DoubleClick += (s, e) => { got = e; e.Handled = handle; };
 
-                // Painted as Windows paints a shown bar; its items sit in the middle of its height.
-                PaintControl(bar);
+                // Its items sit in the middle of its height.
                 int y = bar.Height / 2;
                 // A double press on the splitter: handled, the bar is not dragged.
                 int width = bar.Width;
