@@ -1072,11 +1072,14 @@ internal void ApplyPropertyChange(SetPropFlag action ){
 		MarkDirty(fInvalidate);
 		// The value legend is recalculated here only when InvalidateAll is set. LegendValues alone
 		// does not recalc it on this path.
-		if ((action & SetPropFlag.InvalidateAll) != 0 && LegendBoxControl != null)
+		if ((action & SetPropFlag.InvalidateAll) != 0 && LegendBoxControl != null) {
 			((IBarClient)(LegendBoxControl)).BarEvent(BarEvent.Recalc, fForceRedraw);
+			// A label whose size changed asks for margins: the bar is measured again to fit it.
+			if ((action & SetPropFlag.Margins) != 0)
+				LegendBoxControl.BarImpl.RecalcFrameLayout(true);
+		}
 		if ((action & SetPropFlag.LegendSeries) != 0 && SerLegControl != null) {
 			((IBarClient)(SerLegControl)).BarEvent(BarEvent.Recalc, fForceRedraw);
-			// A label whose size changed asks for margins: the bar is measured again to fit it.
 			if ((action & SetPropFlag.Margins) != 0)
 				SerLegControl.BarImpl.RecalcFrameLayout(true);
 		}

@@ -73,19 +73,29 @@ namespace SysaVo.ChartFX.Tests
             Assert.True(LegendWidth(true, new[] { "A", "B" }) < LegendWidth(true, null));
         }
 
-        [Fact]
-        public void ShownLegendBarFitsALabelThatChanged()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void ShownLegendBarFitsALabelThatChanged(bool values)
         {
             Chart chart = ChartWithData(2, 2);
-            chart.SerLeg[0] = "North";
-            chart.SerLeg[1] = "South";
-            chart.SerLegBox = true;
+            LabelList list = values ? chart.Legend : chart.SerLeg;
+            list[0] = "North";
+            list[1] = "South";
+            if (values)
+                chart.LegendBox = true;
+            else
+                chart.SerLegBox = true;
             using (Form form = new Form())
             {
                 RenderOnForm(chart, form);
-                chart.SerLeg[0] = "North-Northwest Region";
+                Control bar = BarOf(values ? chart.LegendBoxControl : chart.SerLegControl);
+                int narrow = bar.Width;
+                list[0] = "North-Northwest Region";
                 // As wide as the bar that had this label before its first layout.
-                Assert.Equal(LegendWidth(false, new[] { "North-Northwest Region", "South" }), BarOf(chart.SerLegControl).Width);
+                Assert.Equal(LegendWidth(values, new[] { "North-Northwest Region", "South" }), bar.Width);
+                list[0] = "North";
+                Assert.Equal(narrow, bar.Width);
             }
         }
 
