@@ -46,7 +46,8 @@ namespace SysaVo.ChartFX.Tests
             }
         }
 
-        static int LegendWidth(bool values, string[] labels)
+        /// <summary>A 2 x 2 chart whose values (or series) legend is on and holds the labels.</summary>
+        static Chart LegendChart(bool values, string[] labels)
         {
             Chart chart = ChartWithData(2, 2);
             LabelList list = values ? chart.Legend : chart.SerLeg;
@@ -56,6 +57,12 @@ namespace SysaVo.ChartFX.Tests
                 chart.LegendBox = true;
             else
                 chart.SerLegBox = true;
+            return chart;
+        }
+
+        static int LegendWidth(bool values, string[] labels)
+        {
+            Chart chart = LegendChart(values, labels);
             using (Form form = new Form())
             {
                 RenderOnForm(chart, form);
@@ -78,14 +85,8 @@ namespace SysaVo.ChartFX.Tests
         [InlineData(true)]
         public void ShownLegendBarFitsALabelThatChanged(bool values)
         {
-            Chart chart = ChartWithData(2, 2);
+            Chart chart = LegendChart(values, new[] { "North", "South" });
             LabelList list = values ? chart.Legend : chart.SerLeg;
-            list[0] = "North";
-            list[1] = "South";
-            if (values)
-                chart.LegendBox = true;
-            else
-                chart.SerLegBox = true;
             using (Form form = new Form())
             {
                 RenderOnForm(chart, form);
