@@ -167,9 +167,9 @@ namespace SysaVo.ChartFX.Base
 			}
 		int ICommandList.Selected {
 			get {	return m_nSelected;	}
-			// The value is clamped to 0..m_nVirtCount-1. For a non-virtual list (-1) the result is
-			// always 0, e.g. Max(Min(5, -2), 0) = 0.
-			set {	m_nSelected = Math.Max(Math.Min(value, m_nVirtCount - 1), 0);	}
+			// The value is clamped to 0..count-1, where count is m_nVirtCount for a virtual list
+			// and the stored item count otherwise.
+			set {	m_nSelected = Math.Max(Math.Min(value, (m_nVirtCount == -1 ? m_aList.Count : m_nVirtCount) - 1), 0);	}
 			}
 		void AfterModified() {
 			// A list not attached to a bar has no owning command to mark dirty.
