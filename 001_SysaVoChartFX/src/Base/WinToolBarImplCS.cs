@@ -66,7 +66,7 @@ public sealed partial class ToolBar : IBarClient, IBarClientMouse, IToolBar, IPe
 			m_items = (ToolItem[])persist.Serialize("Items", m_items, null, ObjFlags.Array);
 			// Despite the name, !bLoad is the pass that gets items back. Each item gets its owner
 			// set again, which resolves its command ID.
-			if (!bLoad) {
+			if (!bLoad && m_items != null) {
 				foreach (ToolItem item in m_items)
 					item.Toolbar = this;
 			}
@@ -284,16 +284,19 @@ public sealed partial class ToolBar : IBarClient, IBarClientMouse, IToolBar, IPe
 	}
 	
 	/// <summary>
-	/// Grows the array so index nPos exists. New slots stay null until they are filled.
+	/// Grows the array so index nPos exists. New slots get empty items until they are filled.
 	/// </summary>
 	private void EnsureCommand(int nPos) {
-		if (m_items == null)
+		if (m_items == null) {
 			m_items = new ToolItem[nPos + 1];
+			AddIDs(m_items, 0, nPos + 1);
+		}
 		else {
 			int nPrev = m_items.Length;
 			if (nPos >= nPrev) {
 				ToolItem[] items = new ToolItem[nPos + 1];
 				Array.Copy(m_items, items, nPrev);
+				AddIDs(items, nPrev, nPos + 1 - nPrev);
 				m_items = items;
 			}
 		}
@@ -302,7 +305,7 @@ public sealed partial class ToolBar : IBarClient, IBarClientMouse, IToolBar, IPe
 	public int this[int n] {
 		get {
 			EnsureCommand(n);
-			// If the slot at n was just added or never set, it is null, so this reads a null item.
+			// If the slot at n was just added or never set, it holds an empty item, so this returns -1.
 			return m_items[n].CommandID;
 		}
 		
