@@ -245,8 +245,8 @@ namespace SysaVo.ChartFX.Lite
 			MouseEventArgsX args = CreateMouseArgs(e);
 			if (FrameAmbient != null && args != null)
 			{
-				// Mouse-up is passed to the frame's OnMouseMove handler, not an up handler.
-				FrameAmbient.OnMouseMove(args);
+				// Mouse-up is passed to the frame's OnMouseUp handler.
+				FrameAmbient.OnMouseUp(args);
 				if (args.handledFlag)
 					return;
 			}
