@@ -109,7 +109,7 @@ namespace SysaVo.ChartFX.Lite.Base
 				ResetList();
 				SetItem(nItem, value);
 				
-				if(value != -1)
+				if(value != -1 && commandBar != null)
 				{
 					Command cmd = commandBar[commandId];
 					if((cmd.Style & CommandStyle.Selector) != 0)
