@@ -181,6 +181,18 @@ namespace SysaVo.ChartFX.Tests
             Assert.True(titled.Left > plain.Left + 5);
             Assert.Equal(plain.Right, titled.Right);
             Assert.True(CountDark(bmp, Rectangle.FromLTRB(titled.Left, 0, titled.Right, titled.Top)) > 30);
+
+            // Painted into a moved page, the chart moves as a whole: the turned Y title keeps the
+            // page's origin for what is painted after it.
+            Bitmap moved = new Bitmap(440, 320);
+            using (Graphics g = Graphics.FromImage(moved))
+            {
+                g.TranslateTransform(40, 20);
+                chart.Paint(g, new Rectangle(0, 0, 400, 300), PaintFlags.Normal);
+            }
+            Rectangle movedPlot = titled;
+            movedPlot.Offset(40, 20);
+            Assert.Equal(Count(bmp, titled, chart.Series[0].Color), Count(moved, movedPlot, chart.Series[0].Color));
         }
 
         [Fact]

@@ -136,13 +136,14 @@ namespace SysaVo.ChartFX.Lite.Base
 		{
 			// Moving the origin to the pivot before rotating makes the text turn about ptCenter.
 			// The rectangle is shifted by the same amount so it stays where it was on screen.
+			GraphicsState state = mvarGraphics.Save();
 			mvarGraphics.TranslateTransform(ptCenter.X, ptCenter.Y);
 			mvarGraphics.RotateTransform(angle);
 			rect.Offset(-ptCenter.X, -ptCenter.Y);
 			mvarGraphics.DrawString(s, font, brush, rect, format);
-			// ResetTransform discards any origin set earlier through SetOrigin, not only the
-			// rotation added here.
-			mvarGraphics.ResetTransform();
+			// Restoring the saved state keeps any origin set earlier through SetOrigin and drops
+			// only the rotation added here.
+			mvarGraphics.Restore(state);
 		}
 
 		public void DrawStringAngle(string s, Font font, Brush brush, Rectangle rect, StringFormat format, float angle)
@@ -175,11 +176,12 @@ namespace SysaVo.ChartFX.Lite.Base
 		public void DrawStringAngle(string s, Font font, Brush brush, Point p, StringFormat format, float angle)
 		{
 			Point ptZero = new Point(0, 0);
+			GraphicsState state = mvarGraphics.Save();
 			mvarGraphics.TranslateTransform(p.X, p.Y);
 			// The text is drawn at (0,0) in rotated space, so it is anchored at p in page space.
 			mvarGraphics.RotateTransform(angle);
 			mvarGraphics.DrawString(s, font, brush, ptZero, format);
-			mvarGraphics.ResetTransform();
+			mvarGraphics.Restore(state);
 		}
 
 		public void FillPolygon(Brush brush, Point[] p)
@@ -310,8 +312,7 @@ namespace SysaVo.ChartFX.Lite.Base
 
 		public void SetOrigin(int x, int y)
 		{
-			// The translation adds to the current transform, so repeated calls add up. Any
-			// DrawStringAngle call resets it.
+			// The translation adds to the current transform, so repeated calls add up.
 			mvarGraphics.TranslateTransform(x,y);
 		}
 
