@@ -87,7 +87,7 @@ namespace SysaVo.ChartFX.Lite.Base
 
                 // Loaded items have no owner, so each must be reattached; setting OwnerBar also
                 // re-resolves its command from the saved position.
-                if (!bSaving)
+                if (!bSaving && items != null)
                 {
                     foreach (ToolItem item in items)
                         item.OwnerBar = this;
@@ -360,14 +360,15 @@ namespace SysaVo.ChartFX.Lite.Base
         }
 
         /// <summary>
-        /// Grows the array to exactly nPos + 1; new slots are null, not empty items, so callers
-        /// must fill them before use.
+        /// Grows the array to exactly nPos + 1; new slots get empty items until they are filled.
         /// </summary>
         private void MakeSureArrayBigEnough(int nPos)
         {
             if (items == null)
             {
                 items = new ToolItem[nPos + 1];
+
+                FillNewItems(items, 0, nPos + 1);
             }
             else
             {
@@ -378,6 +379,8 @@ namespace SysaVo.ChartFX.Lite.Base
                     ToolItem[] newArray = new ToolItem[nPos + 1];
 
                     System.Array.Copy(items, newArray, length);
+
+                    FillNewItems(newArray, length, nPos + 1 - length);
 
                     items = newArray;
                 }
@@ -393,8 +396,8 @@ namespace SysaVo.ChartFX.Lite.Base
             {
                 MakeSureArrayBigEnough(nPos);
 
-                // Reading a position past the end grows the array and then dereferences a null
-                // slot.
+                // Reading a position past the end grows the array and returns the new empty
+                // item's -1.
                 return items[nPos].CommandID;
             }
             set
@@ -414,6 +417,12 @@ namespace SysaVo.ChartFX.Lite.Base
         {
             flags |= StyleFlags.Style3;
             items = newArray;
+
+            // Keep the hot and tooltip indexes within the new array.
+            int newLength = (newArray == null) ? 0 : newArray.Length;
+
+            if (hotIndex >= newLength) hotIndex = -1;
+            if (m_nMouseDown >= newLength) m_nMouseDown = -1;
 
             RecalculateRects();
             Invalidate();
@@ -991,7 +1000,10 @@ namespace SysaVo.ChartFX.Lite.Base
                         Command cmd = items[nPos].command;
 
                         if ((cmd.style & CommandStyle.Selector) != 0)
-                            SyncSelectorPicture(cmd, nSubPos);
+                        {
+                            if (nSubPos != -1)
+                                SyncSelectorPicture(cmd, nSubPos);
+                        }
                         else if (e.objSource == this)
                             return;
                     }
