@@ -138,11 +138,13 @@ namespace SysaVo.ChartFX.Lite.Base
             {
                 if (m_toolBar != value)
                 {
+                    int nID = (m_toolBar == null ? commandPos : this.CommandID);
+
                     m_toolBar = value;
 
                     // Re-resolves the stored value against the new owner; see the ownerless case
                     // in CommandID.
-                    this.CommandID = commandPos;
+                    this.CommandID = nID;
                 }
             }
         }
