@@ -34,7 +34,7 @@ namespace SysaVo.ChartFX.Lite.Base
 				Color color = border.Color;
 				// An empty colour uses the one-argument constructor, so the generated code does
 				// not contain Color.Empty.
-				if(color == Color.Empty)
+				if(!border.ShouldSerializeColor())
 				{
 					System.Reflection.ConstructorInfo ctor = typeof(DefaultBorder).GetConstructor(new Type[] { typeof(BorderType) });
 				
