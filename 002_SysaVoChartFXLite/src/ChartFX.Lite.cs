@@ -289,9 +289,9 @@ namespace SysaVo.ChartFX.Lite
 
                     if (BufferSize != 0)
                     {
-                        // nMaxPoint is still zero at this point, so with a buffer set PointCount
-                        // becomes zero and Hdirty is raised whenever PointCount was non-zero.
-                        nMaxPoint = Math.Min(nMaxPoint, BufferSize);
+                        // With a buffer set, PointCount is limited to the buffer size and Hdirty
+                        // is raised whenever it changes.
+                        nMaxPoint = Math.Min(nPoints, BufferSize);
                         if (nMaxPoint != PointCount)
                         {
                             PointCount = nMaxPoint;
