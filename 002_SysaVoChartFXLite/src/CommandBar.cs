@@ -382,7 +382,7 @@ public sealed class CommandBar : MarshalByRefObject, ICommandBar, IDisposable, I
 					foreach (int h in s.SubCommandID)
 					{
 						int k = GetCommandPos(h);
-						r = commands[k];
+						r = GetCommandAt(k);
 						if ((r.state & CommandState.Checked) != 0) {
 							j = k;
 							ff = h;
