@@ -173,7 +173,7 @@ namespace SysaVo.ChartFX.Lite
 				int nID2 = ((bTrans) == false ? n : ((nX * nKy) + nY));
 				// A grid can have more cells than commands; cells past the end get -1 and become
 				// disabled fillers.
-				int nID = (nID2 <= nCount) ? cmdList[nID2] : -1;
+				int nID = (nID2 < nCount) ? cmdList[nID2] : -1;
 				
 				if (nID != -1 && (lpInfo.style & CommandStyle.VirtualList) == 0)
 				{
