@@ -46,11 +46,17 @@ namespace SysaVo.ChartFX.Lite
 		}
 
 		/// <summary>
-		/// The list argument is not used; the binding manager is looked up for the stored data
-		/// source. Returns null when the chart's binding context yields no manager.
+		/// The list argument is not used; a stored cursor is returned as is, otherwise the binding
+		/// manager is looked up for the stored data source. Returns null when the chart's binding
+		/// context yields no manager.
 		/// </summary>
 		internal Base.IDataCursor CreateProvider(object list)
 		{
+			if(this.dataSource is Base.IDataCursor)
+			{
+				return (Base.IDataCursor)this.dataSource;
+			}
+
 			BindingContext bindingContext = chart.BindingContext;
 			BindingManagerBase bindingManager = bindingContext[this.dataSource];
 			if(bindingManager != null)
@@ -452,10 +458,15 @@ namespace SysaVo.ChartFX.Lite
 			this.chart.StateFlags |= (PaintFlags2)(1 << 20);
 			this.syncFlags |= SyncFlags.Refreshing;
 
-			this.ReadData();
-
-			this.chart.StateFlags &= ~(PaintFlags2)(1 << 20);
-			this.syncFlags &= ~SyncFlags.Refreshing;
+			try
+			{
+				this.ReadData();
+			}
+			finally
+			{
+				this.chart.StateFlags &= ~(PaintFlags2)(1 << 20);
+				this.syncFlags &= ~SyncFlags.Refreshing;
+			}
 
 			// After a read, margins, legends, toolbars and axes are all recomputed and the chart
 			// repainted.
@@ -594,94 +605,99 @@ namespace SysaVo.ChartFX.Lite
 			position = data.Position;
 			sb = new StringBuilder(128);
 
-			do
+			try
 			{
-				item = data.Current;
-				for(index = 0; index < series; index++)
+				do
 				{
-					if(isMultiPropsItem)
+					item = data.Current;
+					for(index = 0; index < series; index++)
 					{
-						property = properties[index];
-						value = property.GetValue(item);
+						if(isMultiPropsItem)
+						{
+							property = properties[index];
+							value = property.GetValue(item);
+						}
+						else
+						{
+							value = item;
+						}
+
+						// null and DBNull count as empty; an empty value is stored as 0 and an empty
+						// label is skipped.
+						allDBNull = (value == null || Type.GetTypeCode(value.GetType()) == typeTemp);
+
+						switch(dataTypes[index])
+						{
+							case ChartFX.Lite.DataType.Value:
+								((Base.IDataArray)array)[ySeries, pt] = 
+									(allDBNull) ? 0 : this.ToDouble(typeCodes[index], value);
+								if(providesPointSeries)
+								{
+									if(isTransposed)
+									{
+										pt++;
+									}
+									else
+									{
+										ySeries++;
+									}
+								}
+								break;
+
+							case ChartFX.Lite.DataType.Label:
+								if(!allDBNull)
+								{
+									string tmpObj = this.ToLabel(typeCodes[index], value, axisX);
+									
+									// With one label column the text goes straight into the legend.
+									// With several, non-empty parts are joined with LabelSeparator,
+									// e.g. "East", "2020" give "East - 2020".
+									if(xCount == 1)
+									{
+										legend[(isTransposed) ? ySeries : pt] = tmpObj;
+									}
+									else
+									{
+										if(sb.Length != 0)
+										{
+											sb.Append(this.labelSeparator);
+										}
+										sb.Append(tmpObj);
+									}
+								}
+								break;
+						}
+					}
+
+					if(xCount > 1)
+					{
+						legend[(isTransposed) ? ySeries : pt] = sb.ToString();
+						sb.Length = 0;
+					}
+
+					// After each record the cursor index moves on: the series when transposed, the
+					// point otherwise, and the other index goes back to 0.
+					if(isTransposed)
+					{
+						ySeries++;
+						pt = 0;
 					}
 					else
 					{
-						value = item;
-					}
-
-					// null and DBNull count as empty; an empty value is stored as 0 and an empty
-					// label is skipped.
-					allDBNull = (value == null || Type.GetTypeCode(value.GetType()) == typeTemp);
-
-					switch(dataTypes[index])
-					{
-						case ChartFX.Lite.DataType.Value:
-							((Base.IDataArray)array)[ySeries, pt] = 
-								(allDBNull) ? 0 : this.ToDouble(typeCodes[index], value);
-							if(providesPointSeries)
-							{
-								if(isTransposed)
-								{
-									pt++;
-								}
-								else
-								{
-									ySeries++;
-								}
-							}
-							break;
-
-						case ChartFX.Lite.DataType.Label:
-							if(!allDBNull)
-							{
-								string tmpObj = this.ToLabel(typeCodes[index], value, axisX);
-								
-								// With one label column the text goes straight into the legend.
-								// With several, non-empty parts are joined with LabelSeparator,
-								// e.g. "East", "2020" give "East - 2020".
-								if(xCount == 1)
-								{
-									legend[pt] = tmpObj;
-								}
-								else
-								{
-									if(sb.Length != 0)
-									{
-										sb.Append(this.labelSeparator);
-									}
-									sb.Append(tmpObj);
-								}
-							}
-							break;
+						pt++;
+						ySeries = 0;
 					}
 				}
-
-				if(xCount > 1)
-				{
-					legend[pt] = sb.ToString();
-					sb.Length = 0;
-				}
-
-				// After each record the cursor index moves on: the series when transposed, the
-				// point otherwise, and the other index goes back to 0.
-				if(isTransposed)
-				{
-					ySeries++;
-					pt = 0;
-				}
-				else
-				{
-					pt++;
-					ySeries = 0;
-				}
+				while(data.MoveNext());
 			}
-			while(data.MoveNext());
-
-			// The cursor's position from before the read is restored so the read does not move a
-			// bound control's current row.
-			if(position != -1)
+			finally
 			{
-				data.Position = position;
+				// The cursor's position from before the read is restored, also when a value can't be
+				// read, so the read does not move a bound control's current row.
+				if(position != -1)
+				{
+					data.Position = position;
+				}
 			}
 
 			if((this.dataStyle & DataStyle.KeepSerLeg) == 0 && (dataProviderFlags & DataProviderFlags.ColumnNames) != 0)

@@ -132,10 +132,15 @@ namespace SysaVo.ChartFX.Tests
             Assert.Equal(new[] { 7.5, 0 }, Values(chart, 1));
             Assert.Equal(new[] { "Units", "Text" }, Labels(chart.SerLeg, 2));
 
-            // Text that is no number can't be read as a value.
+            // Text that is no number can't be read as a value; once the text is mended, the
+            // view's next reset is read.
             chart.DataSource = null;
             table.Rows[1]["Text"] = "n/a";
-            Assert.Throws<FormatException>(() => chart.DataSource = new DataView(table));
+            DataView view = new DataView(table);
+            Assert.Throws<FormatException>(() => chart.DataSource = view);
+            table.Rows[1]["Text"] = "2";
+            view.Sort = "Units";
+            Assert.Equal(new[] { 7.5, 2 }, Values(chart, 1));
         }
 
         [Fact]
