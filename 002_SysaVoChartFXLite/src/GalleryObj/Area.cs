@@ -94,9 +94,9 @@ namespace SysaVo.ChartFX.Lite.GalleryObj
 			if((element.primaryAxis.Style & AxisStyle.BreakZero) != 0 && 
 				element.explodeOffset <= 0 && element.explodeRadius >= 0 && ! element.dataSource.IniValues.HasData)
 			{
-				if(
+				if(x1 != x2 && (
 					(y1 > yBreak && y2 < yBreak) ||
-					(y1 < yBreak && y2 > yBreak)
+					(y1 < yBreak && y2 > yBreak))
 					)
 				{
 					double m, b;
@@ -118,8 +118,8 @@ namespace SysaVo.ChartFX.Lite.GalleryObj
 						b = y1 - m * x1;
 					}
 	
-					// x1 != x2 here, because the top edge crosses the line strictly between the
-					// ends. A flat bottom edge is never chosen since it cannot cross, so m is
+					// x1 != x2 here, because the crossing test above requires it. A flat bottom
+					// edge is never chosen since it cannot cross, so m is
 					// never 0.
 					xBreak = (int)((yBreak - b) / m);
 					p1.x = x1;						p1.y = y1;
