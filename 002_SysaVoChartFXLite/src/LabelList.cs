@@ -41,11 +41,11 @@ namespace SysaVo.ChartFX.Lite
       UseDataIndices = bValues;
     }
 
-    void IPersistable.Serialize(bool loading, IPersistBase pb) 
+    void IPersistable.Serialize(bool bSaving, IPersistBase pb) 
     {
-      if (!loading) 
+      if (!bSaving) 
       {
-        // After a save, the cached sizes are discarded and the non-empty count is rebuilt from the
+        // After a load, the cached sizes are discarded and the non-empty count is rebuilt from the
         // stored strings.
         NeedsRemeasure = true;
         nonEmptyCount = 0;
@@ -77,7 +77,7 @@ namespace SysaVo.ChartFX.Lite
       ArrayList list = InnerList;
       bool bChanging = false;
       int ordCur = list.Count;
-      string labelCur = (n < ordCur ? this[n] : string.Empty);
+      string labelCur = (n < ordCur ? (string)list[n] : string.Empty);
       int lenCur = (labelCur == null ? 0 : labelCur.Length);
       bool isLabelCurEmpty = (lenCur == 0);
       bool isLabelParameterEmpty = (label == null || label.Length == 0);
