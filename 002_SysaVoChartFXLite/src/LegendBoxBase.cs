@@ -145,7 +145,7 @@ int o1, p;
 
 	Rectangle x=new Rectangle(new Point(0, 0), b.sizeAvail);
 		RecalcLayout(b.GraphicsContext, ref x, b.bPrint);
-		if ((b.nDockPos&FloatingDock)!=0  &&  (b.nCurrDockPos&FloatingDock)!=0)
+		if ((b.nDockPos&FloatingDock)!=0  &&  (b.nCurrDockPos&FloatingDock)!=0  &&  ItemCount!=0)
 		{
 			// Floating dock: o1 is the row count needed if the column count is kept, p the column
 			// count needed if the row count is kept; the layout that wastes less area is taken.
@@ -286,7 +286,7 @@ IGraphicsEx gx=p.gx;
 	m=IsReversedOrder(h2);
 	if (m)
 	{
-		hhh+=xxx1-1;
+		hhh=xxx1-1;
 		i=-1;
 	}
 	else
@@ -468,11 +468,11 @@ int i;
 
 	q=GetItemCount(out p);
 
-	// No visible items leaves ItemCount at zero; CalculateGrid then yields a 0x0 grid and painting
-	// draws nothing.
+	// No visible items leaves ItemCount at zero and a 0x0 grid, so painting draws nothing.
 	if (p==0)
 	{
 		ItemCount=0;
+		RowCount=ColumnCount=0;
 		return;
 	}
 	// Without a caller's graphics, one is made from the bar and disposed at the end.
