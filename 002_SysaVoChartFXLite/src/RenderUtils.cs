@@ -317,9 +317,9 @@ namespace SysaVo.ChartFX.Lite
 			case Base.ImageMode.Center:
 			{
 				Size size = image.Size;
-				// Centering ignores rect.X and rect.Y, so the image is placed relative to the
-				// origin and not the rectangle.
-				graphics.DrawImage(image, (rect.Width - size.Width) / 2, (rect.Height - size.Height) / 2);
+				// Centering is offset by rect.X and rect.Y, so the image is placed inside the
+				// rectangle.
+				graphics.DrawImage(image, rect.X + (rect.Width - size.Width) / 2, rect.Y + (rect.Height - size.Height) / 2);
 				break;
 			}
 			case Base.ImageMode.Watermark:
