@@ -1306,7 +1306,7 @@ namespace SysaVo.ChartFX.Lite
 			int nStart, int r, int g, int b, int nFaces, int mid, int nFactor)
 		{
 			// Shadows.
-			int fact = (nStart >= mid ? nFaces - nStart : nStart);
+			int fact = (nStart > mid ? nFaces - nStart : nStart);
 
 			return Color.FromArgb(r - fact * r * 4 / nFactor,
 								  g - fact * g * 4 / nFactor,
