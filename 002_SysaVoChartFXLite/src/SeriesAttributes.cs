@@ -46,12 +46,17 @@ namespace SysaVo.ChartFX.Lite
 		//	IPersistable members
 		//
 
-		void IPersistable.Serialize(bool bLoading, IPersistBase ar)
+		void IPersistable.Serialize(bool bSaving, IPersistBase ar)
 		{
 			// Only the gallery and colour are saved, with Bar and Color.Empty as defaults; the
 			// flags are not saved.
 			gallery = (Gallery) ar.Serialize("Gallery", (System.Enum) gallery, (System.Enum) Gallery.Bar);
 			ar.Serialize("Color", ref color, Color.Empty);
+			if (!bSaving)
+			{
+				if (gallery != Gallery.Bar) flags |= MultiFlag.Gallery;
+				if (color != Color.Empty) flags |= MultiFlag.Color;
+			}
 		}
 
 		//
