@@ -142,7 +142,7 @@ namespace SysaVo.ChartFX.Lite {
       // Reallocates to series x points and copies the overlapping corner row by row. For example,
       // going from 3x10 to 2x5 keeps points 0..4 of series 0 and 1.
       double[] oldData;
-      int oldSeries = mData.Series, oldPoints = mData.Points;
+      int oldSeries = mData != null ? mData.Series : 0, oldPoints = mData != null ? mData.Points : 0;
       // Nothing is done when the shape is unchanged and data already exists.
       if (mValues != null && oldSeries == series && oldPoints == points)
         return;
