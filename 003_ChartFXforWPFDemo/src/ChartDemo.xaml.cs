@@ -208,10 +208,10 @@ namespace ChartFXforWPF_Demo
                 if (chart1.Gallery == ChartFX.WPF.Gallery.Bar)
                     chart1.AllSeries.StackedStyle = ChartFX.WPF.StackedStyle.Stacked;
             }
-            // This runs after both branches and overrides them, so whenever 3D is on the Animate
-            // box ends up disabled, and its opacity is always left at 0.3.
-            chkAnimate.IsEnabled = !chkEnable3D.IsChecked.Value;
-            chkAnimate.Opacity = 0.3;
+            // This runs after both branches, so the Animate box is usable whenever 3D is on or
+            // the bar gallery is selected, and is dimmed otherwise.
+            chkAnimate.IsEnabled = chkEnable3D.IsChecked.Value || chart1.Gallery == ChartFX.WPF.Gallery.Bar;
+            chkAnimate.Opacity = chkAnimate.IsEnabled ? 1 : 0.3;
             // The 3D box only switches View3D on and off; angles and clustering are set by the
             // gallery handlers.
             chart1.View3D.IsEnabled = chkEnable3D.IsChecked.Value;
