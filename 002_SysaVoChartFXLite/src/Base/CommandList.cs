@@ -193,9 +193,9 @@ namespace SysaVo.ChartFX.Lite.Base
 			get	{
 			return selectedIndex;	}
 			set	{
-			// Clamped to 0..virtualCount-1; with a fixed list (virtualCount -1) the upper bound is
-			// -2, so the result is always 0.
-			selectedIndex = Math.Max(Math.Min(value, virtualCount - 1), 0);	}
+			// Clamped to 0..count-1, where count is virtualCount for a virtual list and the stored
+			// item count otherwise.
+			selectedIndex = Math.Max(Math.Min(value, (virtualCount == -1 ? subCommands.Count : virtualCount) - 1), 0);	}
 		}
 
 		#endregion
