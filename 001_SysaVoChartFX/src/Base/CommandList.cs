@@ -111,7 +111,7 @@ namespace SysaVo.ChartFX.Base
 			set {
 				AfterModified();
 				SetSubCommandID(n, value);
-				if(value != -1) {
+				if(value != -1 && m_Cmds != null) {
 					// When the owner is a Selector, every listed command gets the selector's
 					// position and SelectorList state. The newly set command also gets Group
 					// style.
