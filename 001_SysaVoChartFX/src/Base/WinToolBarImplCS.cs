@@ -320,6 +320,10 @@ public sealed partial class ToolBar : IBarClient, IBarClientMouse, IToolBar, IPe
 	internal void SetItems(ToolItem[] values) {
 		m_tbFlags |= TB.Dirty;
 		m_items    = values;
+		// Keep the hovered and tooltip indexes within the new array.
+		int nCount = (values == null) ? 0 : values.Length;
+		if (m_nOver >= nCount) m_nOver = -1;
+		if (m_nPushing >= nCount) m_nPushing = -1;
 		RecalcLayout();
 		Invalidate();
 	}
