@@ -912,9 +912,12 @@ public sealed class ToolItem : IPersistable {
 	    
 	    set {
 			if (m_toolbar != value) {
+				// m_nPos holds the ID while no command is resolved; otherwise it is a position on
+				// the old bar, so the command's own ID is carried over.
+				int nID = (m_cmd == null ? m_nPos : m_cmd.ID);
 				m_toolbar = value;
-				// Changing the owner re-resolves m_nPos against the new bar's commands.
-				CommandID = m_nPos;
+				// Changing the owner re-resolves the ID against the new bar's commands.
+				CommandID = nID;
 			}
 	    }
 	}
