@@ -207,7 +207,7 @@ namespace SysaVo.ChartFX.Base {
 				Color color = _this.Color;
 				// An empty color uses the one-argument constructor, so generated code omits the
 				// color.
-				if(color.IsEmpty) {
+				if(!_this.ShouldSerializeColor()) {
 					ConstructorInfo ctor = typeof(DefaultBorder).GetConstructor(new Type[] {typeof(BorderType)});
 					return new InstanceDescriptor(ctor, new object[] {_this.m_Type});
 					}
