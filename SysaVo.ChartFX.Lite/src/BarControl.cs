@@ -327,9 +327,9 @@ namespace SysaVo.ChartFX.Lite
 		
 		void Base.IBar.RecalcLayout(Base.BarLayoutEventArgs args)
 		{
-			// State.BK reports whether the layout changed; the count is raised around SetBounds
+			// State.RecalcDockedLayout reports whether the layout changed; the count is raised around SetBounds
 			// only then, so the resulting OnResize reports a suspended change.
-			bool changed = State.BK(Client, args, State.BorderBounds.Size);
+			bool changed = State.RecalcDockedLayout(Client, args, State.BorderBounds.Size);
 			BarLocation = args.m_rectLastBar.Location;
 			// With NoVisible set only the layout state is updated; bounds and painting are left
 			// alone.

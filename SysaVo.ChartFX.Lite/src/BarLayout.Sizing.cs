@@ -14,7 +14,7 @@ namespace SysaVo.ChartFX.Lite {
 		/// thickness from it; the bar runs the full length of that side. The bar's rectangle is
 		/// returned in m_rectLastBar and m_rectLastBarClient. Returns true when its size changed.
 		/// </summary>
-		internal bool BK(IBarClient barClient, BarLayoutEventArgs args, Size oldSize) {
+		internal bool RecalcDockedLayout(IBarClient barClient, BarLayoutEventArgs args, Size oldSize) {
 			Rectangle area = args.m_rect;
 			bool side = (Dock & SideDockBit) != 0;
 			if (side) {

@@ -13,7 +13,7 @@ namespace SysaVo.ChartFX.Lite
     /// the 3D depth and walls, and the clip edges. A pass that leaves margins pending (the axes
     /// measured wider labels than before) keeps ShowGrid set, so PaintLayout runs a second one.
     /// </summary>
-    private void HE( IGraphicsEx graphics, ref Rectangle bounds, bool update )
+    private void CalculateLayout( IGraphicsEx graphics, ref Rectangle bounds, bool update )
     {
       ChartDataStore data = Owner.SecondaryData;
       // Sample data is made here when none was set, before anything measures the data.

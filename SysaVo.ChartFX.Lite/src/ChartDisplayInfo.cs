@@ -54,10 +54,10 @@ namespace SysaVo.ChartFX.Lite
     internal void PaintLayout( IGraphicsEx graphics, bool update, ref Rectangle bounds, int flags )
     {
       if ( ShowGrid )
-        HE( graphics, ref bounds, update );
+        CalculateLayout( graphics, ref bounds, update );
 
       if ( ShowGrid )
-        HE( graphics, ref bounds, update );
+        CalculateLayout( graphics, ref bounds, update );
 
       ShowGrid = false;
     }

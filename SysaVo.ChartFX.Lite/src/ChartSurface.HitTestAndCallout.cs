@@ -13,7 +13,7 @@ namespace SysaVo.ChartFX.Lite
 		/// the first point that marks the pixel is the hit. A miss inside the plot is a hit on the
 		/// surface.
 		/// </summary>
-		private IUIObject EX(GalleryRenderer rd, bool bAxis, int x, int y, ref Point pt, ref object oHTInfo)
+		private IUIObject HitTestAxisGallery(GalleryRenderer rd, bool bAxis, int x, int y, ref Point pt, ref object oHTInfo)
 		{
 			IUIObject uio = HitTestElements(rd, rd.graphicsContext, bAxis, x, y, true, ref oHTInfo);
 			if (uio != null)
@@ -89,7 +89,7 @@ namespace SysaVo.ChartFX.Lite
 		/// <summary>
 		/// Stops this callout once it has left the host; its followers go on.
 		/// </summary>
-		private void F0()
+		private void Stop()
 		{
 			timer.Stop();
 		}

@@ -415,7 +415,7 @@ namespace SysaVo.ChartFX.Lite
 				if ((rd.galleryProperty & GalleryProp.Axis)==0)
 					res = HitTestSeries(rd, bAxis, x, y, ref oRef);
 				else
-					res = EX(rd, bAxis, x, y, ref ptT, ref oRef);
+					res = HitTestAxisGallery(rd, bAxis, x, y, ref ptT, ref oRef);
 				// The pen is created here, so it is disposed here; the stock black brush and pens
 				// are shared and must not be disposed.
 				rd.borderPen.Dispose();
@@ -622,7 +622,7 @@ namespace SysaVo.ChartFX.Lite
 			// repainted without it.
 			if( Rectangle.Intersect( host.ClientRectangle, bounds ).IsEmpty )
 			{
-				F0();
+				Stop();
 				host.Refresh();		// Repaint chart
 				return;
 			}
