@@ -37,7 +37,7 @@ namespace SysaVo.ChartFX.Lite {
 			BorderBounds = new Rectangle();
 		}
 
-		public void SerializeState(bool loading, IPersistBase store, ref IBarClient thisBar) {
+		public void SerializeState(bool saving, IPersistBase store, ref IBarClient thisBar) {
 			Dock = (Docked)store.Serialize("Docked", Dock, Docked.Top);
 			BorderStyle = (ToolBorder)store.Serialize("ToolBorder", BorderStyle, ToolBorder.None);
 			store.Serialize("AutoSize", ref AutoSize, true);
@@ -45,9 +45,9 @@ namespace SysaVo.ChartFX.Lite {
 				Titles = (TitleCollection)store.Serialize("Titles", Titles, "TitleCollection", ObjFlags.Collection);
 			}
 			store.Serialize("ID", ref ID, ID);
-			// Paint flags are refreshed on save so that the derived CompactPaint bit matches the
-			// values just written.
-			if (!loading)
+			// Paint flags are refreshed after a load so that the derived CompactPaint bit matches
+			// the values just read.
+			if (!saving)
 				UpdatePaintFlags();
 			thisBar = (IBarClient)store.Serialize(null, thisBar, null, ObjFlags.NoName);
 		}

@@ -11,7 +11,7 @@ namespace SysaVo.ChartFX.Lite
 	{
 		private Color color;
 
-		void	IPersistable.Serialize(bool bLoading, IPersistBase ar)
+		void	IPersistable.Serialize(bool bSaving, IPersistBase ar)
 		{
 			ar.Serialize("Color", ref color, Color.Empty);
 		}

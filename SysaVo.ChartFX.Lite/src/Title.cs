@@ -69,7 +69,7 @@ namespace SysaVo.ChartFX.Lite
 			displayInfo = info;
 		}
 
-		void IPersistable.Serialize(bool isLoading, IPersistBase persist)
+		void IPersistable.Serialize(bool bSaving, IPersistBase persist)
 		{
 			persist.Serialize("Text", ref titleText, string.Empty);
 			persist.Serialize("Color", ref foreColor, Color.Empty);

@@ -43,7 +43,7 @@ namespace SysaVo.ChartFX.Lite.GalleryObj
 		/// is saved under "Flags". Defaults must match OnReset and the DefaultValue attributes so
 		/// unchanged values persist the same way.
 		/// </summary>
-		void IPersistable.Serialize(bool bLoading, IPersistBase pv)
+		void IPersistable.Serialize(bool bSaving, IPersistBase pv)
 		{
 			if ((pv.Flags & PersFlags.User) != 0)
 			{

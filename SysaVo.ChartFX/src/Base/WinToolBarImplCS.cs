@@ -50,7 +50,7 @@ public sealed partial class ToolBar : IBarClient, IBarClientMouse, IToolBar, IPe
 			m_bar.Visible = false;
 	}
 
-	void IPersistable.Serialize(bool bLoad, IPersistBase persist) {
+	void IPersistable.Serialize(bool bSaving, IPersistBase persist) {
 		
 		// User-level persistence skips the toolbar completely.
 		if ((persist.Flags & PersFlags.User) != 0)
@@ -64,16 +64,15 @@ public sealed partial class ToolBar : IBarClient, IBarClientMouse, IToolBar, IPe
 		// stored.
 		if ((m_tbFlags & TB.Dirty) != 0) {
 			m_items = (ToolItem[])persist.Serialize("Items", m_items, null, ObjFlags.Array);
-			// Despite the name, !bLoad is the pass that gets items back. Each item gets its owner
-			// set again, which resolves its command ID.
-			if (!bLoad && m_items != null) {
+			// Loaded items get their owner set again, which resolves their command IDs.
+			if (!bSaving && m_items != null) {
 				foreach (ToolItem item in m_items)
 					item.Toolbar = this;
 			}
 		}
 		
 		// PopupActive is cleared so a restored toolbar does not act as if a menu were still open.
-		if (!bLoad)
+		if (!bSaving)
 			m_tbFlags &= ~TB.PopupActive;
 	}
 
@@ -817,15 +816,14 @@ public sealed class ToolItem : IPersistable {
 		this.CommandID = nID;
 	}
 
-	void IPersistable.Serialize(bool bLoad, IPersistBase persist) {
+	void IPersistable.Serialize(bool bSaving, IPersistBase persist) {
 
 		int nID = 0;
-		// Despite the name, bLoad is the pass that writes the ID. The other pass reads it and
-		// re-resolves it.
-		if (bLoad)
+		// Saving writes the ID; loading reads it and re-resolves it.
+		if (bSaving)
 			nID = m_cmd == null ? -1 : m_cmd.ID;
 		persist.Serialize("Cmd", ref nID, 0);
-		if (!bLoad)
+		if (!bSaving)
 			CommandID = nID;
 	}
 
