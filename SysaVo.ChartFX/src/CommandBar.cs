@@ -789,15 +789,15 @@ namespace SysaVo.ChartFX
 		}
 
 		// OnCommandChange
-		void ICommandBar.OnCommandChange(object objSrc, int nID, int posDim, int nOldPosDim, int nOldID)
+		void ICommandBar.OnCommandChange(object objSrc, int nPos, int nID, int nOldPos, int nOldID)
 		{
-			OnCommandChange(objSrc, nID, posDim, nOldPosDim, nOldID);
+			OnCommandChange(objSrc, nPos, nID, nOldPos, nOldID);
 		}
 
-		private void OnCommandChange (object objSrc, int nID, int posDim, int nOldPosDim, int nOldID)
+		private void OnCommandChange (object objSrc, int nPos, int nID, int nOldPos, int nOldID)
 		{
 			if (m_evtCommandChange != null)
-				m_evtCommandChange (this, new CommandsEventArgs (objSrc, nID, posDim, nOldPosDim, nOldID));
+				m_evtCommandChange (this, new CommandsEventArgs (objSrc, nPos, nID, nOldPos, nOldID));
 		}
 
 		// OnDrawItem
