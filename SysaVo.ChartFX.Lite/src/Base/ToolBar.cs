@@ -13,7 +13,7 @@ namespace SysaVo.ChartFX.Lite.Base
         private ICommandBar     m_commandBar;
 
         /// <summary>
-        /// Item order is display order, and hotIndex, m_nMouseDown and m_nMorphPos are indexes into
+        /// Item order is display order, and hotIndex, m_nToolTipItem and m_nPressed are indexes into
         /// this array, so any resize must keep them in range or reset them.
         /// </summary>
         internal ToolItem[]     items;
@@ -23,11 +23,11 @@ namespace SysaVo.ChartFX.Lite.Base
         private IBarImpl        m_bar;
 
         /// <summary>
-        /// -1 means "none" for all three. hotIndex is the item under the mouse, m_nMorphPos is the
-        /// item pressed while the mouse is captured, and m_nMouseDown mirrors hotIndex for
+        /// -1 means "none" for all three. hotIndex is the item under the mouse, m_nPressed is the
+        /// item pressed while the mouse is captured, and m_nToolTipItem mirrors hotIndex for
         /// tooltips.
         /// </summary>
-        internal int            hotIndex, m_nMouseDown, m_nMorphPos;
+        internal int            hotIndex, m_nToolTipItem, m_nPressed;
         internal HiliteFlags    hiliteState;
 
         private Rectangle       m_rectDraw;
@@ -40,8 +40,8 @@ namespace SysaVo.ChartFX.Lite.Base
         public ToolBar()
         {
             hotIndex = -1;
-            m_nMouseDown = -1;
-            m_nMorphPos = -1;
+            m_nToolTipItem = -1;
+            m_nPressed = -1;
 
             // Transparent is a sentinel: BackColor then reports the ambient background instead.
             m_backColor = Color.Transparent;
@@ -189,9 +189,9 @@ namespace SysaVo.ChartFX.Lite.Base
         {
             // Tooltips use the last item under the mouse; an empty command slot still reports true
             // with the text left unchanged.
-            if (m_nMouseDown >= 0)
+            if (m_nToolTipItem >= 0)
             {
-                Command cmd = items[m_nMouseDown].command;
+                Command cmd = items[m_nToolTipItem].command;
 
                 if (cmd != null)
                     buf = cmd.Text;
@@ -422,7 +422,7 @@ namespace SysaVo.ChartFX.Lite.Base
             int newLength = (newArray == null) ? 0 : newArray.Length;
 
             if (hotIndex >= newLength) hotIndex = -1;
-            if (m_nMouseDown >= newLength) m_nMouseDown = -1;
+            if (m_nToolTipItem >= newLength) m_nToolTipItem = -1;
 
             RecalculateRects();
             Invalidate();
@@ -825,7 +825,7 @@ namespace SysaVo.ChartFX.Lite.Base
             Rectangle rect = m_bar.DisplayRectangle;
 
             // Bail if not in our rectangle and not tracking.
-            if (m_nMorphPos == -1 && !rect.Contains(nX, nY) || null == items) return false;
+            if (m_nPressed == -1 && !rect.Contains(nX, nY) || null == items) return false;
 
             // Only the coordinate across the bar's thickness decides whether the mouse is in the
             // button band.
@@ -841,7 +841,7 @@ namespace SysaVo.ChartFX.Lite.Base
             // If the mouse point is in the real rect, get the new item.
             if (bInRect)
             {
-                if (m_nMorphPos == -1)
+                if (m_nPressed == -1)
                 {
                     // The mouse is not down, get the point as normal.
                     hotIndex = HitTestItem(nX, nY);
@@ -849,25 +849,25 @@ namespace SysaVo.ChartFX.Lite.Base
                 else
                 {
                     // The mouse is down.
-                    item = items[m_nMorphPos];
+                    item = items[m_nPressed];
                     
                     // Pushed is shown only while the mouse is back over the pressed item, so
                     // dragging off and releasing cancels the press.
                     if (item.bounds.Contains(nX, nY))
                         hiliteState |= HiliteFlags.Pushed;
 
-                    hotIndex = m_nMorphPos;                        
+                    hotIndex = m_nPressed;                        
                 }
             }
             else
             {
-                hotIndex = m_nMorphPos;
+                hotIndex = m_nPressed;
             }
 
-            m_nMouseDown = hotIndex;
+            m_nToolTipItem = hotIndex;
 
             // A disabled command is never hot, except the pressed item, which keeps its state.
-            if (hotIndex != -1 && hotIndex != m_nMorphPos)
+            if (hotIndex != -1 && hotIndex != m_nPressed)
             {
                 Command cmd;
 
@@ -897,7 +897,7 @@ namespace SysaVo.ChartFX.Lite.Base
 
             m_bar.Capture = true;
 
-            m_nMorphPos = hotIndex;
+            m_nPressed = hotIndex;
 
             hiliteState = HiliteFlags.On | HiliteFlags.Pushed;
 
@@ -908,11 +908,11 @@ namespace SysaVo.ChartFX.Lite.Base
 
         bool IBarClientMouse.OnMouseUp(MouseButton button, int nX, int nY, int nMouseX, int nMouseY)
         {
-            if (m_nMorphPos == -1) return false;
+            if (m_nPressed == -1) return false;
 
             // The press state is cleared and capture released before running the command, so a
             // command that pumps messages cannot re-enter this path.
-            m_nMorphPos = -1;
+            m_nPressed = -1;
             
             m_bar.Capture = false;
 

@@ -14,7 +14,7 @@ public sealed partial class ToolBar : IBarClient, IBarClientMouse, IToolBar, IPe
 	internal   TB             m_tbFlags;
 	private    IBarImpl       m_bar;
 	internal   int            m_nOver;
-	private    int            m_nPushing;
+	private    int            m_nToolTipItem;
 	private    int            m_nPressed;
 	internal   HiliteFlags    m_nHilite;
 	private    Rectangle      m_rDrawn;
@@ -27,7 +27,7 @@ public sealed partial class ToolBar : IBarClient, IBarClientMouse, IToolBar, IPe
 	/// </summary>
 	public ToolBar() : base() {
 		m_nOver    = -1;
-		m_nPushing = -1;
+		m_nToolTipItem = -1;
 		m_nPressed = -1;
 		m_color    = Color.Transparent;
 	}
@@ -140,8 +140,8 @@ public sealed partial class ToolBar : IBarClient, IBarClientMouse, IToolBar, IPe
 	bool IBarClient.GetToolTipText(Point ptToolTip, ref String sText) {
 		// The tooltip comes from the hovered item. A command of null still returns true, with
 		// sText unchanged.
-		if (m_nPushing >= 0) {
-			Command cmd = m_items[m_nPushing].m_cmd;
+		if (m_nToolTipItem >= 0) {
+			Command cmd = m_items[m_nToolTipItem].m_cmd;
 			if (cmd != null)
 				sText = cmd.Text;
 			return true;
@@ -322,7 +322,7 @@ public sealed partial class ToolBar : IBarClient, IBarClientMouse, IToolBar, IPe
 		// Keep the hovered and tooltip indexes within the new array.
 		int nCount = (values == null) ? 0 : values.Length;
 		if (m_nOver >= nCount) m_nOver = -1;
-		if (m_nPushing >= nCount) m_nPushing = -1;
+		if (m_nToolTipItem >= nCount) m_nToolTipItem = -1;
 		RecalcLayout();
 		Invalidate();
 	}
@@ -637,7 +637,7 @@ public sealed partial class ToolBar : IBarClient, IBarClientMouse, IToolBar, IPe
 			m_nOver = m_nPressed;
 
 		// The tooltip follows the hovered item even when it is disabled.
-		m_nPushing = m_nOver;
+		m_nToolTipItem = m_nOver;
 
 		// Test for dangling commands.
 		if (m_nOver != -1 && m_nOver != m_nPressed) {
