@@ -196,14 +196,14 @@ bool IBarClient.PaintClient(PaintBar b, ref PaintInfo p)
 {
 string t, mask=null;
 bool m;
-int x, xx, xxx, xxx1, x1, i1, i, g, f, a;
+int x, visibleEnd, firstIndex, labelEnd, rowIndex, columnIndex, i, g, f, a;
 TextFormatFlags ad;
 Rectangle r1, r2;
 string e;
 bool b2;
 Font font;
 Rectangle r;
-int hhh;
+int labelIndex;
 GalleryRenderer h2;
 bool b3;
 IGraphicsEx gx=p.gx;
@@ -239,9 +239,9 @@ IGraphicsEx gx=p.gx;
 		f=System.Math.Max(f, r.Width/ColumnCount);
 	}
 
-	xxx=ScrollPos;
-	xx=ItemCount+xxx;
-	xxx1=TotalCount+xxx;
+	firstIndex=ScrollPos;
+	visibleEnd=ItemCount+firstIndex;
+	labelEnd=TotalCount+firstIndex;
 	ad=b3 ? TextFormatFlags.RIGHT : TextFormatFlags.LEFT;
 	if ((LegendFlags&LegendBoxFlag.WordBreak)!=0)
 		ad|=TextFormatFlags.WORDBREAK;
@@ -271,7 +271,7 @@ IGraphicsEx gx=p.gx;
 	{
 	int zz;
 
-		e=xx.ToString(ci);
+		e=visibleEnd.ToString(ci);
 		zz=e.Length;
 		if ((ad&TextFormatFlags.RIGHT)!=0)
 			e=string.Format(ci, ":" + "{0}0,-{1}:G{2}", "{", zz, "}");
@@ -280,13 +280,13 @@ IGraphicsEx gx=p.gx;
 	}
 	else
 		e="";
-	hhh=xxx;
+	labelIndex=firstIndex;
 	// In reversed order, counting starts at the last item (scroll offset plus total minus one) and
 	// steps back.
 	m=IsReversedOrder(h2);
 	if (m)
 	{
-		hhh=xxx1-1;
+		labelIndex=labelEnd-1;
 		i=-1;
 	}
 	else
@@ -294,7 +294,7 @@ IGraphicsEx gx=p.gx;
 		i=1;
 	}
 
-	x1=i1=0;
+	rowIndex=columnIndex=0;
 	Color c1;
 	TextPainter painter, valuePainter;
 
@@ -302,24 +302,24 @@ IGraphicsEx gx=p.gx;
 	painter=TextPainter.CreateSimple(c1, ad);
 	valuePainter=new TextPainter(c1, StringAlignment.Near, StringAlignment.Near);
 
-	int zzz=xxx;
-	while (zzz<xx)
+	int cellIndex=firstIndex;
+	while (cellIndex<visibleEnd)
 	{
 	bool b1;
 
 		// Stops once rows pass the bottom edge or the index reaches the end; reversed order never
 		// reaches that end index.
-		if (r1.Y>r.Bottom  ||  hhh==xxx1)
+		if (r1.Y>r.Bottom  ||  labelIndex==labelEnd)
 			break;
 		if (PrimaryLabels.Count!=0)
-			t=PrimaryLabels[hhh];
+			t=PrimaryLabels[labelIndex];
 		else
-			t=string.Format(ci, mask, hhh+1);
-		// Skipped items advance the label index but not zzz, so they take no cell and do not count
-		// toward ItemCount.
-		if (SkipItem(h2, hhh, t))
+			t=string.Format(ci, mask, labelIndex+1);
+		// Skipped items advance the label index but not cellIndex, so they take no cell and do not
+		// count toward ItemCount.
+		if (SkipItem(h2, labelIndex, t))
 		{
-			hhh+=i;
+			labelIndex+=i;
 			continue;
 		}
 		if ((ad&TextFormatFlags.RIGHT)!=0)
@@ -327,7 +327,7 @@ IGraphicsEx gx=p.gx;
 		else
 			r1.Width=System.Math.Min(f-TextOffset, r.Right-r1.X)+1;
 
-		PrepareItem(h2, hhh);
+		PrepareItem(h2, labelIndex);
 		painter.DrawText(gx, font, t, ref r1);
 		b1=DrawMarkers;
 		if (b1)
@@ -346,15 +346,15 @@ IGraphicsEx gx=p.gx;
 			if (SecondaryLabels.Count!=0)
 			{
 				if ((ad&TextFormatFlags.RIGHT)!=0)
-					t=":" + SecondaryLabels[hhh];
+					t=":" + SecondaryLabels[labelIndex];
 				else
 				{
-					t=SecondaryLabels[hhh];
+					t=SecondaryLabels[labelIndex];
 					t+=":";
 				}
 			}
 			else
-				t=string.Format(ci, e, hhh+1);
+				t=string.Format(ci, e, labelIndex+1);
 			if ((ad&TextFormatFlags.RIGHT)!=0)
 			{
 				r2.X=r1.Right+MarkerSize;
@@ -367,10 +367,10 @@ IGraphicsEx gx=p.gx;
 			}
 			valuePainter.DrawText(gx, font, t, ref r2);
 		}
-		i1++;
+		columnIndex++;
 		// After the last column, wrap to the next row. Painting stops after RowCount rows even if
 		// items remain.
-		if (i1>=ColumnCount)
+		if (columnIndex>=ColumnCount)
 		{
 			r1.X=r.X;
 			if ((ad&TextFormatFlags.RIGHT)==0)
@@ -379,15 +379,15 @@ IGraphicsEx gx=p.gx;
 			r1.Height=System.Math.Min(g, r.Bottom-r1.Y);
 			r2.Y=r1.Y;
 			r2.Height=r1.Height;
-			i1=0;
-			x1++;
-			if (x1>=RowCount)
+			columnIndex=0;
+			rowIndex++;
+			if (rowIndex>=RowCount)
 				break;
 		}
 		else
 			r1.X+=f;
-		hhh+=i;
-		zzz++;
+		labelIndex+=i;
+		cellIndex++;
 	}
 
 	// The 3D renderer's EndPaint runs before the context is released.
