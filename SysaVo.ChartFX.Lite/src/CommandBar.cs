@@ -348,108 +348,108 @@ public sealed class CommandBar : MarshalByRefObject, ICommandBar, IDisposable, I
 		return q;
 	}
 
-	int ICommandBar.ProcessPush(object b, int d, ICommand e, out int f) {
-		return ApplyPush(b, d, e, out f);
+	int ICommandBar.ProcessPush(object objSource, int nPos, ICommand icmd, out int nGroupOffset) {
+		return ApplyPush(objSource, nPos, icmd, out nGroupOffset);
 	}
 
-	internal int ApplyPush(object b, int d, ICommand e, out int f) {
-		Command q = e as Command;
-		int i = q.ID;
-		bool flag = false;
-		int j = -1;
-		int ff = -1;
-		// f returns how far back the group head lies, so the caller can adjust its position.
-		f = 0;	// tells parent how much to decrease its stack
+	internal int ApplyPush(object objSource, int nPos, ICommand icmd, out int nGroupOffset) {
+		Command cmd = icmd as Command;
+		int nID = cmd.ID;
+		bool bChanged = false;
+		int nPosOld = -1;
+		int nIDOld = -1;
+		// nGroupOffset returns how far back the group head lies, so the caller can adjust its position.
+		nGroupOffset = 0;	// tells parent how much to decrease its stack
 
 		int nRet;
 
-		if ((q.style & CommandStyle.VirtualList) != 0) {
-			// Virtual lists pass the selected index as a negative d.
-			q.subCommands.selectedIndex = -d;	//Selected index
-			flag = true;
-			nRet = -d;
+		if ((cmd.style & CommandStyle.VirtualList) != 0) {
+			// Virtual lists pass the selected index as a negative nPos.
+			cmd.subCommands.selectedIndex = -nPos;	//Selected index
+			bChanged = true;
+			nRet = -nPos;
 		} else {	
-			nRet = i;
-			if ((q.style & (CommandStyle.TwoState | CommandStyle.Group)) != 0) {
-				bool flag2 = (
-						q.style & CommandStyle.Group) != 0;
-				Command r;
-				Command s = q.selectorId != 0 ? GetCommandAt(q.selectorId) : null;
+			nRet = nID;
+			if ((cmd.style & (CommandStyle.TwoState | CommandStyle.Group)) != 0) {
+				bool bGroup = (
+						cmd.style & CommandStyle.Group) != 0;
+				Command cmdSibling;
+				Command cmdSelector = cmd.selectorId != 0 ? GetCommandAt(cmd.selectorId) : null;
 
-				if ((q.state & CommandState.SelectorList) != 0) {
+				if ((cmd.state & CommandState.SelectorList) != 0) {
 					// Selector children: uncheck the sibling that was checked and check this one;
 					// the result reports the selector id.
-					foreach (int h in s.SubCommandID)
+					foreach (int nSubID in cmdSelector.SubCommandID)
 					{
-						int k = GetCommandPos(h);
-						r = GetCommandAt(k);
-						if ((r.state & CommandState.Checked) != 0) {
-							j = k;
-							ff = h;
-							r.state &= ~CommandState.Checked;
+						int nSubPos = GetCommandPos(nSubID);
+						cmdSibling = GetCommandAt(nSubPos);
+						if ((cmdSibling.state & CommandState.Checked) != 0) {
+							nPosOld = nSubPos;
+							nIDOld = nSubID;
+							cmdSibling.state &= ~CommandState.Checked;
 							break;
 						}
 					}
-					q.state |= CommandState.Checked;
-					f = i;
-					nRet = s.ID;
-				} else if ((q.state & CommandState.Checked) != 0 && !flag2) {
-					q.state &= ~CommandState.Checked;
+					cmd.state |= CommandState.Checked;
+					nGroupOffset = nID;
+					nRet = cmdSelector.ID;
+				} else if ((cmd.state & CommandState.Checked) != 0 && !bGroup) {
+					cmd.state &= ~CommandState.Checked;
 				} else {
-					if (flag2) {
-						int h = d;
+					if (bGroup) {
+						int nScan = nPos;
 						// Scan back to the group head, clearing any checked member on the way.
-						for (; h >= 0; h--) {
-							r = GetCommandAt(h); 
-							if ((r.state & CommandState.Checked) != 0) {
-								r.state &= ~CommandState.Checked;
-								j = h;
-								ff = r.commandId;
+						for (; nScan >= 0; nScan--) {
+							cmdSibling = GetCommandAt(nScan); 
+							if ((cmdSibling.state & CommandState.Checked) != 0) {
+								cmdSibling.state &= ~CommandState.Checked;
+								nPosOld = nScan;
+								nIDOld = cmdSibling.commandId;
 							}
-							if ((r.style & CommandStyle.GroupHead) == CommandStyle.GroupHead) {
-								f = d - h;
+							if ((cmdSibling.style & CommandStyle.GroupHead) == CommandStyle.GroupHead) {
+								nGroupOffset = nPos - nScan;
 								break;
 							}
 						}
 						// If nothing was checked before, scan forward until a group head or a
 						// non-group command ends the group.
-						if (j == -1) {	// nothing found so far
-							h = d + 1;
-							for (; h < commandCount; h++) {
-								r = GetCommandAt(h); 
-								if ((r.style & CommandStyle.GroupHead) == CommandStyle.GroupHead) {
+						if (nPosOld == -1) {	// nothing found so far
+							nScan = nPos + 1;
+							for (; nScan < commandCount; nScan++) {
+								cmdSibling = GetCommandAt(nScan); 
+								if ((cmdSibling.style & CommandStyle.GroupHead) == CommandStyle.GroupHead) {
 									break;
 								}
-								if ((r.style & CommandStyle.Group) == 0) {
+								if ((cmdSibling.style & CommandStyle.Group) == 0) {
 									break;
 								}
-								if ((r.state & CommandState.Checked) != 0) {
-									r.state &= ~CommandState.Checked;
-									j = h;
-									ff = r.commandId;
+								if ((cmdSibling.state & CommandState.Checked) != 0) {
+									cmdSibling.state &= ~CommandState.Checked;
+									nPosOld = nScan;
+									nIDOld = cmdSibling.commandId;
 									break;
 								}
 							}
 						}
 					}
-					q.state |= CommandState.Checked;
+					cmd.state |= CommandState.Checked;
 					// The result is the index within the group, e.g. id 12 with head 2 back gives
 					// 10.
-					nRet = i - f;
+					nRet = nID - nGroupOffset;
 				}
-				flag = true;
-				if (s != null && (
-					(s.style & CommandStyle.Selector) != 0)) {
-					s.subCommands.selectedIndex = i;
+				bChanged = true;
+				if (cmdSelector != null && (
+					(cmdSelector.style & CommandStyle.Selector) != 0)) {
+					cmdSelector.subCommands.selectedIndex = nID;
 					// With ChildImage the selector shows the chosen child's picture.
-					if ((s.style & CommandStyle.ChildImage) != 0) {
-						s.pictureIndex = q.Picture;
+					if ((cmdSelector.style & CommandStyle.ChildImage) != 0) {
+						cmdSelector.pictureIndex = cmd.Picture;
 					}
 				}
 			}				
 		}
-		if (flag && isClient && commandChangeHandler != null) {
-			this.RaiseCommandChange(b, q.position, i, j, ff);
+		if (bChanged && isClient && commandChangeHandler != null) {
+			this.RaiseCommandChange(objSource, cmd.position, nID, nPosOld, nIDOld);
 		}
 		return nRet;
 	}
@@ -629,13 +629,13 @@ public sealed class CommandBar : MarshalByRefObject, ICommandBar, IDisposable, I
 		}
 	}
 
-	void ICommandBar.OnCommandChange(object b, int d, int e, int f, int g) {
-		RaiseCommandChange(b, d, e, f, g);
+	void ICommandBar.OnCommandChange(object objSource, int nPos, int nID, int nPos2, int nID2) {
+		RaiseCommandChange(objSource, nPos, nID, nPos2, nID2);
 	}
 
-	private void RaiseCommandChange(object b, int d, int e, int f, int g) {
+	private void RaiseCommandChange(object objSource, int nPos, int nID, int nPos2, int nID2) {
 		if (commandChangeHandler != null) {
-			commandChangeHandler(this, new CommandsEventArgs(b, d, e, f, g));
+			commandChangeHandler(this, new CommandsEventArgs(objSource, nPos, nID, nPos2, nID2));
 		}
 	}
 
