@@ -1,4 +1,4 @@
-// Stand-in for the charting assembly the 003 demo was written against, which can't be had here.
+// Stand-in for the charting assembly the WPF demo was written against, which can't be had here.
 // It holds only the enum values the demo names.
 namespace ChartFX.WPF
 {
