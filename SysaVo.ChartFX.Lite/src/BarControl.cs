@@ -327,8 +327,8 @@ namespace SysaVo.ChartFX.Lite
 		
 		void Base.IBar.RecalcLayout(Base.BarLayoutEventArgs args)
 		{
-			// State.RecalcDockedLayout reports whether the layout changed; the count is raised around SetBounds
-			// only then, so the resulting OnResize reports a suspended change.
+			// State.RecalcDockedLayout reports whether the layout changed; the count is raised
+			// around SetBounds only then, so the resulting OnResize reports a suspended change.
 			bool changed = State.RecalcDockedLayout(Client, args, State.BorderBounds.Size);
 			BarLocation = args.m_rectLastBar.Location;
 			// With NoVisible set only the layout state is updated; bounds and painting are left

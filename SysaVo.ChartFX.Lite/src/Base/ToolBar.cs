@@ -13,8 +13,8 @@ namespace SysaVo.ChartFX.Lite.Base
         private ICommandBar     m_commandBar;
 
         /// <summary>
-        /// Item order is display order, and hotIndex, m_nToolTipItem and m_nPressed are indexes into
-        /// this array, so any resize must keep them in range or reset them.
+        /// Item order is display order, and hotIndex, m_nToolTipItem and m_nPressed are indexes
+        /// into this array, so any resize must keep them in range or reset them.
         /// </summary>
         internal ToolItem[]     items;
 

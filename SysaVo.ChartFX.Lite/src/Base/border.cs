@@ -32,8 +32,8 @@ namespace SysaVo.ChartFX.Lite.Base
 			{
 				DefaultBorder border = (DefaultBorder)value;
 				Color color = border.Color;
-				// An empty colour uses the one-argument constructor, so the generated code does
-				// not contain Color.Empty.
+				// A border with no colour of its own uses the one-argument constructor, so the
+				// generated code contains neither Color.Empty nor the host's colour.
 				if(!border.ShouldSerializeColor())
 				{
 					System.Reflection.ConstructorInfo ctor = typeof(DefaultBorder).GetConstructor(new Type[] { typeof(BorderType) });

@@ -119,8 +119,7 @@ namespace SysaVo.ChartFX.Lite.GalleryObj
 					}
 	
 					// x1 != x2 here, because the crossing test above requires it. A flat bottom
-					// edge is never chosen since it cannot cross, so m is
-					// never 0.
+					// edge is never chosen since it cannot cross, so m is never 0.
 					xBreak = (int)((yBreak - b) / m);
 					p1.x = x1;						p1.y = y1;
 					p2.x = xBreak;					p2.y = yBreak;

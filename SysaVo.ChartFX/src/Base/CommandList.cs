@@ -205,8 +205,8 @@ namespace SysaVo.ChartFX.Base {
 			if (destinationType == typeof(InstanceDescriptor)) {
 				DefaultBorder _this = (DefaultBorder) value;
 				Color color = _this.Color;
-				// An empty color uses the one-argument constructor, so generated code omits the
-				// color.
+				// A border with no color of its own uses the one-argument constructor, so generated
+				// code omits the color.
 				if(!_this.ShouldSerializeColor()) {
 					ConstructorInfo ctor = typeof(DefaultBorder).GetConstructor(new Type[] {typeof(BorderType)});
 					return new InstanceDescriptor(ctor, new object[] {_this.m_Type});
