@@ -9,7 +9,7 @@ namespace SysaVo.ChartFX.Base
 {
 	/// <summary>
 	/// Wraps a GDI+ Graphics and applies the chosen smoothing. It disposes the Graphics only when
-	/// it owns it, and an image only when it was made through FromImage.
+	/// it owns it; an image handed to FromImage stays the caller's.
 	/// </summary>
 	public sealed class GraphicsEx : IGraphicsEx
 	{
@@ -40,7 +40,8 @@ namespace SysaVo.ChartFX.Base
 		{
 			Graphics g = Graphics.FromImage (img);
 			GraphicsEx tmp = new GraphicsEx (g);
-			// The image was supplied by the caller and is disposed together with this wrapper.
+			// The image was supplied by the caller, who saves or shows it after this wrapper is
+			// disposed.
 			tmp.ownedImage = img;
 
 			return tmp;
@@ -75,8 +76,8 @@ namespace SysaVo.ChartFX.Base
 				gdi = null;
 			}
 
-			if (ownedImage != null)
-				ownedImage.Dispose ();
+			// The image stays the caller's: the wrapper only lets go of it.
+			ownedImage = null;
 		}
 
 		#endregion
