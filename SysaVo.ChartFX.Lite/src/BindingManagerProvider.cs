@@ -49,6 +49,9 @@ namespace SysaVo.ChartFX.Lite
             {
                 m_bFirst = false;
 
+                // Reading starts at the first record, not at the bound controls' current row.
+                if (m_nCount != 0)
+                    m_bindMgr.Position = 0;
                 return (m_nCount != 0);
             }
 

@@ -440,6 +440,13 @@ namespace SysaVo.ChartFX.Lite
 		/// </summary>
 		internal void RequestRefresh(bool create)
 		{
+			// A change that the read itself raises, such as a bound grid committing its edit when
+			// the cursor moves, starts no second read.
+			if((this.syncFlags & SyncFlags.Refreshing) != 0)
+			{
+				return;
+			}
+
 			if(create)
 			{
 				syncFlags |= SyncFlags.ForceRefresh;
@@ -536,6 +543,8 @@ namespace SysaVo.ChartFX.Lite
 				}
 			}
 
+			// The bound controls' current row, saved before MoveNext moves the cursor.
+			position = data.Position;
 			// MoveNext positions the cursor on the first record; the do-while below depends on
 			// this and reads that record before advancing again.
 			if(!data.MoveNext()) // No record in table
@@ -602,7 +611,6 @@ namespace SysaVo.ChartFX.Lite
 
 			pt = ySeries = 0;
 			typeTemp = Type.GetTypeCode(typeof(System.DBNull));
-			position = data.Position;
 			sb = new StringBuilder(128);
 
 			try

@@ -57,6 +57,24 @@ namespace SysaVo.ChartFX.Tests
                 Assert.Equal(new[] { 11.0, 30.5 }, Values(chart, 0));
                 Assert.Equal(new[] { "Jan", "Mar" }, Labels(chart.Legend, 2));
 
+                // A bound control's current row on the second record: the chart still reads from
+                // the first, and the current row stays where it was.
+                chart.BindingContext[table].Position = 1;
+                table.Rows[0]["Units"] = 6;
+                Assert.Equal(new[] { 6.0, 5.0 }, Values(chart, 1));
+                Assert.Equal(1, chart.BindingContext[table].Position);
+                // A grid on the same rows commits an edit of that row: the read that the edit starts
+                // moves the cursor, which makes the grid commit again, and that starts no second read.
+                DataGridView grid = new DataGridView { BindingContext = chart.BindingContext, DataSource = table };
+                form.Controls.Add(grid);
+                form.Show();
+                grid.CurrentCell = grid.Rows[1].Cells[2];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = "8";
+                grid.EndEdit();
+                Assert.Equal(new[] { 6.0, 8.0 }, Values(chart, 1));
+                Assert.Equal(1, grid.CurrentCell.RowIndex);
+
                 // Unbound, the chart keeps what it read and no longer follows the table.
                 chart.DataSource = null;
                 table.Rows[0]["Sales"] = 12.0;
