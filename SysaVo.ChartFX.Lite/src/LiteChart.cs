@@ -37,10 +37,10 @@ namespace SysaVo.ChartFX.Lite
 			if (obj != null)
 			{
 				HitT = obj.HitType;
-				ParseExtra(objExtra);
 			}
 			else
 				HitT = HitType.Background;
+			ParseExtra(objExtra);
 			handledFlag = false;
 		}
 
@@ -899,7 +899,7 @@ namespace SysaVo.ChartFX.Lite
 		}
 		internal Color GetSeriesColor(int nPointIndex, int nSeriesIndex)
 		{
-			return OwnerChart.Palette.GetSeriesColor(IsOneSeries() ? nSeriesIndex : nPointIndex);
+			return OwnerChart.Palette.GetSeriesColor(IsOneSeries() ? nPointIndex : nSeriesIndex);
 		}
 		readonly static MultiFlag[] MultiAttrsFromAttrEnum =
 		{
