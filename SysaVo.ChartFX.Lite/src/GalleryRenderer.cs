@@ -52,8 +52,8 @@ namespace SysaVo.ChartFX.Lite
             BaseSeriesInfo = OwnerChart.Frame.Clone();
             CurrentSeriesInfo = BaseSeriesInfo;
             chartArea = BaseSeriesInfo;
-            // Spacing is kept in printer units from here on. ApplySeries converts each per-series
-            // clone the same way.
+            // Spacing is kept in printer units from here on. ApplySeries converts the frame's
+            // screen value the same way for each per-series clone.
             chartArea.Spacing = (short)XScrToPrn(chartArea.Spacing);
             ChartDataStore data = OwnerChart.SecondaryData;
             dataSource = data;
@@ -1276,7 +1276,7 @@ namespace SysaVo.ChartFX.Lite
                     SetSeriesStyle(idx);
                 }
                 OwnerChart.SeriesSettings.ApplyStyleAt(idx, CurrentSeriesInfo);
-                CurrentSeriesInfo.Spacing = (short) XScrToPrn (CurrentSeriesInfo.Spacing);
+                CurrentSeriesInfo.Spacing = (short) XScrToPrn (OwnerChart.Frame.Spacing);
                 if ((CurrentSeriesInfo.GalleryOptions & GalleryProp.Stacked) == 0)
                 {
                     CurrentSeriesInfo.StackMode = Stacked.No;
